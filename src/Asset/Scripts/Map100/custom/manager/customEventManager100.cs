@@ -1,0 +1,288 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using UnityScript.Lang;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class customEventManager100 : MonoBehaviour
+{
+	public GameObject[] spamBox = new GameObject[10];
+	public GameObject[] nordS = new GameObject[10];
+	public GameObject[] oterObj = new GameObject[10];
+	private int[] Dc = new int[50];
+	private int[] codeDOne = new int[20];
+	private GameObject[] UL = new GameObject[20];
+	private object EM;
+	private object PLCamera;
+	private object PL;
+	private int CT;
+	private object CameraRaySC;
+	private object SymbolSC;
+	private string UnitScript = "movementManager";
+	private float phase;
+
+	public virtual IEnumerator Start()
+	{
+		this.EM = ((Component)((Component)this).transform).GetComponent("EventManager");
+		this.PLCamera = GameObject.Find("PL").transform.Find("Camera");
+		this.CameraRaySC = UnityRuntimeServices.Invoke(this.PLCamera, "GetComponent", new object[1]{"CameraRay"}, typeof(MonoBehaviour));
+		this.PL = GameObject.Find("PL");
+		Screen.lockCursor = true;
+		yield return new WaitForSeconds(0.1f);
+		Screen.lockCursor = false;
+		UnityRuntimeServices.Invoke(this.CameraRaySC, "Airlock", new object[1]{(object) true}, typeof(MonoBehaviour));
+		UnityRuntimeServices.Invoke(this.CameraRaySC, "Artlock", new object[1]{(object) true}, typeof(MonoBehaviour));
+		yield return new WaitForSeconds((float) 3);
+		this.phase = (float) 1;
+		this.MSG("Bwarsにようこそ。私は帝国軍のエマ少尉です", (object) 6, (object) 1);
+		yield return new WaitForSeconds((float) 6);
+		this.MSG("Bwarsはマップの上でユニット（駒）を動かして戦うシュミレーションゲームです", (object) 6, (object) 1);
+		yield return new WaitForSeconds((float) 6);
+		this.MSG("このチュートリアルでは視点の操作とユニットの動かし方を学びます", (object) 6, (object) 1);
+		yield return new WaitForSeconds((float) 6);
+		this.MSG("まずは視点を操作しましょう", (object) 4, (object) 1);
+		yield return new WaitForSeconds((float) 4);
+		this.MSG("WASDキーで移動します", (object) 7, (object) 1);
+		yield return new WaitForSeconds((float) 7);
+		this.MSG("C・Vキーまたはマウススクロールでズームイン／アウトします", (object) 7, (object) 1);
+		yield return new WaitForSeconds((float) 7);
+		this.MSG("Lでゲーム開始時の視点に戻ります", (object) 7, (object) 1);
+		UnityRuntimeServices.Invoke(UnityRuntimeServices.Invoke((object) GameObject.Find("POP"), "GetComponent", new object[1]{"POP"}, typeof(MonoBehaviour)), "POPtext_Nolimit", new object[2]{"Lでもとの視点に戻る", (object) 0}, typeof(MonoBehaviour));
+		yield return new WaitForSeconds((float) 7);
+		UnityRuntimeServices.Invoke(UnityRuntimeServices.Invoke((object) GameObject.Find("POP"), "GetComponent", new object[1]{"POP"}, typeof(MonoBehaviour)), "POPDelete", new object[0], typeof(MonoBehaviour));
+		this.MSG("水平移動速度は↑↓、垂直移動速度はShift+↑↓で調整できます", (object) 7, (object) 1);
+		UnityRuntimeServices.Invoke(UnityRuntimeServices.Invoke((object) GameObject.Find("POP"), "GetComponent", new object[1]{"POP"}, typeof(MonoBehaviour)), "POPtext_Nolimit", new object[2]{"水平移動速度は↑↓、垂直移動速度はShift+↑↓で調整", (object) 0}, typeof(MonoBehaviour));
+		yield return new WaitForSeconds((float) 10);
+		this.MSG("ハマって動けなくなったらズームアウトしてみてください", (object) 4, (object) 1);
+		yield return new WaitForSeconds((float) 4);
+		UnityRuntimeServices.Invoke(UnityRuntimeServices.Invoke((object) GameObject.Find("POP"), "GetComponent", new object[1]{"POP"}, typeof(MonoBehaviour)), "POPDelete", new object[0], typeof(MonoBehaviour));
+		this.MSG("Hキーを押すとヘルプが表示されます", (object) 5, (object) 1);
+		yield return new WaitForSeconds((float) 5);
+		this.MSG("練習したらEnter/Returnキーを押して次に進んで下さい", (object) 10, (object) 1);
+		UnityRuntimeServices.Invoke(UnityRuntimeServices.Invoke((object) GameObject.Find("POP"), "GetComponent", new object[1]{"POP"}, typeof(MonoBehaviour)), "POPtext_Nolimit", new object[2]{"Hでヘルプ、Enter/Returnキーで次に進む", (object) 0}, typeof(MonoBehaviour));
+		this.phase = (float) 2;
+		yield return new WaitForSeconds((float) 10);
+		UnityRuntimeServices.Invoke(UnityRuntimeServices.Invoke((object) GameObject.Find("POP"), "GetComponent", new object[1]{"POP"}, typeof(MonoBehaviour)), "POPDelete", new object[0], typeof(MonoBehaviour));
+	}
+
+	public virtual void Update()
+	{
+		if (this.CT != 0)
+		{
+			if (Time.time < (float) (this.CT + 1))
+			{
+				Vector3 position = new Vector3((float) 411, (float) 70, (float) 32);
+				object obj = UnityRuntimeServices.GetProperty(this.PL, "transform");
+				RuntimeServices.SetProperty(obj, "position", (object) position);
+				UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[1]{new UnityRuntimeServices.MemberValueTypeChange(this.PL, "transform", obj)});
+				UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(this.PL, "transform"), "LookAt", new object[1]{(object) new Vector3((float) 411, RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(this.PL, "transform"), "position"), "y")), (float) 50)}, typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(this.PLCamera, "transform"), "LookAt", new object[1]{(object) new Vector3((float) 411, (float) 20, (float) 29)}, typeof(MonoBehaviour));
+			}
+			else
+			{
+				this.CT = 0;
+			}
+		}
+		if (Input.GetKeyUp(KeyCode.Return))
+		{
+			this.StartCoroutine_Auto(this.GoPhase());
+		}
+	}
+
+	public virtual IEnumerator SR(object code, GameObject OBJ)
+	{
+		object obj = code;
+		if (RuntimeServices.EqualityOperator(obj, (object) 1))
+		{
+			this.ArrowOff();
+			yield return new WaitForSeconds((float) 1);
+			this.MSG("目的地につきました。次の場所に移動しましょう", (object) 5, (object) 1);
+			yield return new WaitForSeconds((float) 2);
+			this.ArrowOn(new Vector3((float) 440, (float) 0, (float) 108));
+			yield return new WaitForSeconds((float) 3);
+			this.MSG("視点を操作して指示を出しやすいアングルにしましょう", (object) 5, (object) 1);
+		}
+		else if (RuntimeServices.EqualityOperator(obj, (object) 2))
+		{
+			this.ArrowOff();
+			UnityRuntimeServices.Invoke((object) this.spamBox[0].GetComponent("unitSpamBox"), "Spam", new object[9]{(object) 1, (object) 1, (object) 1, (object) 2, (object) 2, "BLUE", (object) (-1), (object) (-1), (object) 1}, typeof(MonoBehaviour));
+			yield return new WaitForSeconds((float) 5);
+			this.FCamera("南から援軍が到着しました", (object) UL[1], (object) 2, (object) UL[1], (object) 2, (object) null, (object) 0, (object) null, (object) 0, (object) 1);
+			yield return new WaitForSeconds((float) 5);
+			this.MSG("複数のユニットはドラッグで選択できます", (object) 4, (object) 1);
+			yield return new WaitForSeconds((float) 4);
+			this.MSG("ドラックして軽戦車３両を選択して次の場所に移動しましょう", (object) 4, (object) 1);
+			this.ArrowOn(new Vector3((float) 424, (float) 0, (float) 205));
+		}
+		else if (RuntimeServices.EqualityOperator(obj, (object) 3))
+		{
+			this.ArrowOff();
+			this.MSG("スペースキーを押しながら目的地をクリックするとユニットはバックで移動します", (object) 7, (object) 1);
+			yield return new WaitForSeconds((float) 7);
+			this.MSG("次の目的地にバックで移動してみましょう", (object) 4, (object) 1);
+			this.ArrowOn(new Vector3((float) 427, (float) 0, (float) 292));
+		}
+		else if (RuntimeServices.EqualityOperator(obj, (object) 4))
+		{
+			this.ArrowOff();
+			yield return new WaitForSeconds((float) 1);
+			this.MSG("ユニットは移動中でも選択して新たな移動命令を出せます", (object) 6, (object) 1);
+			yield return new WaitForSeconds((float) 6);
+			this.MSG("また移動中のユニットを選択してEキーを押すと、停止できます", (object) 7, (object) 1);
+			yield return new WaitForSeconds((float) 7);
+			this.MSG("選択を解除するにはマウスの右クリックかJキーを押します", (object) 7, (object) 1);
+			yield return new WaitForSeconds((float) 7);
+			this.MSG("停止などを試しながら次の目的地、街の近くまで移動しましょう", (object) 7, (object) 1);
+			this.ArrowOn(new Vector3((float) 487, (float) 0, (float) 432));
+		}
+		else if (RuntimeServices.EqualityOperator(obj, (object) 5))
+		{
+			this.ArrowOff();
+			yield return new WaitForSeconds((float) 2);
+			this.oterObj[1].SetActive(true);
+			yield return new WaitForSeconds(0.1f);
+			UnityRuntimeServices.Invoke((object) this.oterObj[1].GetComponent(this.UnitScript), "SetPoint", new object[4]{(object) new Vector3((float) 477, (float) 0, (float) 440), (object) new Vector3((float) 477, (float) 0, (float) 440), (object) false, (object) false}, typeof(MonoBehaviour));
+			this.oterObj[2].SetActive(true);
+			yield return new WaitForSeconds(0.1f);
+			UnityRuntimeServices.Invoke((object) this.oterObj[2].GetComponent(this.UnitScript), "SetPoint", new object[4]{(object) new Vector3((float) 497, (float) 0, (float) 440), (object) new Vector3((float) 477, (float) 0, (float) 440), (object) false, (object) false}, typeof(MonoBehaviour));
+			yield return new WaitForSeconds((float) 2);
+			this.MSG("クラウディアちゃんの歩兵隊が合流しました", (object) 4, (object) 1);
+			yield return new WaitForSeconds((float) 4);
+			this.MSG("うつうつします…", (object) 5, (object) 2);
+			yield return new WaitForSeconds((float) 5);
+			this.MSG("歩兵と戦車をまとめて選択して更に北上しましょう", (object) 6, (object) 1);
+			this.ArrowOn(new Vector3((float) 440, (float) 0, (float) 559));
+			yield return new WaitForSeconds((float) 6);
+			UnityRuntimeServices.Invoke(UnityRuntimeServices.Invoke((object) GameObject.Find("POP"), "GetComponent", new object[1]{"POP"}, typeof(MonoBehaviour)), "POPtext", new object[2]{"ピンク色のビックリマークにカーソルをかざすとヒントが見れます", (object) 0}, typeof(MonoBehaviour));
+		}
+		else if (RuntimeServices.EqualityOperator(obj, (object) 6))
+		{
+			yield return new WaitForSeconds((float) 3);
+			this.ArrowOff();
+			this.MSG("Shiftキーを押しながらユニットをクリックすると同じ種類のユニットだけ選択できます", (object) 7, (object) 1);
+			yield return new WaitForSeconds((float) 7);
+			this.MSG("Shiftキーを押しながら歩兵をクリックして右の森に移動させましょう", (object) 7, (object) 1);
+			this.ArrowOn(new Vector3((float) 545, (float) 0, (float) 618));
+			yield return new WaitForSeconds((float) 7);
+		}
+		else if (RuntimeServices.EqualityOperator(obj, (object) 7))
+		{
+			yield return new WaitForSeconds((float) 2);
+			this.ArrowOff();
+			this.MSG("これで視点操作・移動のチュートリアルは終了です。escキーを押すとメニューに戻ります", (object) 8, (object) 1);
+			yield return new WaitForSeconds((float) 8);
+		}
+		else if (RuntimeServices.EqualityOperator(obj, (object) 303))
+		{
+			if (this.codeDOne[16] != 1)
+			{
+				this.codeDOne[16] = 1;
+				this.MSG("街を制圧しました！", (object) 4, (object) 1);
+				yield return new WaitForSeconds((float) 4);
+				this.MSG("これでプレビュー版のミッションは完了です", (object) 5, (object) 1);
+				yield return new WaitForSeconds((float) 5);
+				this.MSG("いかがでしたか？感想をぜひコメント欄に残してください", (object) 5, (object) 1);
+				yield return new WaitForSeconds((float) 5);
+				this.MSG("ベータ版はいくつかのミッションを追加する予定です", (object) 5, (object) 1);
+				yield return new WaitForSeconds((float) 5);
+				this.MSG("ベータ版は11月1日公開予定です。ブログをチェックして下さい！", (object) 5, (object) 1);
+				yield return new WaitForSeconds((float) 5);
+			}
+		}
+		else if (RuntimeServices.EqualityOperator(obj, (object) 405))
+		{
+			this.Dc[5] = this.Dc[5] + 1;
+			if (this.Dc[5] > 1 && this.codeDOne[5] != 1)
+			{
+				UnityEngine.Debug.Log((object) "prepare to advance");
+				this.codeDOne[5] = 1;
+				yield return new WaitForSeconds((float) 15);
+				UnityRuntimeServices.Invoke(this.CameraRaySC, "Airlock", new object[1]{(object) false}, typeof(MonoBehaviour));
+				this.MSG("航空支援が可能になりました", (object) 5, (object) 1);
+				this.ArrowOff();
+				yield return new WaitForSeconds((float) 5);
+				this.MSG("Rキーを押して敵のユニットをクリックすると攻撃できます", (object) 5, (object) 1);
+				yield return new WaitForSeconds((float) 10);
+				this.ForceSpread((object) 0);
+			}
+			if (this.Dc[5] > 4)
+			{
+				UnityEngine.Debug.Log((object) "2nd wave all dead");
+				yield return new WaitForSeconds((float) 10);
+				UnityRuntimeServices.Invoke((object) this.spamBox[12].GetComponent("unitSpamBox"), "Spam", new object[9]{(object) 2, (object) 2, (object) 1, (object) 2, (object) 3, "BLUE", (object) (-1), (object) (-1), (object) 6}, typeof(MonoBehaviour));
+				yield return new WaitForSeconds((float) 1);
+				this.FCamera("味方の中戦車が到着しました！", (object) UL[6], (object) 4, (object) UL[6], (object) 4, (object) null, (object) 0, (object) null, (object) 0, (object) 1);
+				yield return new WaitForSeconds((float) 20);
+				this.MSG("敵は３方向から総攻撃を準備しているようです！防備を固めてください！", (object) 8, (object) 1);
+				yield return new WaitForSeconds((float) 30);
+				UnityRuntimeServices.Invoke((object) this.spamBox[6].GetComponent("unitSpamBox"), "Spam", new object[9]{(object) 0, (object) 0, (object) 1, (object) 5, (object) 4, "RED", (object) (-1), (object) 0.1f, (object) 7}, typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke((object) this.spamBox[7].GetComponent("unitSpamBox"), "Spam", new object[9]{(object) 2, (object) 1, (object) 0.6f, (object) 4, (object) 3, "RED", (object) (-1), (object) 1, (object) 8}, typeof(MonoBehaviour));
+				yield return new WaitForSeconds((float) 8);
+				this.FCamera("左翼・右翼から来襲！", (object) UL[7], (object) 4, (object) null, (object) 0, (object) null, (object) 0, (object) null, (object) 0, (object) 1);
+				yield return new WaitForSeconds((float) 4);
+				this.FCamera("左翼・右翼から来襲！", (object) UL[8], (object) 4, (object) null, (object) 0, (object) null, (object) 0, (object) null, (object) 0, (object) 1);
+			}
+		}
+	}
+
+	public virtual void MSG(string msg, object sec, object tati)
+	{
+		UnityRuntimeServices.Invoke(this.EM, "OnlyMsg", new object[3]{msg, sec, tati}, typeof(MonoBehaviour));
+	}
+
+	public virtual void FCamera(string msg, object tgt1, object sec1, object tgt2, object sec2, object tgt3, object sec3, object tgt4, object sec4, object tatie)
+	{
+		UnityRuntimeServices.Invoke(this.EM, "Request2", new object[10]{msg, tgt1, sec1, tgt2, sec2, tgt3, sec3, tgt4, sec4, tatie}, typeof(MonoBehaviour));
+	}
+
+	public virtual void Register(object code, object unit)
+	{
+		GameObject[] units = this.UL;
+		int index = RuntimeServices.UnboxInt32(code);
+		object d = unit;
+		if (!(unit is GameObject))
+		{
+			d = RuntimeServices.Coerce(d, typeof(GameObject));
+		}
+		units[index] = (GameObject) d;
+	}
+
+	public virtual void ForceSpread(object i)
+	{
+		UnityRuntimeServices.Invoke((object) this.nordS[RuntimeServices.UnboxInt32(i)].GetComponent("nordSpread"), "ForceGO", new object[0], typeof(MonoBehaviour));
+	}
+
+	public virtual void ArrowOn(Vector3 pos)
+	{
+		this.oterObj[0].SetActive(true);
+		pos.y = (float) 300;
+		this.oterObj[0].transform.position = pos;
+	}
+
+	public virtual void ArrowOff()
+	{
+		this.oterObj[0].SetActive(false);
+	}
+
+	public virtual IEnumerator GoPhase()
+	{
+		float current = this.phase;
+		if (current == (float) 2)
+		{
+			this.phase = 2.5f;
+			yield return new WaitForSeconds((float) 1);
+			this.CT = (int) Time.time;
+			this.MSG("軽戦車またはアイコンをクリックして選択して下さい", (object) 6, (object) 1);
+			yield return new WaitForSeconds((float) 6);
+			this.MSG("ユニットを選択したらライトアップされた地面をクリックして移動させます", (object) 6, (object) 1);
+			this.ArrowOn(new Vector3((float) 414, (float) 0, (float) 72));
+			yield return new WaitForSeconds((float) 6);
+			this.phase = (float) 3;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

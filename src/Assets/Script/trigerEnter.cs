@@ -1,0 +1,50 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class trigerEnter : MonoBehaviour
+{
+	object CEM;
+	public int CODE = default(int);
+	public GameObject unit1 = default(GameObject);
+	public bool detectBlue = default(bool);
+
+	public virtual void Start()
+	{
+		var temp = "customEventManager" + Convert.ToString(UnityRuntimeServices.Invoke(GameObject.Find("SepAI").GetComponent("SeptemberAI"), "CEMNUM", new object[]{}, typeof(MonoBehaviour)));
+		CEM = UnityRuntimeServices.Invoke(GameObject.Find("SepAI"), "GetComponent", new object[]{temp}, typeof(MonoBehaviour));
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		var ob = ((Component)other).gameObject;
+		SetUnitCheck(unit1, ob, 1, 1);
+		if (detectBlue)
+		{
+			if (((Component)other).tag == "BLUE")
+			{
+				UnityRuntimeServices.Invoke(CEM, "SR", new object[]{CODE, ob}, typeof(MonoBehaviour));
+				UnityEngine.Object.Destroy(((Component)this).gameObject);
+			}
+		}
+	}
+
+	public virtual void SetUnitCheck(object setUnit, object ob, int codeNum1, int codeNum2)
+	{
+		if (RuntimeServices.EqualityOperator(ob, setUnit))
+		{
+			UnityRuntimeServices.Invoke(CEM, "SR", new object[]{CODE, ob}, typeof(MonoBehaviour));
+			UnityEngine.Object.Destroy(((Component)this).gameObject);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+} // Class trigerEnter

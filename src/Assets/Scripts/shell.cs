@@ -1,0 +1,248 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+[System.Serializable]
+public class shell : MonoBehaviour {
+    GameObject target;
+    
+    object targetPos;
+    
+    float altitude;
+    
+    float perDis;
+    
+    bool fired;
+    
+    bool rdyKilled;
+    
+    bool throughForest;
+
+    public int targetabove = 3;
+    
+    object ROOTobj;
+    
+    object Dis;
+    
+    bool flied;
+
+    public bool horming;
+
+    public bool hormingRealistic;
+
+    public float hormingRotateSpd = 1F;
+    
+    object atkTag;
+
+    public float spd = 5F;
+
+    string unitScript = ("movementManager");
+
+    public int dmgType;
+
+    public float dmg = 10F;
+
+    public float panic = 10F;
+
+    public int effectArea = 100;
+
+    public int randomDmg = 0;
+
+    public GameObject hitEffect1;
+
+    public int hitE1_unitType = 1;
+
+    public GameObject hitEffect2;
+
+    public int hitE2_unitType = 2;
+
+    public bool allWayThrough;
+
+    public int throughCount = 1;
+
+    int thCount;
+
+    public float flyTime = 0.05F;
+
+    public float selfKillTime = 2F;
+
+    public float futureTime = 1.3F;
+
+    public bool hitGround;
+
+    public Transform detachSmoke;
+    
+
+    
+    public virtual IEnumerator Start (){
+        ((UnityEngine.Object)(this)).name = "shell";
+        yield return new WaitForSeconds ( selfKillTime );
+        if ( (((UnityEngine.Object)(hitEffect1)) != null) ){
+            GameObject Clone2;
+	Clone2 = ((GameObject)GameObject.Instantiate(hitEffect1, transform.position+Vector3.up, transform.rotation));
+        }
+        DestroyShell ();
+    }
+    
+    public virtual IEnumerator Target ( object o , object rt , object ignoreforest , object tt , object dis  ){
+        ROOTobj = rt;
+        Dis = dis;
+        target = ((GameObject)(o));
+        targetPos = target.transform.position;
+        atkTag = tt;
+        if (!horming){
+            object aimPos = null;
+            object MV = null;
+            MV = 0.9F;
+            if (RuntimeServices.UnboxSingle(Dis) > 220 * 220){
+                aimPos = UnityRuntimeServices.Invoke(target.GetComponent(unitScript), "FuturePos", new object[]{futureTime+UnityEngine.Random.Range(-0.5F,0.5F)},typeof(MonoBehaviour));
+            }
+            else if (RuntimeServices.UnboxSingle(Dis) > 190 * 190){
+                aimPos = UnityRuntimeServices.Invoke(target.GetComponent(unitScript), "FuturePos", new object[]{((float)(futureTime-0.2f+UnityEngine.Random.Range(-0.4F,0.4F)))},typeof(MonoBehaviour));
+            }
+            else if (RuntimeServices.UnboxSingle(Dis) > 28100){
+                aimPos = UnityRuntimeServices.Invoke(target.GetComponent(unitScript), "FuturePos", new object[]{((float)(futureTime-0.4f+UnityEngine.Random.Range(-0.3F,0.3F)))},typeof(MonoBehaviour));
+            }
+            else if (RuntimeServices.UnboxSingle(Dis) > 130 * 130){
+                aimPos = UnityRuntimeServices.Invoke(target.GetComponent(unitScript), "FuturePos", new object[]{((float)(futureTime-0.6f+UnityEngine.Random.Range(-0.2F,0.2F)))},typeof(MonoBehaviour));
+            }
+            else{
+                aimPos = UnityRuntimeServices.Invoke(target.GetComponent(unitScript), "FuturePos", new object[]{((float)(futureTime-0.8f))},typeof(MonoBehaviour));
+            }
+            UnityRuntimeServices.Invoke((object)transform, "LookAt", new object[]{RuntimeServices.InvokeBinaryOperator("op_Addition", aimPos, (object)(Vector3.up*(float)2))},typeof(MonoBehaviour));
+        }
+        throughForest = RuntimeServices.UnboxBoolean(ignoreforest);
+        fired = true;
+        yield return new WaitForSeconds ( flyTime );
+        flied = true;
+    }
+    
+    public virtual void  Update (){
+        if (fired){
+			
+            if (RuntimeServices.EqualityOperator(ROOTobj, null))
+                DestroyShell();
+            if ((target != (GameObject)null) || allWayThrough){
+                if (horming){
+                    if (!hormingRealistic)
+                        transform.LookAt(target.transform.position + Vector3.up * 2);
+                    else
+                        transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(target.transform.position + Vector3.up * 2 - transform.position), hormingRotateSpd * Time.deltaTime * 60);
+                }
+                transform.Translate(0, 0, spd*Time.deltaTime*60);
+            }
+            else{
+                if (hitEffect2 != (GameObject)null){
+                    GameObject Clone;
+	Clone = ((GameObject)GameObject.Instantiate(hitEffect2, transform.position, transform.rotation));
+                }
+                DestroyShell();
+            }
+        }
+    }
+    
+    public virtual IEnumerator OnTriggerEnter ( Collider other  ){
+        GameObject Clone;
+        if (hitGround){
+            if ((((UnityEngine.Object)(other)).name) == "Terrain"){
+                Clone = ((GameObject)GameObject.Instantiate(hitEffect1, transform.position, transform.rotation));
+                DestroyShell();
+            }
+        }
+        if ((RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(ROOTobj, "tag"), "RED") && ((((Component)(other)).tag) == "BLUE")) || ((RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(ROOTobj, "tag"), "BLUE") && ((((Component)(other)).tag) == "RED")) || (((((Component)(other)).tag) == "Forest") || ((((Component)(other)).tag) == (null))))){
+            if (((((Component)(other)).tag) == "BLUE") || ((((Component)(other)).tag) == "RED")){
+                Collider[] hC;
+                if ((RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(ROOTobj, "tag"), "BLUE") && (effectArea > 0))){
+                    hC = Physics.OverlapSphere(transform.position, effectArea, 256);
+                    for (int i  = 0; i  < ((Array)(hC)).Length  ; i ++){
+                        if ((((Component)(hC[i])).tag) == "RED"){
+                            UnityRuntimeServices.Invoke(hC[i].GetComponent(unitScript), "IMakeUMad", new object[]{ROOTobj},typeof(MonoBehaviour));
+                        }
+                    }
+                }
+                if ( RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(other.GetComponent(unitScript), "UnitType", new object[]{},typeof(MonoBehaviour)), hitE1_unitType) && (((UnityEngine.Object)(hitEffect1)) != null) ){
+                    GameObject Clone2;
+	Clone2 = ((GameObject)GameObject.Instantiate(hitEffect1, transform.position, transform.rotation));
+                }
+                else if ( RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(other.GetComponent(unitScript), "UnitType", new object[]{},typeof(MonoBehaviour)), hitE2_unitType) && (((UnityEngine.Object)(hitEffect2)) != null) ){
+                    GameObject Clone3;
+	Clone3 = ((GameObject)GameObject.Instantiate(hitEffect2, transform.position, transform.rotation));
+                }
+                if (!allWayThrough)
+                    spd = 0;
+                yield return typeof(WaitForFixedUpdate);
+                if ((other != (Collider)null)){
+                    if(randomDmg == 0)
+                        UnityRuntimeServices.Invoke((object)other.GetComponent(unitScript), "Damage", new object[]{((int)(dmgType)), dmg, RuntimeServices.Coerce((object)(this.panic), typeof(System.Single)), transform.position, ROOTobj},typeof(MonoBehaviour));
+                    else
+                        UnityRuntimeServices.Invoke((object)other.GetComponent(unitScript), "Damage", new object[]{((int)(dmgType)), ((float)(dmg + UnityEngine.Random.Range(-randomDmg, randomDmg))), RuntimeServices.Coerce((object)(this.panic), typeof(System.Single)), transform.position, ROOTobj},typeof(MonoBehaviour));
+                }
+            }
+            else if ((other != (Collider)null)){
+                if (((((Component)(other)).tag) != "Forest")){
+                    if ((((UnityEngine.Object)(hitEffect1)) != null)){
+                        GameObject Clone4;
+	Clone4 = ((GameObject)GameObject.Instantiate(hitEffect1, transform.position+Vector3.up, transform.rotation));
+                    }
+                }
+                else{
+                    if (!throughForest){
+                        Debug.Log ("hit!p");
+                        if ((((UnityEngine.Object)(hitEffect1)) != null)){
+                            GameObject Clone5;
+	Clone5 = ((GameObject)GameObject.Instantiate(hitEffect1, transform.position, transform.rotation));
+                        }
+                    }
+                }
+            }
+            if ((other != (Collider)null)){
+                if (!allWayThrough){
+                    if ((((((Component)(other)).tag) != "Forest")) && (true)){
+                        DestroyShell ();
+                    }
+                    else if ((throughForest == false)){
+                        DestroyShell ();
+                    }
+                }
+                else{
+                    thCount++;
+                    if (thCount >= throughCount)
+                        DestroyShell();
+                }
+            }
+        }
+    }
+    
+    public virtual void  BunkerKill (){
+        if (flied){
+            if ((((UnityEngine.Object)(hitEffect1)) != null)){
+                GameObject Clone;
+	Clone = ((GameObject)GameObject.Instantiate(hitEffect1, transform.position, transform.rotation));
+            }
+            DestroyShell ();
+        }
+    }
+    
+    public virtual void  BunkerAllKill (){
+        if ((((UnityEngine.Object)(hitEffect1)) != null)){
+            GameObject Clone;
+	Clone = ((GameObject)GameObject.Instantiate(hitEffect1, transform.position, transform.rotation));
+        }
+        DestroyShell ();
+    }
+    
+    public virtual object ReturnROOT (){
+        return ROOTobj;
+    }
+    
+    public virtual void  DestroyShell (){
+        if ((detachSmoke != (Transform)null)){
+            detachSmoke.parent = (Transform)null;
+        }
+        Destroy(gameObject);
+    }
+    public virtual void  Main (){
+    }
+
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BfBtn : UnityEngine.MonoBehaviour
+{
+	private UnityEngine.Component BfSC;
+	public int diffLvl = 1;
+	public bool startBtn;
+	public virtual void Start()
+	{
+		BfSC = ((UnityEngine.Component)((UnityEngine.Component)this).transform.parent).GetComponent("Bf");
+		if (BfSC == null)
+		{
+			UnityEngine.Debug.Log((object)"BfSC is null");
+		}
+	}
+	
+	public virtual void Update()
+	{
+	}
+	
+	public virtual void OnMouseUp()
+	{
+		if (!startBtn)
+		{
+			UnityScript.Lang.UnityRuntimeServices.Invoke(BfSC, "Diff", new object[]
+			{
+				this.diffLvl
+			}, typeof(UnityEngine.MonoBehaviour));
+		}
+		else
+		{
+			UnityScript.Lang.UnityRuntimeServices.Invoke(BfSC, "startGame", new object[0], typeof(UnityEngine.MonoBehaviour));
+		}
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,47 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class houseChange : MonoBehaviour
+{
+	public Material faceA;
+	
+	public Material faceB;
+	
+	public Material faceC;
+	
+	public bool randomChange;
+
+	public virtual void Start()
+	{
+		float roll = UnityEngine.Random.value;
+		if (roll >= 0.45f)
+		{
+			if (roll <= 0.65f)
+			{
+				((Transform)transform.Find("default")).renderer.material = faceB;
+			}
+			else
+			{
+				((Transform)transform.Find("default")).renderer.material = faceC;
+			}
+		}
+		else
+		{
+			((Transform)transform.Find("default")).renderer.material = faceA;
+		}
+		if (randomChange)
+		{
+			float angle = 360 * UnityEngine.Random.value;
+			Vector3 euler = transform.eulerAngles;
+			float appliedAngle;
+			euler.y = appliedAngle = angle;
+			Vector3 appliedEuler;
+			transform.eulerAngles = appliedEuler = euler;
+		}
+	}
+
+	public virtual void Update()
+	{
+	}
+}

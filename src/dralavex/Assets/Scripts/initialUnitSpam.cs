@@ -1,0 +1,61 @@
+using UnityScript.Lang;
+using UnityEngine;
+
+[System.Serializable]
+public class initialUnitSpam : MonoBehaviour
+{
+    private string  MMs = "movementManager";
+    public GameObject[]  unitType = new GameObject[5];
+
+    public virtual void Start()
+    {
+	
+    }
+	
+    public virtual void Update()
+    {	
+    }
+			
+	
+    public virtual void spamUnit(object team, object inf, object lt, object mt, object ht, object at) 
+    {
+	GameObject unit;
+	GameObject aaa;
+	int infNum = System.Convert.ToInt32(inf);
+	int ltNum = System.Convert.ToInt32(lt);
+	int mtNum = System.Convert.ToInt32(mt);
+	int htNum = System.Convert.ToInt32(ht);
+	int atNum = System.Convert.ToInt32(at);
+	
+	for(var i = 0; i < 10; i++){
+	  if(i < infNum){
+	   aaa = unitType[0];
+	  }
+	  else if(i < infNum + ltNum){
+	   aaa = unitType[1];
+	  }
+	  else if(i < infNum + ltNum + mtNum){
+	   aaa = unitType[2];
+	  }
+	  else if(i < infNum + ltNum + mtNum + htNum){
+	   aaa = unitType[3];
+	  }
+	  else if(i < infNum + ltNum + mtNum + htNum + atNum){
+	   aaa = unitType[4];
+	  }
+	  else {
+	   aaa = null;
+	  }
+
+	  if(aaa != null){
+	   unit = (GameObject)Instantiate(aaa,transform.position + (Vector3.up * 0.5f) + (Vector3.right * 20 * i),transform.rotation);
+   	   unit.tag = "BLUE";
+	   ((movementManager)unit.GetComponent(MMs)).teamSetNum(team);
+	  }
+	 }  
+    
+	Destroy(gameObject);
+    }
+    
+
+}
