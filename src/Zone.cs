@@ -241,4 +241,24 @@ public partial class zone : MonoBehaviour {
 			}
 		}
 	}
+	
+	public void changeColor(Color clr){
+		lineFlash = false;
+		for(int i = 0; i < 4; i++) ((LineRenderer)lineChild[i]).SetColors(clr,clr);
+	}
+	
+	//占領中は点滅
+	public void changeColor2(Color clr){
+		lineFlash = true;
+		StartCoroutine(flashColor(clr));
+	}
+	
+	public IEnumerator flashColor(Color clr){
+		bool on = true;
+		while(lineFlash){
+			for(int i = 0; i < 4; i++) ((LineRenderer)lineChild[i]).SetColors(on ? clr : Color.white,on ? clr : Color.white);
+			on = !on;
+			yield return new WaitForSeconds(0.5f);
+		}
+	}
 }

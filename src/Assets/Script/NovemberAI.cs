@@ -42,11 +42,11 @@ public class NovemberAI : MonoBehaviour
 		octAICV = new GameObject[15];
 		supplyPos = new Vector3[5];
 		strategicPos = new Vector3[5];
-		point = (int[,])Array.CreateInstance(typeof(int), new int[2] { 10, 15 });
+		point = (int[,])System.Array.CreateInstance(typeof(int), new int[2] { 10, 15 });
 		pointMax = new int[10];
 		teamTask = new int[10];
-		disE = (float[,])Array.CreateInstance(typeof(float), new int[2] { 15, 15 });
-		spplyE = (float[,])Array.CreateInstance(typeof(float), new int[2] { 15, 15 });
+		disE = (float[,])System.Array.CreateInstance(typeof(float), new int[2] { 15, 15 });
+		spplyE = (float[,])System.Array.CreateInstance(typeof(float), new int[2] { 15, 15 });
 		myP = new int[10];
 	}
 

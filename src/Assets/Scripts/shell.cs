@@ -155,7 +155,7 @@ public class shell : MonoBehaviour {
                 Collider[] hC;
                 if ((RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(ROOTobj, "tag"), "BLUE") && (effectArea > 0))){
                     hC = Physics.OverlapSphere(transform.position, effectArea, 256);
-                    for (int i  = 0; i  < ((Array)(hC)).Length  ; i ++){
+                    for (int i  = 0; i  < ((System.Array)(hC)).Length  ; i ++){
                         if ((((Component)(hC[i])).tag) == "RED"){
                             UnityRuntimeServices.Invoke(hC[i].GetComponent(unitScript), "IMakeUMad", new object[]{ROOTobj},typeof(MonoBehaviour));
                         }

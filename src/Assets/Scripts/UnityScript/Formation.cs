@@ -65,7 +65,7 @@ public class Formation : MonoBehaviour
 				posList[i] = new Vector2(99, -99);
 			}
 		}
-		Array.Sort(posList, (a, b) => (int) uplist(a, b));
+		System.Array.Sort(posList, (a, b) => (int) uplist(a, b));
 		for (int i = 0; i < numOfAllUnits; i++)
 		{
 			if (posList[i] != new Vector2(99, -99) && !Equals(unitList[(int)posList[i].x], 99))
