@@ -156,7 +156,7 @@ public partial class zone : MonoBehaviour {
 						
 						//CEM rule
 						if(CODE != -1){
-							CEM.SR(CODE,null);
+							CEM.StartCoroutine(CEM.SR(CODE,null));
 							CODE = -1;
 						}
 					}

@@ -60,7 +60,7 @@ using System.Collections;
 
     
     public void MSG(string msg, object sec, object tati){
-      EM.OnlyMsg(msg, (dynamic)sec, (dynamic)tati);
+      EM.StartCoroutine(EM.OnlyMsg(msg, (dynamic)sec, (dynamic)tati));
     } 
 
 }

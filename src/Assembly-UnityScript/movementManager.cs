@@ -480,6 +480,177 @@ public class movementManager : MonoBehaviour
 		}
 	}
 	
+	public virtual void Update()
+	{
+		if (!(HP > 0f))
+		{
+			if (!Death)
+			{
+				StartCoroutine(DEAD());
+			}
+			return;
+		}
+		float spd = 0f;
+		if (rotate1Rdy || moveRdy)
+		{
+			if (rotate1Rdy && WPcount <= TotalWPcount)
+			{
+				posG = WP[WPcount];
+			}
+			else if (rotate1Rdy && setAtkTarget != null)
+			{
+				posG = setAtkTarget.transform.position;
+			}
+			Vector3 lookDir = new Vector3(posG.x - transform.position.x, 0f, posG.z - transform.position.z);
+			if (lookDir.sqrMagnitude < (float)(DesDisReach * DesDisReach) || (doDodge && lookDir.sqrMagnitude < (float)NearGoalDis))
+			{
+				moveRdy = false;
+				rotate1Rdy = false;
+				if (WPcount < TotalWPcount && !spreadNodeMove)
+				{
+					WPcount++;
+					rotate1Rdy = true;
+				}
+			}
+			else
+			{
+				if (backMove)
+				{
+					lookDir = -lookDir;
+				}
+				Vector3 localDir = transform.InverseTransformPoint(transform.position + lookDir);
+				float angle = Mathf.Abs(Mathf.Atan2(localDir.x, localDir.z) * 57.29578f);
+				if (moveRdy && doDodge && (Xgo != 0f || Zgo != 0f))
+				{
+					transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(transform.TransformDirection(new Vector3(Xgo, 0f, Zgo))), rotateSpd_dodge);
+				}
+				else if (angle > (float)angleBoundary)
+				{
+					transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(lookDir), (float)rotateSpd * Time.deltaTime / angle);
+				}
+				if (rotate1Rdy && angle <= (float)angleBoundary2)
+				{
+					rotate1Rdy = false;
+					moveRdy = true;
+					if (!LongRngRadarScanDone && TotalWPcount == 0)
+					{
+						LongRngRadarScanDone = true;
+						LongRngRadar(Vector3.Distance(posG, new Vector3(transform.position.x, 0f, transform.position.z)), posG);
+					}
+				}
+				if (moveRdy && !waiting && (doDodge || angle <= (float)angleBoundary2))
+				{
+					spd = ((!backMove) ? moveFwdSpd : (moveFwdSpd * backSlow));
+					moveDirection = transform.TransformDirection(((!backMove) ? Vector3.forward : Vector3.back) * spd);
+					moveDirection.y -= gravity * Time.deltaTime;
+					controller.Move(moveDirection * Time.deltaTime);
+				}
+			}
+		}
+		else
+		{
+			LongRngRadarScanDone = false;
+			flee = false;
+			doDodge = false;
+			if (rotate2Rdy)
+			{
+				posG2des = new Vector3(posG2.x, transform.position.y, posG2.z);
+				Vector3 localDir2 = transform.InverseTransformPoint(posG2des);
+				float angle2 = Mathf.Abs(Mathf.Atan2(localDir2.x, localDir2.z) * 57.29578f);
+				if (angle2 > (float)angleBoundary)
+				{
+					transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(posG2des - transform.position), (float)rotateSpd * Time.deltaTime / angle2);
+				}
+				else
+				{
+					rotate2Rdy = false;
+				}
+			}
+		}
+		if (spd != 0f && !RuntimeServices.ToBool(crrntSpd))
+		{
+			VE("run");
+			RadarON(true);
+		}
+		else if (spd == 0f && RuntimeServices.ToBool(crrntSpd))
+		{
+			VE("idle");
+			RadarON(moveRdy);
+		}
+		crrntSpd = spd;
+		if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", RuntimeServices.InvokeBinaryOperator("op_Addition", lastTime, timeInterval), Time.time)))
+		{
+			lastTime = Time.time;
+			newScanTarget(searchRNG);
+			if (nSTuni[0] == null)
+			{
+				stopAndFire = false;
+			}
+			if (setAtkTarget == null)
+			{
+				imMad = false;
+			}
+			if (TurretA != null)
+			{
+				TargetScan(RngA, priorTgtA, true, angA, angA_back, TurretA, selectTgtA);
+			}
+			if (TurretB != null)
+			{
+				TargetScan(RngB, priorTgtB, false, angB, angB_back, TurretB, selectTgtB);
+			}
+			if (TurretC != null)
+			{
+				TargetScan(RngC, priorTgtC, false, angC, angC_back, TurretC, selectTgtC);
+			}
+			if (TurretD != null)
+			{
+				TargetScan(RngD, priorTgtD, false, angD, angD_back, TurretD, selectTgtD);
+			}
+			if (SYMBOL != null)
+			{
+				UnityRuntimeServices.Invoke(SYMBOL.GetComponent("unitSymbol"), "MYHP", new object[1]
+				{
+					HP / maxHP
+				}, typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke(SYMBOL.GetComponent("unitSymbol"), "PanicP", new object[2]
+				{
+					ctrlP,
+					zoneRestore
+				}, typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke(SYMBOL.GetComponent("unitSymbol"), "ForestP", new object[1]
+				{
+					RuntimeServices.EqualityOperator(forest, null) ? -1 : 0
+				}, typeof(MonoBehaviour));
+			}
+			if (squad)
+			{
+				ResizeSquad();
+			}
+		}
+		if (!needZone || zoneRestore)
+		{
+			if (HP < maxHP && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", lastRstrHP, Time.time)))
+			{
+				HP += restoreHP;
+				if (HP > maxHP)
+				{
+					HP = maxHP;
+				}
+				lastRstrHP = Time.time + 1f;
+			}
+			if (ctrl < HP && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", lastRstrCtrl, Time.time)))
+			{
+				ctrl += restoreCtrl;
+				if (ctrl > HP)
+				{
+					ctrl = HP;
+				}
+				lastRstrCtrl = Time.time + 1f;
+			}
+			ctrlP = ctrl / HP;
+		}
+	}
+
 	public virtual void LateUpdate()
 	{
 	}
@@ -1637,6 +1808,13 @@ public class movementManager : MonoBehaviour
 	public virtual void registerSymbol(object sym)
 	{
 		SYMBOL = (GameObject)((!(sym is GameObject)) ? RuntimeServices.Coerce(sym, typeof(GameObject)) : sym);
+	}
+
+	public virtual void UIcolor(Color clr)
+	{
+		DesMark.renderer.material.color = clr;
+		SelectMark.renderer.material.color = clr;
+		lineRenderer.SetColors(clr, clr);
 	}
 
 	public virtual int unitSymbol()

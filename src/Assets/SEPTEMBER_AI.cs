@@ -40,7 +40,7 @@ public class SeptemberAI : MonoBehaviour {
 		if(Input.GetKey("p") && Input.GetKey("o") && cheatUnit != null && cheated == false){
 			Debug.Log ("cheat");
 			cheated = true;
-			((EventManager)transform.GetComponent("EventManager")).OnlyMsg("出会った敵を全てペースト状にしてやろう！", 5,  10);
+			StartCoroutine(((EventManager)transform.GetComponent("EventManager")).OnlyMsg("出会った敵を全てペースト状にしてやろう！", 5,  10));
 			var cheatUnits = (GameObject)Instantiate (cheatUnit, new Vector3 (500, cheatUnitPosY, 50), transform.rotation);
 		}
 	}

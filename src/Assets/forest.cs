@@ -28,7 +28,7 @@ public class Forest : MonoBehaviour
 	{
 		if ((other.tag == "RED") || (other.tag == "BLUE")) 
 		{
-			other.GetComponent(UnitScript).SendMessage("Forest");
+			((movementManager)other.GetComponent(UnitScript)).Forest(null);
 		}
 	}
 }

@@ -243,7 +243,7 @@ public GameObject[] oterObj = new GameObject [10];
 					GameObject.Find("POP").GetComponent<POP>().POPtext("援軍到着！",3);
 
 					if (oterObj[3]!=null){
-						Boo.Lang.Runtime.RuntimeServices.SetProperty(oterObj[3].GetComponent(UnitScript),"HOLDON",false);
+						Call(oterObj[3].GetComponent(UnitScript),"HOLDON",false);
 						Call(oterObj[3].GetComponent(UnitScript),"nextNord",new Vector3(422,0,444));
 					}
 

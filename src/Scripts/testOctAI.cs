@@ -27,4 +27,9 @@ public class testOctAI : MonoBehaviour
     {
         return this.testStat;
     }
+
+    public virtual void StrCommand(int id, Vector3 pos, GameObject tgt1, GameObject tgt2)
+    {
+        Debug.Log("testOctAI " + this.myID + " StrCommand " + id + " " + pos);
+    }
 }

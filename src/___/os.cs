@@ -173,7 +173,7 @@ using System.Collections;
 
 
     public void MSG(string msg, object sec, object tati){
-      EM.OnlyMsg(msg, (dynamic)sec, (dynamic)tati);
+      EM.StartCoroutine(EM.OnlyMsg(msg, (dynamic)sec, (dynamic)tati));
     } 
 
     public void FCamera(string msg, object tgt1, object sec1, object tgt2, object sec2, object tgt3, object sec3, object tgt4, object sec4, object tatie){
@@ -210,7 +210,7 @@ using System.Collections;
     public void timeOut(){
       missionEnd = true;
       oterObj[1].SetActive(true);
-      ((dynamic)oterObj[1].GetComponent("Bf_end")).END(false);
+      ((dynamic)oterObj[1].GetComponent("Bf_end")).StartCoroutine(((dynamic)oterObj[1].GetComponent("Bf_end")).END(false));
     }
 
     

@@ -93,12 +93,12 @@ public class customEventManager103 : MonoBehaviour
 				case 102:
 					missionEnd = true;
 					oterObj[1].SetActive(true);
-					((dynamic)oterObj[1].GetComponent("Bf_end")).END(true);
+					((dynamic)oterObj[1].GetComponent("Bf_end")).StartCoroutine(((dynamic)oterObj[1].GetComponent("Bf_end")).END(true));
 				break;
 				case 103:
 					missionEnd = true;
 					oterObj[1].SetActive(true);
-					((dynamic)oterObj[1].GetComponent("Bf_end")).END(false);
+					((dynamic)oterObj[1].GetComponent("Bf_end")).StartCoroutine(((dynamic)oterObj[1].GetComponent("Bf_end")).END(false));
 				break;
 				
 				case 303:
@@ -160,7 +160,7 @@ public class customEventManager103 : MonoBehaviour
 
     public virtual void MSG(string msg, object sec, object tati)
     {
-        EM.OnlyMsg(msg,sec,tati);
+        EM.StartCoroutine(EM.OnlyMsg(msg,sec,tati));
     }
 
     public virtual void FCamera(string msg, object tgt1, object sec1, object tgt2, object sec2, object tgt3, object sec3, object tgt4, object sec4, object tatie)
@@ -205,7 +205,7 @@ public class customEventManager103 : MonoBehaviour
     {
         missionEnd = true;
         oterObj[1].SetActive(true);
-        ((dynamic)oterObj[1].GetComponent("Bf_end")).END(false);
+        ((dynamic)oterObj[1].GetComponent("Bf_end")).StartCoroutine(((dynamic)oterObj[1].GetComponent("Bf_end")).END(false));
     }
 
     public virtual void Spam() // lv1-3

@@ -384,7 +384,7 @@ UnityRuntimeServices.Invoke(ROOT.GetComponent(UnitScript), "TurretonFire", new o
 			GameObject gameObject1  = (GameObject) Instantiate( projectile1 , (Vector3)UnityRuntimeServices.GetProperty(gunPoint, "position") , transform.rotation );
 
 
-				UnityRuntimeServices.Invoke(gameObject1.GetComponent("shell"), "Target", new object[]{TGT, ROOT.gameObject}, typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke(gameObject1.GetComponent("shell"), "Target", new object[]{TGT, ROOT.gameObject, ignoreObsB, ROOT.tag, Dis}, typeof(MonoBehaviour));
 
 		}
 

@@ -93,7 +93,7 @@ public class HQcomPad : MonoBehaviour
 	 case 1:
 	  if(Aicon.color.a == 1){
 	   ((reactorHQ)RdetectorSC).KillR(nanido_cost[nanido].x);
- 	   ((reactorHQ)RdetectorSC).Spam(i);
+ 	   ((reactorHQ)RdetectorSC).StartCoroutine(((reactorHQ)RdetectorSC).Spam(i));
 	   gameObject.SetActive(false);
           }
 	  break;
@@ -101,7 +101,7 @@ public class HQcomPad : MonoBehaviour
 	 case 2:
 	  if(Bicon.color.a == 1){
 	   ((reactorHQ)RdetectorSC).KillR(nanido_cost[nanido].y);
- 	   ((reactorHQ)RdetectorSC).Spam(i);
+ 	   ((reactorHQ)RdetectorSC).StartCoroutine(((reactorHQ)RdetectorSC).Spam(i));
 	   gameObject.SetActive(false);
 	  }
 	  break;
@@ -109,7 +109,7 @@ public class HQcomPad : MonoBehaviour
 	 case 3:
 	  if(Cicon.color.a == 1){
 	   ((reactorHQ)RdetectorSC).KillR(nanido_cost[nanido].z);
- 	   ((reactorHQ)RdetectorSC).Spam(i);
+ 	   ((reactorHQ)RdetectorSC).StartCoroutine(((reactorHQ)RdetectorSC).Spam(i));
 	   gameObject.SetActive(false);
 	  }
 	  break;

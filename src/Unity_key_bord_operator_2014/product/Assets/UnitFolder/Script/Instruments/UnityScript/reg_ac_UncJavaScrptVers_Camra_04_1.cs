@@ -63,6 +63,7 @@ public class CameraRay : MonoBehaviour {
     UnityScript.Lang.Array Thtr = new UnityScript.Lang.Array(10);
 
     bool ArtLock = false;
+    bool AirLock = false;
     float artiSec = 0;
 
     Transform artiBox;
@@ -370,12 +371,12 @@ public class CameraRay : MonoBehaviour {
             Halt();
         }
         
-        if (Input.GetKeyUp("q") && supportCount>0 && !SPAction) {
+        if (Input.GetKeyUp("q") && supportCount>0 && !SPAction && !ArtLock) {
             SPMode = "art";
             artiBox.gameObject.SetActive(true);
             Cursor.SetCursor(artCursor, Vector2.zero, CursorMode.Auto);
         } 
-        if (Input.GetKeyUp("r") && supportCount>0 && !SPAction) {
+        if (Input.GetKeyUp("r") && supportCount>0 && !SPAction && !AirLock) {
             SPMode = "air";
             artiBox.gameObject.SetActive(false);
             Cursor.SetCursor(airCursor, Vector2.zero, CursorMode.Auto);
@@ -537,7 +538,7 @@ public class CameraRay : MonoBehaviour {
     }
     
     public IEnumerator SPActivate(string spmode) {
-        if (supportCount>0 && !SPAction) {
+        if (supportCount>0 && !SPAction && !(spmode == "art" && ArtLock) && !(spmode == "air" && AirLock)) {
             yield return new WaitForFixedUpdate ();
             SPMode = spmode;
             string SPMode2 = SPMode;
@@ -810,9 +811,11 @@ public class CameraRay : MonoBehaviour {
 	
 	
 	public void Artlock(System.Object i) {
+		ArtLock = (bool) i;
 	}
 	
 	public void Airlock(System.Object i) {
+		AirLock = (bool) i;
 	}
 
     public void MissionEND() {
