@@ -2,7 +2,7 @@
 using System;
 using UnityEngine;
 
-public static class SceneBuilder
+public static partial class SceneBuilder
 {
     // A child at a path under parent, with a blank renderer and the given components.
     public static GameObject Child(GameObject parent, string path, params Type[] components)
@@ -46,8 +46,9 @@ public static class SceneBuilder
         ray.AirBox = new GameObject("AirBox");
         ray.AirBox.transform.position = new Vector3(0, 100, -1000);
         foreach (string call in new[] { "callAir", "callArt", "callPara" })
-            new GameObject(call, typeof(GUITexture), typeof(callButtun));
-        var arti = Child(cam, "artiBox", typeof(Artillery));
+            new GameObject(call, typeof(GUITexture), typeof(callButtun)).GetComponent<callButtun>().SP = call.Substring(4).ToLower();
+        var arti = Child(cam, "artiBox", typeof(Artillery), typeof(AudioSource));
+        arti.GetComponent<Artillery>().Exp = Host.Prefab(new GameObject("Exp"));
         Child(arti, "artiText", typeof(TextMesh));
         Child(arti, "artiText2", typeof(TextMesh));
         Child(arti, "smoke");
@@ -78,7 +79,7 @@ public static class SceneBuilder
         var sai = sep.GetComponent<SeptemberAI>();
         sai.CEMnum = mission;
         sai.spam = false;
-        var fly = new GameObject("flyCamera", typeof(flyCameraMove));
+        var fly = new GameObject("FlyingCamera", typeof(flyCameraMove)); // the name DEAD looks for to save it from a dying unit
         Child(fly, "Camera", typeof(Camera), typeof(flyCamera));
         sep.GetComponent<EventManager>().flyCamera = fly;
         return sep;
@@ -92,6 +93,38 @@ public static class SceneBuilder
         var sh = go.GetComponent<shell>();
         sh.dmg = dmg; sh.panic = 5; sh.spd = spd; sh.effectArea = 0;
         return Host.Prefab(go);
+    }
+
+    // The fighter-bomber of an air strike (CameraRay.FB): it flies at its target, fires its bombs (shells) and leaves.
+    public static GameObject FighterBomberPrefab()
+    {
+        var fb = new GameObject("FB", typeof(AudioSource), typeof(fighterBomber));
+        fb.tag = "BLUE";
+        Child(fb, "gunPoint");
+        var f = fb.GetComponent<fighterBomber>();
+        f.Bomb = ShellPrefab(30, 8);
+        f.fireEffect1 = Host.Prefab(new GameObject("fireEffect"));
+        f.burst = 2; f.fireRate = 0.5f;
+        return Host.Prefab(fb);
+    }
+
+    // The transport plane of a paradrop (CameraRay.AB, notice.AB): it flies to its beacon and drops a para, which lands as the given unit.
+    public static GameObject ABPrefab(GameObject unitPrefab)
+    {
+        var drop = new GameObject("para", typeof(SphereCollider), typeof(Rigidbody), typeof(para));
+        drop.GetComponent<SphereCollider>().isTrigger = true;
+        drop.GetComponent<para>().th = unitPrefab;
+        var ab = new GameObject("AB", typeof(BoxCollider), typeof(Rigidbody), typeof(AB));
+        ab.GetComponent<BoxCollider>().isTrigger = true;
+        ab.GetComponent<BoxCollider>().size = new Vector3(10, 4, 10);
+        ab.GetComponent<Rigidbody>().isKinematic = true;
+        var a = ab.GetComponent<AB>();
+        a.beacon = Child(ab, "beacon", typeof(SphereCollider));
+        a.beacon.GetComponent<SphereCollider>().radius = 5;
+        a.beacon.GetComponent<SphereCollider>().isTrigger = true;
+        a.body = Child(ab, "body").transform;
+        a.para = a.para2 = Host.Prefab(drop);
+        return Host.Prefab(ab);
     }
 
     // A unit prefab as movementManager expects it: controller, marks, radars, smoke and one turret.
@@ -116,6 +149,7 @@ public static class SceneBuilder
         Child(turret, "gunPoint").transform.localPosition = new Vector3(0, 0, 2);
         var t = turret.GetComponent<Turret>();
         t.projectile1 = projectile ?? ShellPrefab();
+        t.fireEffect1 = Host.Prefab(new GameObject("gunfire", typeof(Light), typeof(gunfireEffect)));
         t.BasicfireRate = 1; t.turretRotateSpd = 5;
         var mm = u.AddComponent<movementManager>();
         mm.maxHP = maxHP; mm.TurretA = turret.transform; mm.RngA = range; mm.angA = 2;

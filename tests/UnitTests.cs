@@ -8,17 +8,82 @@ public class UnitTests
 {
     public UnitTests() { SceneBuilder.Battlefield(); }
 
+    static object Call(Component target, string name, params object[] args)
+    {
+        return UnityRuntimeServices.Invoke(target, name, args, typeof(MonoBehaviour));
+    }
+
+    static float Flat(Vector3 a, Vector3 b) { return new Vector2(a.x - b.x, a.z - b.z).magnitude; }
+
     [Fact]
     public void U1_MoveOrder()
     {
-        var mm = SceneBuilder.Unit(SceneBuilder.UnitPrefab("tank"), "BLUE", new Vector3(0, 0, 0));
+        var mm = SceneBuilder.Unit(SceneBuilder.UnitPrefab("tank"), "BLUE", Vector3.zero);
         Host.Run(3);
-        UnityRuntimeServices.Invoke(mm, "SetPoint", new object[] { new Vector3(60, 0, 60), new Vector3(60, 0, 60), false, false }, typeof(MonoBehaviour));
+        Call(mm, "SetPoint", new Vector3(60, 0, 60), new Vector3(60, 0, 60), false, false);
+        Host.Step();
+        Assert.True((bool)Call(mm, "Rotate1"));
         Host.Run(15);
-        Vector3 p = mm.transform.position;
-        Assert.InRange(new Vector2(p.x - 60, p.z - 60).magnitude, 0, 6);
+        Assert.InRange(Flat(mm.transform.position, new Vector3(60, 0, 60)), 0, 6);
         Assert.Equal(45f, mm.transform.eulerAngles.y, 0);
         Assert.True(mm.GetComponent<CharacterController>().isGrounded);
-        System.Console.WriteLine(string.Join("\n", Debug.lines.Where(l => l.StartsWith("Error"))));
+        Assert.Equal("idle", Call(mm, "VEStat"));
+
+        // waypoints are driven through in order
+        Call(mm, "SetWaypoint", new Vector3(60, 0, 0), false, false);
+        Call(mm, "SetWaypoint", new Vector3(0, 0, 0), false, false);
+        Call(mm, "MakeRotate1RdyTrue");
+        float nearFirst = float.MaxValue, nearSecondBeforeFirst = float.MaxValue;
+        for (int i = 0; i < 200; i++)
+        {
+            Host.Run(0.1f);
+            nearFirst = Mathf.Min(nearFirst, Flat(mm.transform.position, new Vector3(60, 0, 0)));
+            if (nearFirst > 6) nearSecondBeforeFirst = Mathf.Min(nearSecondBeforeFirst, Flat(mm.transform.position, Vector3.zero));
+        }
+        Assert.InRange(nearFirst, 0, 6);
+        Assert.True(nearSecondBeforeFirst > 30);
+        Assert.InRange(Flat(mm.transform.position, Vector3.zero), 0, 6);
+        Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Error"));
+    }
+
+    [Fact]
+    public void U2_Engage()
+    {
+        var manager = GameObject.Find("SepAI").AddComponent<customEventManager105>();
+        manager.intervalTime[2] = 1000;
+        var blue = SceneBuilder.Unit(SceneBuilder.UnitPrefab("tank"), "BLUE", Vector3.zero);
+        var red = SceneBuilder.Unit(SceneBuilder.UnitPrefab("tank", maxHP: 30), "RED", new Vector3(0, 0, 40), 180);
+        var die = new GameObject("trigerDie", typeof(trigerDie));
+        die.GetComponent<trigerDie>().CODE = 101;
+        die.transform.parent = red.transform;
+        Host.Run(4);
+        Assert.Equal("100(100)", Call(red, "HPDis"));
+        for (int i = 0; i < 30 && red != null; i++) Host.Run(1);
+        Assert.True(red == null);
+        Assert.True(blue != null);
+        Assert.NotEqual("100(100)", Call(blue, "HPDis"));
+        Assert.True(GameObject.Find("trigerDie") == null);
+        Host.Run(3);
+        Assert.Contains(Debug.lines, l => l.StartsWith("current:") && l.EndsWith("dead:1)"));
+    }
+
+    [Fact]
+    public void U3_DamageMoraleAndRecovery()
+    {
+        var mm = SceneBuilder.Unit(SceneBuilder.UnitPrefab("tank"), "BLUE", Vector3.zero);
+        var attacker = SceneBuilder.Unit(SceneBuilder.UnitPrefab("tank"), "RED", new Vector3(0, 0, 300), 180);
+        Host.Run(3);
+        Call(mm, "Damage", 0, 20f, 10f, Vector3.zero, null);
+        Assert.StartsWith("60(", (string)Call(mm, "HPDis"));
+        Host.Run(15);
+        Assert.Equal("100(100)", Call(mm, "HPDis"));
+
+        // losing its nerve, it flees from the attacker and stops later
+        Call(mm, "Damage", 0, 1f, 48f, Vector3.zero, attacker.gameObject);
+        Assert.True((bool)Call(mm, "FLEE"));
+        Host.Run(20);
+        Assert.True(mm.transform.position.z < -60);
+        Assert.False((bool)Call(mm, "FLEE"));
+        Assert.False((bool)Call(mm, "MoveRDY"));
     }
 }

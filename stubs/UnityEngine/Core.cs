@@ -32,7 +32,7 @@ namespace UnityEngine
         public static void DestroyImmediate(Object o) { Host.DestroyNow(o); }
         public static void DontDestroyOnLoad(Object o) { }
 
-        public static Object Instantiate(Object original) { return Instantiate(original, original is GameObject g ? g.transform.position : ((Component)original).transform.position, original is GameObject g2 ? g2.transform.rotation : ((Component)original).transform.rotation); }
+        public static Object Instantiate(Object original) { return Instantiate(original, original is GameObject g ? g.transform.position : original is Component c ? c.transform.position : Vector3.zero, original is GameObject g2 ? g2.transform.rotation : original is Component c2 ? c2.transform.rotation : Quaternion.identity); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             if (original is GameObject go) return Host.Clone(go, position, rotation);
@@ -100,6 +100,7 @@ namespace UnityEngine
             c.gameObject = this;
             components.Add(c);
             if (c is Collider col) Physics.colliders.Add(col);
+            if (c is MonoBehaviour mb) Host.behaviours.Add(mb);
             if (awake && activeInHierarchy && !isPrefab) Host.Awake(c);
             return c;
         }
@@ -146,6 +147,7 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
+            if (name == null) return null;
             if (name.Contains("/"))
             {
                 string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
@@ -247,6 +249,7 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal object waitingFor;
         internal float wakeAt;
+        internal int resumeFrame;
         internal bool done;
     }
     public sealed class WaitForSeconds : YieldInstruction
@@ -272,7 +275,9 @@ namespace UnityEngine
     public static class Host
     {
         internal static List<GameObject> scene = new List<GameObject>();
+        internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static List<Coroutine> coroutines = new List<Coroutine>();
+        static bool updating;
         internal static List<KeyValuePair<float, Object>> destroyQueue = new List<KeyValuePair<float, Object>>();
         internal class Pending { public MonoBehaviour owner; public string method; public float at; public float repeat; }
         internal static List<Pending> invokes = new List<Pending>();
@@ -284,6 +289,7 @@ namespace UnityEngine
         {
             foreach (GameObject g in scene) g.destroyed = true;
             scene.Clear();
+            behaviours.Clear();
             coroutines.Clear();
             destroyQueue.Clear();
             invokes.Clear();
@@ -319,10 +325,12 @@ namespace UnityEngine
             Time.frameCount++;
             Time.deltaTime = Time.fixedDeltaTime;
             Time.time += Time.fixedDeltaTime;
+            updating = false;
             Starts();
             Message("FixedUpdate");
             Physics.Simulate(Time.fixedDeltaTime);
             Starts();
+            updating = true;
             Message("Update");
             RunCoroutines();
             Message("LateUpdate");
@@ -333,12 +341,10 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
-        static IEnumerable<MonoBehaviour> Running()
+        static List<MonoBehaviour> Running()
         {
-            foreach (GameObject g in scene.ToArray())
-                if (!g.destroyed && g.activeInHierarchy)
-                    foreach (Component c in g.components.ToArray())
-                        if (c is MonoBehaviour b && b.enabled && !b.destroyed) yield return b;
+            behaviours.RemoveAll(b => b.destroyed);
+            return behaviours.FindAll(b => b.enabled && !b.gameObject.isPrefab && b.gameObject.activeInHierarchy);
         }
 
         static void Starts()
@@ -354,7 +360,7 @@ namespace UnityEngine
         static void Message(string name)
         {
             foreach (MonoBehaviour b in Running())
-                if (b.started && !b.destroyed && b.enabled) Call(b, name, null, false);
+                if (b.started && !b.destroyed && b.enabled && Methods(b.GetType(), name).Length > 0) Call(b, name, null, false);
         }
 
         internal static void Awake(Component c)
@@ -453,6 +459,8 @@ namespace UnityEngine
             if (!more) { c.done = true; return; }
             object y = c.routine.Current;
             c.waitingFor = y;
+            // what it yields from Update on is waited for from the next frame on, as in Unity
+            c.resumeFrame = updating ? Time.frameCount + 1 : Time.frameCount;
             if (y is WaitForSeconds w) c.wakeAt = Time.time + w.seconds;
         }
 
@@ -460,7 +468,7 @@ namespace UnityEngine
         {
             foreach (Coroutine c in coroutines.ToArray())
             {
-                if (c.done) continue;
+                if (c.done || Time.frameCount < c.resumeFrame) continue;
                 if (!Object.Alive(c.owner) || !c.owner.gameObject.activeInHierarchy) { c.done = true; continue; }
                 if (c.waitingFor is WaitForSeconds && Time.time + 1e-4f < c.wakeAt) continue;
                 if (c.waitingFor is Coroutine other && !other.done) continue;
@@ -530,6 +538,7 @@ namespace UnityEngine
                     copy.gameObject = to;
                     to.components.Add(copy);
                     if (copy is Collider col) Physics.colliders.Add(col);
+                    if (copy is MonoBehaviour mb) behaviours.Add(mb);
                     map[c] = copy;
                 }
             foreach (Transform child in ft) CopyTree(child.gameObject, tt, map);
