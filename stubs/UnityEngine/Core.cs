@@ -250,6 +250,7 @@ namespace UnityEngine
         internal object waitingFor;
         internal float wakeAt;
         internal int resumeFrame;
+        internal long seq;
         internal bool done;
     }
     public sealed class WaitForSeconds : YieldInstruction
@@ -278,6 +279,7 @@ namespace UnityEngine
         internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         static bool updating;
+        static long yields;
         internal static List<KeyValuePair<float, Object>> destroyQueue = new List<KeyValuePair<float, Object>>();
         internal class Pending { public MonoBehaviour owner; public string method; public float at; public float repeat; }
         internal static List<Pending> invokes = new List<Pending>();
@@ -296,6 +298,7 @@ namespace UnityEngine
             Physics.Reset();
             Time.time = 0;
             Time.frameCount = 0;
+            Random.seed = 0;
             Input.Reset();
             Debug.lines.Clear();
             Application.Reset();
@@ -459,6 +462,7 @@ namespace UnityEngine
             if (!more) { c.done = true; return; }
             object y = c.routine.Current;
             c.waitingFor = y;
+            c.seq = ++yields;
             // what it yields from Update on is waited for from the next frame on, as in Unity
             c.resumeFrame = updating ? Time.frameCount + 1 : Time.frameCount;
             if (y is WaitForSeconds w) c.wakeAt = Time.time + w.seconds;
@@ -466,7 +470,8 @@ namespace UnityEngine
 
         static void RunCoroutines()
         {
-            foreach (Coroutine c in coroutines.ToArray())
+            // resumed in the order they yielded, as Unity does (a message shown after a wait is not wiped by an older wait ending in the same frame)
+            foreach (Coroutine c in coroutines.OrderBy(c => c.seq).ToArray())
             {
                 if (c.done || Time.frameCount < c.resumeFrame) continue;
                 if (!Object.Alive(c.owner) || !c.owner.gameObject.activeInHierarchy) { c.done = true; continue; }
@@ -551,25 +556,25 @@ namespace UnityEngine
             for (Type t = from.GetType(); t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if ((engine || f.IsPublic) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly)
-                        f.SetValue(to, CopyValue(f.GetValue(from), map));
+                        f.SetValue(to, CopyValue(f.GetValue(from), map, engine));
             if (from is Behaviour b) ((Behaviour)to).enabled = b.enabled;
         }
 
-        static object CopyValue(object v, Dictionary<Object, Object> map)
+        static object CopyValue(object v, Dictionary<Object, Object> map, bool engine)
         {
             if (v is Object o && map.TryGetValue(o, out Object mapped)) return mapped;
-            if (v is Material mat) return Object.Instantiate(mat);
+            if (v is Material mat && engine) return Object.Instantiate(mat);
             if (v is System.Array a && !a.GetType().GetElementType().IsValueType)
             {
                 var copy = (System.Array)a.Clone();
-                for (int i = 0; i < copy.Length; i++) copy.SetValue(CopyValue(copy.GetValue(i), map), i);
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(CopyValue(copy.GetValue(i), map, engine), i);
                 return copy;
             }
             if (v is System.Array va) return va.Clone();
             if (v is IList list && v.GetType().IsGenericType)
             {
                 var copy = (IList)Activator.CreateInstance(v.GetType());
-                foreach (object e in list) copy.Add(CopyValue(e, map));
+                foreach (object e in list) copy.Add(CopyValue(e, map, engine));
                 return copy;
             }
             return v;
