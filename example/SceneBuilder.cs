@@ -36,6 +36,7 @@ public static partial class SceneBuilder
         cam.transform.localRotation = Quaternion.Euler(45, 0, 0);
         var ray = cam.GetComponent<CameraRay>();
         ray.supportCount = supportCount;
+        ray.tatie = new Texture2D[11]; // the portraits the messages name go up to 10
         ray.keyHelp = Host.Prefab(new GameObject("keyHelp", typeof(GUITexture)));
         ray.BFhelp = Host.Prefab(new GameObject("BFhelp", typeof(GUITexture)));
         ray.SPC = new GameObject("SPC", typeof(GUIText));
@@ -81,6 +82,8 @@ public static partial class SceneBuilder
         sai.spam = false;
         var fly = new GameObject("FlyingCamera", typeof(flyCameraMove)); // the name DEAD looks for to save it from a dying unit
         Child(fly, "Camera", typeof(Camera), typeof(flyCamera));
+        var ratio = fly.GetComponent<flyCameraMove>().ratio;
+        for (int i = 0; i < ratio.Length; i++) ratio[i] = 1;
         sep.GetComponent<EventManager>().flyCamera = fly;
         return sep;
     }

@@ -119,7 +119,7 @@ public class nordSpread : MonoBehaviour
 
     public virtual void ForceGO()
     {
-        GoOrder(Vector3.zero);
+        GoOrder(Apos);
         Debug.Log("forced release");
     }
 }

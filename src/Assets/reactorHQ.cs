@@ -31,7 +31,6 @@ public class reactorHQ : MonoBehaviour
 			{
 				top += new Vector3(0, posP, 0);
 				other.gameObject.BroadcastMessage("HQreactor", top, SendMessageOptions.DontRequireReceiver);
-				posP += 1.89f;
 			}
 		}
 	}
