@@ -21,6 +21,7 @@ public static partial class SceneBuilder
     {
         var ground = new GameObject("Terrain", typeof(BoxCollider));
         ground.layer = 8;
+        ground.tag = "ground";
         ground.GetComponent<BoxCollider>().size = new Vector3(4000, 1, 4000);
         ground.transform.position = new Vector3(0, -0.5f, 0);
         return ground;

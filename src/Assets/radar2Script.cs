@@ -53,7 +53,7 @@ public class RADAR2 : MonoBehaviour {
 		RaycastHit[] hits = null; 
 
 		if(!ignoreObsB){
-		hits = Physics.RaycastAll (transform.position, transform.forward, radarRngA, -(1 << 13));
+		hits = Physics.RaycastAll (transform.position, transform.forward, radarRngA, ~(1 << 13));
 		
 		for(var i=0;i<hits.Length;i++){
 				if (hits[i].collider.name != ROOT.name && hits[i].collider.tag != "ground" && hits[i].collider.tag != "STEALTH"){
