@@ -11,7 +11,6 @@ namespace UnityEngine
         public Color color = Color.white;
         public Texture mainTexture;
         public Material() { }
-        public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; }
     }
 
     public class Texture : Object
@@ -58,7 +57,6 @@ namespace UnityEngine
     public class TextMesh : Component
     {
         public string text = "";
-        public Color color = Color.white;
     }
 
     public class GUIElement : Behaviour { }
@@ -84,23 +82,18 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float pitch = 1f, volume = 1f;
-        public bool loop;
+        public float pitch = 1f;
         public bool isPlaying;
         public int playCount;
         public AudioClip lastClip;
 
         public void Play() { isPlaying = true; playCount++; lastClip = clip; }
-        public void PlayOneShot(AudioClip clip) { playCount++; lastClip = clip; }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { PlayOneShot(clip); }
-        public void Stop() { isPlaying = false; }
     }
 
     public class AnimationClip : Object { }
 
     public class Animation : Behaviour
     {
-        public AnimationClip clip;
         public List<string> clipNames = new List<string>();
         List<AnimationClip> clips = new List<AnimationClip>();
         public List<string> played = new List<string>();
@@ -113,13 +106,9 @@ namespace UnityEngine
             if (i >= 0) clips[i] = clip;
             else { clipNames.Add(newName); clips.Add(clip); }
         }
-        public AnimationClip GetClip(string name) { int i = clipNames.IndexOf(name); return i < 0 ? null : clips[i]; }
-        public bool Play() { return clip != null && Play(clip.name); }
         public bool Play(string animation) { Record(animation); return clipNames.Contains(animation); }
         public void CrossFade(string animation) { Record(animation); }
         public void PlayQueued(string animation, QueueMode queue) { Record(animation); }
-        public void Stop() { isPlaying = false; }
-        public bool IsPlaying(string name) { return isPlaying && lastPlayed == name; }
 
         void Record(string animation) { lastPlayed = animation; played.Add(animation); isPlaying = true; }
     }
@@ -130,37 +119,22 @@ namespace UnityEngine
         public bool isPlaying = true, isPaused;   // plays on awake, as Unity's particle systems do by default
         public int clearCount;
 
-        public bool isStopped { get { return !isPlaying && !isPaused; } }
         public void Play() { isPlaying = true; isPaused = false; }
         public void Pause() { if (isPlaying) { isPlaying = false; isPaused = true; } }
-        public void Stop() { isPlaying = false; isPaused = false; }
         public void Clear() { clearCount++; }
     }
 
     public class Light : Behaviour
     {
-        public float intensity = 1f, range = 10f;
-        public Color color = Color.white;
+        public float intensity = 1f;
     }
 
-    public class GUIStyle
-    {
-        public string name = "";
-        public int fontSize;
-        public GUIStyle() { }
-        public GUIStyle(GUIStyle other) { name = other.name; fontSize = other.fontSize; }
-    }
-
-    public class GUISkin : Object
-    {
-        public GUIStyle label = new GUIStyle { name = "label" }, box = new GUIStyle { name = "box" }, button = new GUIStyle { name = "button" };
-    }
+    public class GUISkin : Object { }
 
     public static class GUI
     {
         public static readonly List<string> drawn = new List<string>();
         public static int depth { get; set; }
-        public static Color color { get; set; } = Color.white;
         static GUISkin current;
         public static GUISkin skin { get { return current ?? (current = new GUISkin { name = "Default" }); } set { current = value; } }
 
@@ -169,7 +143,6 @@ namespace UnityEngine
 
         public static void Label(Rect position, string text) { drawn.Add(text); }
         public static void Box(Rect position, string text) { drawn.Add(text); }
-        public static bool Button(Rect position, string text) { return false; }
         public static bool Button(Rect position, Texture image) { return false; }
     }
 
@@ -177,7 +150,6 @@ namespace UnityEngine
     {
         public static Color color { get; set; } = Color.white;
         public static void DrawWireSphere(Vector3 center, float radius) { }
-        public static void DrawLine(Vector3 from, Vector3 to) { }
     }
 
     public enum CursorMode { Auto, ForceSoftware }
@@ -195,40 +167,31 @@ namespace UnityEngine
         public static int width { get; set; } = 1024;
         public static int height { get; set; } = 768;
         public static bool lockCursor { get; set; }
-
-        // Host: back to 1024 x 768, cursor unlocked.
-        public static void Reset() { width = 1024; height = 768; lockCursor = false; }
     }
 
     public static class Application
     {
         public static object loadedLevelRequested { get; private set; }
         public static readonly List<object> levelsRequested = new List<object>();
-        public static int loadedLevel { get; set; }
         public static int levelCount { get; set; } = 21;
         public static bool isLoadingLevel { get; set; }
-        public static bool quitRequested { get; private set; }
 
         public static void LoadLevel(int index)
         {
             if (!CanStreamedLevelBeLoaded(index)) { Debug.LogError("Level " + index + " couldn't be loaded because it has not been added to the build settings."); return; }
             Request(index);
         }
-        public static void LoadLevel(string name) { Request(name); }
         public static bool CanStreamedLevelBeLoaded(int levelIndex) { return levelIndex >= 0 && levelIndex < levelCount; }
-        public static void Quit() { quitRequested = true; }
 
         static void Request(object level) { loadedLevelRequested = level; levelsRequested.Add(level); }
 
-        // Host: forgets the levels asked for and the quit.
+        // Host: forgets the levels asked for.
         public static void Reset()
         {
             loadedLevelRequested = null;
             levelsRequested.Clear();
-            loadedLevel = 0;
             levelCount = 21;
             isLoadingLevel = false;
-            quitRequested = false;
         }
     }
 
@@ -239,16 +202,8 @@ namespace UnityEngine
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
         public static void SetInt(string key, int value) { values[key] = value; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-        public static void SetFloat(string key, float value) { values[key] = value; }
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-        public static void SetString(string key, string value) { values[key] = value; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
     }
 
     public static class Debug
@@ -258,20 +213,10 @@ namespace UnityEngine
         public static event Action<string> logged;
 
         public static void Log(object message) { Write(Text(message)); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Write("Warning: " + Text(message)); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Write("Error: " + Text(message)); }
-        public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception exception) { Write("Error: " + exception); }
 
-        public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void Break() { }
 
         static string Text(object message) { return message == null ? "Null" : Convert.ToString(message, CultureInfo.InvariantCulture); }
         static void Write(string line) { lines.Add(line); logged?.Invoke(line); }
@@ -309,10 +254,8 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; set; }
 
         public static bool GetKey(string name) { return keys.held.Contains(Key(name)); }
-        public static bool GetKeyDown(string name) { return keys.down.Contains(Key(name)); }
         public static bool GetKeyUp(string name) { return keys.up.Contains(Key(name)); }
         public static bool GetKey(KeyCode key) { return GetKey(KeyName(key)); }
-        public static bool GetKeyDown(KeyCode key) { return GetKeyDown(KeyName(key)); }
         public static bool GetKeyUp(KeyCode key) { return GetKeyUp(KeyName(key)); }
 
         public static bool GetButton(string name) { return Sources(name).Any(s => s.Item1.held.Contains(s.Item2)); }
