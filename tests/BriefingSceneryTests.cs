@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityScript.Lang;
 using Xunit;
+using static TestKit;
 
 // B1, B2, F1–F3: the briefing, the menus, the map setup, the effects and the test-bench scripts.
 public class BriefingSceneryTests
@@ -11,11 +12,6 @@ public class BriefingSceneryTests
     {
         Host.Reset();
         SceneBuilder.Ground();
-    }
-
-    static object Call(object target, string name, params object[] args)
-    {
-        return UnityRuntimeServices.Invoke(target, name, args, typeof(MonoBehaviour));
     }
 
     static GameObject Gui(GameObject parent, string name, params Type[] types)

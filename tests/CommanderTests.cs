@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityScript.Lang;
 using Xunit;
+using static TestKit;
 
 // P1–P4: the commander's selection, orders, symbols, HUD and cameras, driven by the pointer, the buttons and the keys.
 public class CommanderTests
@@ -46,13 +47,6 @@ public class CommanderTests
     }
 
     // A key pressed one frame and released the next (the scripts act on key up).
-    static void Press(string key)
-    {
-        Input.SetKey(key, true);
-        Host.Step();
-        Input.SetKey(key, false);
-        Host.Step();
-    }
 
     // A click on a unit's symbol as the host delivers it: the pointer enters it, the button goes down on it and up, the pointer leaves.
     static void ClickSymbol(GameObject symbol)

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityScript.Lang;
 using Xunit;
+using static TestKit;
 
 // E1–E5: enemy spawns, spawners, routes, team AI, enemy air.
 public class EnemyTests
@@ -17,19 +18,12 @@ public class EnemyTests
         GameObject.Find("PL/Camera").GetComponent<CameraRay>().tatie = new Texture2D[11];
     }
 
-    static object Call(object target, string name, params object[] args)
-    {
-        return UnityRuntimeServices.Invoke(target, name, args, typeof(MonoBehaviour));
-    }
-
-    static float Flat(Vector3 a, Vector3 b) { return new Vector2(a.x - b.x, a.z - b.z).magnitude; }
 
     static GameObject[] Clones(string name) { return Object.FindObjectsOfType(typeof(Transform)).Select(t => ((Transform)t).gameObject).Where(g => g.name == name).ToArray(); }
 
     // The units of a side (CameraRay renames the units it registers).
     static movementManager[] Units(string tag) { return Object.FindObjectsOfType(typeof(movementManager)).Cast<movementManager>().Where(u => u.tag == tag).ToArray(); }
 
-    static void Press(string key) { Input.SetKey(key, true); Host.Step(); Input.SetKey(key, false); Host.Step(); }
 
     [Fact]
     public void E1_SeptemberAISpawns()

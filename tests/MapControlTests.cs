@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityScript.Lang;
 using Xunit;
+using static TestKit;
 
 // M1–M4: zones, the CV's aura, reactors and the HQ pad, score and time.
 public class MapControlTests
@@ -17,11 +18,6 @@ public class MapControlTests
         manager = sep.AddComponent<customEventManager105>();
         manager.intervalTime[2] = 1000;
         pop = SceneBuilder.Pop();
-    }
-
-    static object Call(Component target, string name, params object[] args)
-    {
-        return UnityRuntimeServices.Invoke(target, name, args, typeof(MonoBehaviour));
     }
 
     static float HP(movementManager mm) { return float.Parse(((string)Call(mm, "HPDis")).Split('(')[0]); }

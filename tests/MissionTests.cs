@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityScript.Lang;
 using Xunit;
+using static TestKit;
 
 // Mi1–Mi5: the mission managers' timelines, event codes, mission end and waves; SC.
 public class MissionTests : IDisposable
@@ -13,11 +14,6 @@ public class MissionTests : IDisposable
     public MissionTests() { SceneBuilder.Battlefield(); Time.fixedDeltaTime = 0.1f; }
 
     public void Dispose() { Time.fixedDeltaTime = step; }
-
-    static object Call(object target, string name, params object[] args)
-    {
-        return UnityRuntimeServices.Invoke(target, name, args, typeof(MonoBehaviour));
-    }
 
     // A code sent to the manager's SR as the triggers send it.
     static void SR(MonoBehaviour manager, int code) { Call(manager, "SR", code, null); }

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityScript.Lang;
 using Xunit;
+using static TestKit;
 
 // S1–S4: support points and locks, artillery, air strike, paratroops.
 public class SupportTests
@@ -44,7 +45,6 @@ public class SupportTests
         if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out RaycastHit hit, 10000)) hit.collider.gameObject.SendMessage("OnMouseOver");
     }
 
-    static void Press(string key) { Input.SetKey(key, true); Host.Step(); Input.SetKey(key, false); Host.Step(); }
 
     static void Click() { Input.SetButton("Fire1", true); Host.Step(); Input.SetButton("Fire1", false); Host.Step(); }
 

@@ -3,18 +3,13 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityScript.Lang;
 using Xunit;
+using static TestKit;
 
 // U4–U7: squads, recovery and supply, terrain, obstacles.
 public class UnitTerrainTests
 {
     public UnitTerrainTests() { SceneBuilder.Battlefield(); }
 
-    static float Flat(Vector3 a, Vector3 b) { return new Vector2(a.x - b.x, a.z - b.z).magnitude; }
-
-    static object Call(Component target, string name, params object[] args)
-    {
-        return UnityRuntimeServices.Invoke(target, name, args, typeof(MonoBehaviour));
-    }
 
     // HPDis "hp(ctrl)" in percent.
     static int HP(movementManager mm) { return int.Parse(Regex.Match((string)Call(mm, "HPDis"), @"\d+").Value); }

@@ -2,18 +2,13 @@ using System.Linq;
 using UnityEngine;
 using UnityScript.Lang;
 using Xunit;
+using static TestKit;
 
 // U1–U3: a unit's orders, engagement, damage, morale and death.
 public class UnitTests
 {
     public UnitTests() { SceneBuilder.Battlefield(); }
 
-    static object Call(Component target, string name, params object[] args)
-    {
-        return UnityRuntimeServices.Invoke(target, name, args, typeof(MonoBehaviour));
-    }
-
-    static float Flat(Vector3 a, Vector3 b) { return new Vector2(a.x - b.x, a.z - b.z).magnitude; }
 
     [Fact]
     public void U1_MoveOrder()
