@@ -21,6 +21,15 @@ public class UnitTerrainTests
     }
 
     // A trigger box with the given scripts: forest, bunker, field block, supply depot (on Ignore Raycast: it blocks no line of sight).
+    // The leader's ACzone: a trigger of radius 30 that gives same-team units zone restore.
+    static void Aura(movementManager leader)
+    {
+        var zone = SceneBuilder.Child(leader.gameObject, "ACZoneDetector", typeof(SphereCollider), typeof(ACzone));
+        zone.layer = 2;
+        zone.GetComponent<SphereCollider>().isTrigger = true;
+        zone.GetComponent<SphereCollider>().radius = 30;
+    }
+
     static GameObject Area(string name, Vector3 pos, Vector3 size, params System.Type[] scripts)
     {
         var go = new GameObject(name, scripts);
@@ -104,10 +113,7 @@ public class UnitTerrainTests
     {
         var leader = Tank("BLUE", Vector3.zero);
         leader.team = 2; leader.teamLeader = true;
-        var zone = SceneBuilder.Child(leader.gameObject, "ACZoneDetector", typeof(SphereCollider), typeof(ACzone));
-        zone.layer = 2;
-        zone.GetComponent<SphereCollider>().isTrigger = true;
-        zone.GetComponent<SphereCollider>().radius = 30;
+        Aura(leader);
         var member = Tank("BLUE", new Vector3(15, 0, 0), 0, 100);
         var outsider = Tank("BLUE", new Vector3(150, 0, 0), 0, 100);
         member.team = outsider.team = 2;
@@ -253,10 +259,7 @@ public class UnitTerrainTests
     {
         var leader = Tank("BLUE", Vector3.zero, 0, 100);
         leader.team = 2; leader.teamLeader = true;
-        var zone = SceneBuilder.Child(leader.gameObject, "ACZoneDetector", typeof(SphereCollider), typeof(ACzone));
-        zone.layer = 2;
-        zone.GetComponent<SphereCollider>().isTrigger = true;
-        zone.GetComponent<SphereCollider>().radius = 30;
+        Aura(leader);
         var member = Tank("BLUE", new Vector3(15, 0, 0), 0, 100);
         member.team = 2;
         Area("depot", Vector3.zero, new Vector3(12, 20, 12), typeof(supply));
