@@ -105,9 +105,13 @@ public class SupportTests
     [Fact]
     public void S2_Artillery()
     {
-        var howitzer = SceneBuilder.UnitPrefab("howitzer");
-        var h1 = SceneBuilder.Unit(howitzer, "BLUE", new Vector3(-30, 0, -100));
-        var h2 = SceneBuilder.Unit(howitzer, "BLUE", new Vector3(30, 0, -100));
+        // no enemy near: the guns have no target, so h1's shell (allWayThrough) flies on along its heading, h2's ends with its hit effect
+        var through = SceneBuilder.ShellPrefab(spd: 0.5f);
+        through.GetComponent<shell>().allWayThrough = true;
+        var ending = SceneBuilder.ShellPrefab();
+        ending.GetComponent<shell>().hitEffect2 = Host.Prefab(new GameObject("end"));
+        var h1 = SceneBuilder.Unit(SceneBuilder.UnitPrefab("howitzer", projectile: through), "BLUE", new Vector3(-30, 0, -100));
+        var h2 = SceneBuilder.Unit(SceneBuilder.UnitPrefab("howitzer", projectile: ending), "BLUE", new Vector3(30, 0, -100));
         UnityRuntimeServices.Invoke(ray, "AddArt", new object[] { h1.gameObject }, typeof(MonoBehaviour));
         UnityRuntimeServices.Invoke(ray, "AddArtB", new object[] { h2.gameObject }, typeof(MonoBehaviour));
         Host.Run(3.1f);
@@ -122,10 +126,12 @@ public class SupportTests
 
         Click();
         Host.Run(1.5f);
-        var shells = Object.FindObjectsOfType(typeof(shell)).Cast<shell>().ToList();
-        Assert.Equal(2, shells.Count);
-        Assert.Contains(shells, s => (s.transform.position - h1.transform.position).magnitude < 5);
-        Assert.Contains(shells, s => (s.transform.position - h2.transform.position).magnitude < 5);
+        Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Error:"));
+        var flying = Assert.Single(Object.FindObjectsOfType(typeof(shell)).Cast<shell>());
+        Vector3 way = flying.transform.position - h1.transform.position;
+        Assert.InRange(way.magnitude, 30, 60);
+        Assert.InRange(Vector3.Dot(way.normalized, h1.transform.forward), 0.998f, 1.001f);
+        Assert.Single(Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>(), t => t.name == "end(Clone)");
         var text = arti.Find("artiText").GetComponent<TextMesh>();
         Assert.StartsWith("Incoming..", text.text);
 

@@ -89,9 +89,10 @@ public class shell : MonoBehaviour {
         ROOTobj = rt;
         Dis = dis;
         target = ((GameObject)(o));
-        targetPos = target.transform.position;
+        if (target != (GameObject)null)
+            targetPos = target.transform.position;
         atkTag = tt;
-        if (!horming){
+        if (!horming && (target != (GameObject)null)){
             object aimPos = null;
             object MV = null;
             MV = 0.9F;
