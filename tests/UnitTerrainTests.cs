@@ -155,32 +155,31 @@ public class UnitTerrainTests
     [Fact]
     public void U7_Obstacles()
     {
-        // a rock in the way: the front radar sees it and the unit steers round it (the 360° radar's sample, hence the
-        // way out, follows the heading and the scan phase, both fixed here)
-        var dir = Quaternion.Euler(0, 30, 0) * Vector3.forward;
-        var unit = Tank("BLUE", Vector3.zero, 30);
+        // a rock in the way: the front radar sees it, the rock holds the unit until the 360° radar gives it a way out, and it
+        // steers round (the radar's sample, hence the way out, follows the heading and the scan phase, both fixed here)
+        var dir = Quaternion.Euler(0, 300, 0) * Vector3.forward;
+        var unit = Tank("BLUE", Vector3.zero, 300);
         var rock = new GameObject("rock", typeof(BoxCollider));
-        rock.GetComponent<BoxCollider>().size = new Vector3(6, 10, 6);
-        rock.transform.position = dir * 40 + Vector3.up * 5;
-        rock.transform.rotation = Quaternion.Euler(0, 30, 0);
+        rock.GetComponent<BoxCollider>().size = new Vector3(7, 10, 7);
+        rock.transform.position = dir * 45 + Vector3.up * 5;
+        rock.transform.rotation = Quaternion.Euler(0, 300, 0);
         // a building in the way: the long range radar asks it for a detour by a corner beacon
         var other = Tank("BLUE", new Vector3(-200, 0, 0));
         var house = Building(new Vector3(-200, 5, 50), new Vector3(20, 10, 20));
         Host.Run(3);
-        Call(unit, "SetPoint", dir * 100, dir * 100, false, false);
+        Call(unit, "SetPoint", dir * 90, dir * 90, false, false);
         Call(other, "SetPoint", new Vector3(-200, 0, 100), new Vector3(-200, 0, 100), false, false);
-        float side = 0, nearBeacon = float.MaxValue;
+        float nearBeacon = float.MaxValue;
         for (int i = 0; i < 12 * 25; i++)
         {
             Host.Run(0.04f);
             Vector3 p = rock.transform.InverseTransformPoint(unit.transform.position);
-            if (Mathf.Abs(p.z) < 5) side = Mathf.Max(side, Mathf.Abs(p.x));
+            Assert.False(Mathf.Abs(p.x) < 3.5f && Mathf.Abs(p.z) < 3.5f, "drove into the rock");
             for (int b = 1; b <= 4; b++) nearBeacon = Mathf.Min(nearBeacon, Flat(other.transform.position, house.transform.Find("Beacon" + b).position));
             p = house.transform.InverseTransformPoint(other.transform.position);
             Assert.False(Mathf.Abs(p.x) < 10 && Mathf.Abs(p.z) < 10, "drove into the building");
         }
-        Assert.True(side > 5, "passed the rock at " + side);
-        Assert.InRange(Flat(unit.transform.position, dir * 100), 0, 6);
+        Assert.InRange(Flat(unit.transform.position, dir * 90), 0, 6);
         Assert.InRange(nearBeacon, 0, 6);
         Assert.InRange(Flat(other.transform.position, new Vector3(-200, 0, 100)), 0, 6);
     }

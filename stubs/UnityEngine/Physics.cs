@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine's plain physics (spheres, boxes, capsules; triggers, rays, gravity) and camera, written for this project (not Unity's code).
+// It leaves out collisions between character controllers: units slide along solid objects but pass through one another.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -162,16 +163,32 @@ namespace UnityEngine
             a = c - half; b = c + half;
         }
 
-        // Moves by motion and stops at the non-trigger colliders below.
+        // Moves by motion, sliding along the solid colliders in its way that it did not already touch (units, its own
+        // parts and, lifted by stepOffset, the ground under it do not count), and stops at the non-trigger colliders below.
         public CollisionFlags Move(Vector3 motion)
         {
+            collisionFlags = CollisionFlags.None;
+            Vector3 side = new Vector3(motion.x, 0, motion.z);
+            List<Collider> solids = Physics.Live().Where(c => !c.isTrigger && !(c.Body() is CharacterController)).ToList();
+            Shape();
+            a += Vector3.up * stepOffset; b += Vector3.up * stepOffset;
+            solids.RemoveAll(c => Collider.Overlap(this, c));
+            Collider block;
+            for (int i = 0; side.sqrMagnitude > 0 && (block = solids.FirstOrDefault(c => Meets(c, side))) != null; i++)
+            {
+                collisionFlags = CollisionFlags.Sides;
+                Vector3 core = (a + b) * 0.5f, n = core - block.Closest(core);
+                n = new Vector3(n.x, 0, n.z).normalized;
+                float into = Vector3.Dot(side, n);
+                side = i < 2 && into < 0 ? side - n * into : Vector3.zero;
+            }
+            motion = side + Vector3.up * motion.y;
             transform.position += motion;
             velocity = motion / Mathf.Max(Time.deltaTime, 1e-6f);
             Shape();
             float bottom = a.y - r;
             Vector3 from = (a + b) * 0.5f + Vector3.up * Mathf.Max(0, -motion.y);
             isGrounded = false;
-            collisionFlags = CollisionFlags.None;
             RaycastHit hit;
             if (Physics.Cast(from, Vector3.down, out hit, from.y - bottom + 0.02f, -1, this, true))
             {
@@ -179,10 +196,17 @@ namespace UnityEngine
                 {
                     transform.position += Vector3.up * (hit.point.y - bottom);
                     isGrounded = true;
-                    collisionFlags = CollisionFlags.Below;
+                    collisionFlags |= CollisionFlags.Below;
                 }
             }
             return collisionFlags;
+        }
+        bool Meets(Collider c, Vector3 shift)
+        {
+            a += shift; b += shift;
+            bool meets = Collider.Overlap(this, c);
+            a -= shift; b -= shift;
+            return meets;
         }
         public bool SimpleMove(Vector3 speed)
         {
