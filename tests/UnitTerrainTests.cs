@@ -155,14 +155,15 @@ public class UnitTerrainTests
     [Fact]
     public void U7_Obstacles()
     {
-        // a rock in the way: the front radar sees it, the rock holds the unit until the 360° radar gives it a way out, and it
-        // steers round (the radar's sample, hence the way out, follows the heading and the scan phase, both fixed here)
-        var dir = Quaternion.Euler(0, 300, 0) * Vector3.forward;
-        var unit = Tank("BLUE", Vector3.zero, 300);
+        // a rock straight ahead: the front radar sees it, the rock holds the unit until the 360° radar gives it a way out, and it
+        // steers round. Head-on, the held unit neither moves nor turns, so the way out comes only if the 0.5 s scans sample
+        // the radar (a turn each 0.5 s) at drifting angles, as a clock kept in double precision makes them; a float clock
+        // hit the same angle, in the sector CalBestAngle rejects, on every scan
+        var dir = Vector3.forward;
+        var unit = Tank("BLUE", Vector3.zero);
         var rock = new GameObject("rock", typeof(BoxCollider));
         rock.GetComponent<BoxCollider>().size = new Vector3(7, 10, 7);
         rock.transform.position = dir * 45 + Vector3.up * 5;
-        rock.transform.rotation = Quaternion.Euler(0, 300, 0);
         // a building in the way: the long range radar asks it for a detour by a corner beacon
         var other = Tank("BLUE", new Vector3(-200, 0, 0));
         var house = Building(new Vector3(-200, 5, 50), new Vector3(20, 10, 20));
@@ -170,7 +171,7 @@ public class UnitTerrainTests
         Call(unit, "SetPoint", dir * 90, dir * 90, false, false);
         Call(other, "SetPoint", new Vector3(-200, 0, 100), new Vector3(-200, 0, 100), false, false);
         float nearBeacon = float.MaxValue;
-        for (int i = 0; i < 12 * 25; i++)
+        for (int i = 0; i < 20 * 25; i++)
         {
             Host.Run(0.04f);
             Vector3 p = rock.transform.InverseTransformPoint(unit.transform.position);

@@ -280,6 +280,7 @@ namespace UnityEngine
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         static bool updating;
         static long yields;
+        static double clock; // kept in double precision as Unity keeps it; Time.time is its float
         internal static List<KeyValuePair<float, Object>> destroyQueue = new List<KeyValuePair<float, Object>>();
         internal class Pending { public MonoBehaviour owner; public string method; public float at; public float repeat; }
         internal static List<Pending> invokes = new List<Pending>();
@@ -296,6 +297,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             invokes.Clear();
             Physics.Reset();
+            clock = 0;
             Time.time = 0;
             Time.frameCount = 0;
             Random.seed = 0;
@@ -327,7 +329,8 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.deltaTime = Time.fixedDeltaTime;
-            Time.time += Time.fixedDeltaTime;
+            clock += Time.fixedDeltaTime;
+            Time.time = (float)clock;
             updating = false;
             Starts();
             Message("FixedUpdate");
