@@ -263,7 +263,8 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time { get; internal set; }
+        internal static double clock; // kept in double precision as Unity keeps it; time is its float
+        public static float time { get { return (float)clock; } }
         public static float deltaTime { get; internal set; } = 0.02f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
@@ -280,7 +281,6 @@ namespace UnityEngine
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         static bool updating;
         static long yields;
-        static double clock; // kept in double precision as Unity keeps it; Time.time is its float
         internal static List<KeyValuePair<float, Object>> destroyQueue = new List<KeyValuePair<float, Object>>();
         internal class Pending { public MonoBehaviour owner; public string method; public float at; public float repeat; }
         internal static List<Pending> invokes = new List<Pending>();
@@ -297,8 +297,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             invokes.Clear();
             Physics.Reset();
-            clock = 0;
-            Time.time = 0;
+            Time.clock = 0;
             Time.frameCount = 0;
             Random.seed = 0;
             Input.Reset();
@@ -329,8 +328,7 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.deltaTime = Time.fixedDeltaTime;
-            clock += Time.fixedDeltaTime;
-            Time.time = (float)clock;
+            Time.clock += Time.fixedDeltaTime;
             updating = false;
             Starts();
             Message("FixedUpdate");
