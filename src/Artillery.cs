@@ -59,7 +59,7 @@ public class Artillery : MonoBehaviour
                 }
                 lastTime2 = Time.time;
             }
-            if (artiSec == 1) this.audio.Play();
+            if (artiSec == 1 && !this.audio.isPlaying) this.audio.Play();
             if (!(artiSec < 0)) ((TextMesh)artiText.GetComponent(typeof(TextMesh))).text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Incoming..", artiSec), " sec"); else
             {
                 IMPS = true;

@@ -105,9 +105,9 @@ public class SupportTests
     [Fact]
     public void S2_Artillery()
     {
-        // no enemy near: the guns have no target, so h1's shell (allWayThrough) flies on along its heading, h2's ends with its hit effect
+        // no enemy near: the guns have no target, so h1's shell (allWayThrough, homing) flies on along its heading, h2's ends with its hit effect
         var through = SceneBuilder.ShellPrefab(spd: 0.5f);
-        through.GetComponent<shell>().allWayThrough = true;
+        through.GetComponent<shell>().allWayThrough = through.GetComponent<shell>().horming = true;
         var ending = SceneBuilder.ShellPrefab();
         ending.GetComponent<shell>().hitEffect2 = Host.Prefab(new GameObject("end"));
         var h1 = SceneBuilder.Unit(SceneBuilder.UnitPrefab("howitzer", projectile: through), "BLUE", new Vector3(-30, 0, -100));

@@ -10,13 +10,13 @@ public class matometeRelease : MonoBehaviour
 	{
 		int i = 0;
 		Component[] componentsInChildren;
-		for (; i < 10; i++)
+		for (; i < obj.Length; i++)
 		{
 			if (((UnityEngine.Object)(object)obj[i]) != ((UnityEngine.Object)(object)null))
 			{
 				obj[i].transform.parent = null;
 				obj[i].SetActive(true);
-				componentsInChildren = gameObject.GetComponentsInChildren(typeof(Transform));
+				componentsInChildren = gameObject.GetComponentsInChildren(typeof(Transform), true);
 				int j = 0;
 				Component[] array = componentsInChildren;
 				for (int k = ((Array)(array)).Length; j < k; j++)

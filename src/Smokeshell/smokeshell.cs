@@ -24,7 +24,7 @@ public class smokeshell : MonoBehaviour
     {
         if (this.fired)
         {
-            this.transform.Translate(0, 0, this.spd);
+            this.transform.Translate(0, 0, this.spd * Time.deltaTime * 60);
             this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.LookRotation(tgtPos - this.transform.position), (hormingRotateSpd * Time.deltaTime) * 60);
         }
     }

@@ -125,7 +125,7 @@ public class shell : MonoBehaviour {
             if (RuntimeServices.EqualityOperator(ROOTobj, null))
                 DestroyShell();
             if ((target != (GameObject)null) || allWayThrough){
-                if (horming){
+                if (horming && (target != (GameObject)null)){
                     if (!hormingRealistic)
                         transform.LookAt(target.transform.position + Vector3.up * 2);
                     else
@@ -147,6 +147,7 @@ public class shell : MonoBehaviour {
         GameObject Clone;
         if (hitGround){
             if ((((UnityEngine.Object)(other)).name) == "Terrain"){
+                if ((((UnityEngine.Object)(hitEffect1)) != null))
                 Clone = ((GameObject)GameObject.Instantiate(hitEffect1, transform.position, transform.rotation));
                 DestroyShell();
             }
@@ -172,7 +173,7 @@ public class shell : MonoBehaviour {
                 }
                 if (!allWayThrough)
                     spd = 0;
-                yield return typeof(WaitForFixedUpdate);
+                yield return new WaitForFixedUpdate();
                 if ((other != (Collider)null)){
                     if(randomDmg == 0)
                         UnityRuntimeServices.Invoke((object)other.GetComponent(unitScript), "Damage", new object[]{((int)(dmgType)), dmg, RuntimeServices.Coerce((object)(this.panic), typeof(System.Single)), transform.position, ROOTobj},typeof(MonoBehaviour));

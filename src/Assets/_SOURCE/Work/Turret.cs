@@ -346,7 +346,7 @@ FireDecreaseCtrl(	);
 			animation.PlayQueued("fire1firing",QueueMode.PlayNow);
 			yield return new WaitForSeconds ( fire1sec );
 		}
-		if(fire1firing!=fire1end)animation.Play("fire1end");
+		if(fire1end!=null && fire1firing!=fire1end)animation.Play("fire1end");
 		animation.PlayQueued("idle", QueueMode.CompleteOthers) ;
 	}
 
@@ -359,7 +359,7 @@ FireDecreaseCtrl(	);
 			animation.PlayQueued("fire2firing", QueueMode.PlayNow);
 			yield return new WaitForSeconds ( fire2sec );
 		}
-		if(fire2firing!=fire2end)animation.Play("fire2end");
+		if(fire2end!=null && fire2firing!=fire2end)animation.Play("fire2end");
 		animation.PlayQueued("idle", QueueMode.CompleteOthers) ;
 	}
 

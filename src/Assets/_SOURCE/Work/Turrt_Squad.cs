@@ -167,8 +167,8 @@ if(anime){
 			animation.PlayQueued("fire1firing",QueueMode.PlayNow);
 			yield return new WaitForSeconds ( fire1sec );
 		}
-		if(fire1firing!=fire1end)animation.Play("fire1end");
-		animation.PlayQueued("idle", QueueMode.PlayNow) ;
+		if(fire1end!=null && fire1firing!=fire1end)animation.Play("fire1end");
+		animation.PlayQueued("idle", QueueMode.CompleteOthers) ;
 	}
 
 	public virtual  IEnumerator Fire2Anime (  )
@@ -180,7 +180,7 @@ if(anime){
 			animation.PlayQueued("fire2firing", QueueMode.PlayNow);
 			yield return new WaitForSeconds ( fire2sec );
 		}
-		if(fire2firing!=fire2end)animation.Play("fire2end");
-		animation.PlayQueued("idle", QueueMode.PlayNow) ;
+		if(fire2end!=null && fire2firing!=fire2end)animation.Play("fire2end");
+		animation.PlayQueued("idle", QueueMode.CompleteOthers) ;
 	}
 }

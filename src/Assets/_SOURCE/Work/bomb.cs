@@ -14,7 +14,7 @@ public class bomb : MonoBehaviour
 
 	public  virtual void Start ()
 	{
-	rigidbody.AddForce(new Vector3(Random.Range(-posRandom, posRandom), 0, 0)*200);
+	rigidbody.AddForce(new Vector3(Random.Range(-posRandom, posRandom + 1), 0, 0)*200);
 
 	}
 	

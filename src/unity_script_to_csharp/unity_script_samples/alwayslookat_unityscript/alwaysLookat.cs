@@ -4,7 +4,7 @@ public class alwaysLookat : UnityEngine.MonoBehaviour
 public UnityEngine.Transform tgt;
 private int upSpeed = 20;
 private UnityEngine.Vector3 addPos;
-private object lastTime;
+private object lastTime = 0f;
 public UnityEngine.Transform obj1;
 public UnityEngine.Transform obj2;
 public UnityEngine.Material mateA;

@@ -25,7 +25,7 @@ mate2.renderer.material=brokeTex;
 
 		if (turret != null)
 		{
-turret.rigidbody.AddForce(new Vector3(UnityEngine.Random.Range(-1, 1), 2, UnityEngine.Random.Range(-1, 1))* 200);
+turret.rigidbody.AddForce(new Vector3(UnityEngine.Random.Range(-1, 2), 2, UnityEngine.Random.Range(-1, 2))* 200);
 yield return new WaitForSeconds(5);
 UnityEngine.Object.Destroy(turret.GetComponent("Rigidbody"));
 UnityEngine.Object.Destroy(turret.GetComponent("SphereCollider"));
@@ -33,7 +33,7 @@ UnityEngine.Object.Destroy(turret.GetComponent("SphereCollider"));
 
 		if (turret2 != null)
 		{
-turret2.rigidbody.AddForce(new Vector3(UnityEngine.Random.Range(-1, 1), 2, UnityEngine.Random.Range(-1, 1))* 200);
+turret2.rigidbody.AddForce(new Vector3(UnityEngine.Random.Range(-1, 2), 2, UnityEngine.Random.Range(-1, 2))* 200);
 yield return new WaitForSeconds(5);
 UnityEngine.Object.Destroy(turret2.GetComponent("Rigidbody"));
 UnityEngine.Object.Destroy(turret2.GetComponent("SphereCollider"));
