@@ -111,7 +111,7 @@ public class customEventManager108 : MonoBehaviour {
 						ForceSpread(0);
 					}
 				}
-				if (Dc [5] > 4) {//2波
+				if (Dc [5] == 5) {//2波
 					Debug.Log("2nd wave all dead");
 					yield return new WaitForSeconds (10.0f);
 					Call(spamBox [12].GetComponent("unitSpamBox"), "Spam", 2, 2, 1, 2, 3, "BLUE", -1, -1, 6);
@@ -230,7 +230,7 @@ public class customEventManager108 : MonoBehaviour {
 				break;
 			case 3://後衛騎兵
 				Call(spamBox [0].GetComponent("unitSpamBox"), "Spam", 1, 0, 0.6f, 3, 5, "RED", 101, 1, -1);
-				totalSpam += 5;
+				totalSpam += 3;
 				break;
 			case 4://後衛ELAMのみ
 				Call(spamBox [0].GetComponent("unitSpamBox"), "Spam", 0, 0, 1, 5, 5, "RED", 101, 1, -1);

@@ -132,7 +132,7 @@ public class MissionTests : IDisposable
     [InlineData(typeof(customEventManager105), 0, 5, false)]
     [InlineData(typeof(customEventManager106), 5, 10, false)]
     [InlineData(typeof(customEventManager106), 105, 10, true)]
-    [InlineData(typeof(customEventManager106), 0, 1, false)]
+    [InlineData(typeof(customEventManager106), 0, 10, false)]
     [InlineData(typeof(customEventManager108), 102, 0, true)]
     [InlineData(typeof(customEventManager108), 103, 0, false)]
     [InlineData(typeof(customEventManager108), 0, 0, false)]
@@ -141,7 +141,7 @@ public class MissionTests : IDisposable
     [InlineData(typeof(customEventManager109), 0, 0, false)]
     [InlineData(typeof(customEventManager110), 202, 0, false)]
     [InlineData(typeof(customEventManager110), 203, 0, true)]
-    [InlineData(typeof(customEventManager110), 0, 1, false)]
+    [InlineData(typeof(customEventManager110), 0, 0, false)]
     [InlineData(typeof(customEventManagerORIGINAL), 0, 1, false)]
     public void Mi3_MissionEnd(Type type, int code, int index, bool defeat)
     {
@@ -316,6 +316,38 @@ public class MissionTests : IDisposable
         Assert.True(Vector3.Distance(wave.transform.position, Objects(m, "spamBox")[1].transform.position) < 20);
     }
 
+    // Mi3: 102's code 405 (counted twice before the enemy falls back) leaves its victory (105) to open the debriefing.
+    [Fact]
+    public void Mi3_VictoryAfterCode405()
+    {
+        var m = Manager(typeof(customEventManager102));
+        SceneBuilder.Notice(GameObject.Find("SepAI"), 300, false, new[] { 300, 200, 100 });
+        var bf = Debriefing(m, 10);
+        Host.Run(1);
+        SR(m, 405);
+        SR(m, 405);
+        SR(m, 105);
+        RunUntil(() => bf.gameObject.activeSelf, 10);
+        Assert.True(bf.gameObject.activeSelf);
+        Assert.Equal(bf.title, bf.subTitle.text);
+    }
+
+    // Mi2: the managers bring their medium tanks (two BLUE from spamBox[12]) on the fifth code 405 only, not again on the sixth.
+    [Theory]
+    [InlineData(typeof(customEventManager102))]
+    [InlineData(typeof(customEventManager104))]
+    [InlineData(typeof(customEventManager106))]
+    [InlineData(typeof(customEventManager108))]
+    public void Mi2_SecondWaveOnce(Type type)
+    {
+        var m = Manager(type);
+        Host.Run(1);
+        for (int i = 0; i < 6; i++) SR(m, 405);
+        Assert.Equal(1, Debug.lines.Count(l => l == "2nd wave all dead"));
+        Host.Run(17);
+        Assert.Equal(2, Spawned(m, "BLUE").Length);
+    }
+
     // Mi3: the debriefing's buttons: "go on" closes it, "end" goes back to the menu (level 0).
     [Fact]
     public void Mi3_DebriefButtons()
@@ -383,6 +415,20 @@ public class MissionTests : IDisposable
         for (int i = 0; i < 5; i++) SR(m, 101);
         Host.Run(3.5f);
         Assert.Equal(called + 1, waves());
+    }
+
+    // Mi4: 108's hard wave of three (its third variant) counts the three it sends.
+    [Fact]
+    public void Mi4_HardWaveCountsWhatItSends()
+    {
+        var m = Manager(typeof(customEventManager108));
+        Call(m, "Nanido", 3);
+        Host.Run(1);
+        UnityEngine.Random.seed = 13; // its roll comes to 3
+        Call(m, "Spam");
+        Host.Run(16);
+        Assert.Equal(3, Spawned(m, "RED").Length);
+        Assert.Equal(3, Private<int>(m, "totalSpam"));
     }
 
     // Mi4: waves come only from the spawners still standing: 105 skips the spawners whose base is destroyed (its

@@ -264,7 +264,7 @@ public class customEventManager106 : MonoBehaviour
                     yield return new WaitForSeconds(10f);
                     this.ForceSpread(0);
                 }
-                if (this.Dc[5] > 4)
+                if (this.Dc[5] == 5)
                 {
                     Debug.Log("2nd wave all dead");
                     yield return new WaitForSeconds(10f);
@@ -337,8 +337,8 @@ public class customEventManager106 : MonoBehaviour
     public new void timeOut()
     {
         this.missionEnd = true;
-        this.oterObj[1].SetActive(true);
-        UnityRuntimeServices.Invoke(this.oterObj[1].GetComponent("Bf_end"), "END", new object[] { false }, typeof(MonoBehaviour));
+        this.oterObj[10].SetActive(true);
+        UnityRuntimeServices.Invoke(this.oterObj[10].GetComponent("Bf_end"), "END", new object[] { false }, typeof(MonoBehaviour));
     }
 
     public new void Spam()

@@ -462,8 +462,8 @@ public virtual void GoPhase(){
 
 		
 		missionEnd=true;
-		oterObj[1].SetActive(true);
-		Call(oterObj[1].GetComponent("Bf_end"),"END",false);
+		oterObj[0].SetActive(true);
+		Call(oterObj[0].GetComponent("Bf_end"),"END",false);
 
 	}
 

@@ -197,10 +197,10 @@ public class customEventManager102 : MonoBehaviour
 		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(o00, 405))
 		{
 			Dc[5] = Dc[5] + 1;
-			if (Dc[5] > 1 && codeDOne[5] != 1)
+			if (Dc[5] > 1 && codeDOne[6] != 1)
 			{
 				UnityEngine.Debug.Log("prepare to advance");
-				codeDOne[5] = 1;
+				codeDOne[6] = 1;
 				yield return new WaitForSeconds(15f);
 				UnityRuntimeServices.Invoke(CameraRaySC, "Airlock", new object[] { false }, typeof(MonoBehaviour));
 				MSG("航空支援が可能になりました", 5, 1);
@@ -210,7 +210,7 @@ public class customEventManager102 : MonoBehaviour
 				yield return new WaitForSeconds(10f);
 				ForceSpread(0);
 			}
-			if (Dc[5] > 4)
+			if (Dc[5] == 5)
 			{
 				UnityEngine.Debug.Log("2nd wave all dead");
 				yield return new WaitForSeconds(10f);

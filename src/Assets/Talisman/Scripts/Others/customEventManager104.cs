@@ -147,7 +147,7 @@ public class customEventManager104 : global::UnityEngine.MonoBehaviour {
 						
 						ForceSpread(0) ;
 					}
-					if (Dc[5] > 4)
+					if (Dc[5] == 5)
 					{
 						global::UnityEngine.Debug.Log("2nd wave all dead") ;
 						yield return new global::UnityEngine.WaitForSeconds(10);
@@ -272,11 +272,11 @@ public class customEventManager104 : global::UnityEngine.MonoBehaviour {
 			} else if (caseNum == 3)
 			{
 				global::UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[0].GetComponent("unitSpamBox"), "Spam", new object[] { 1, 0, 0.7f, 5, 3, "RED", 101, 1, -1 }, typeof(UnityEngine.MonoBehaviour)) ;
-				totalSpam += 3 ;
+				totalSpam += 5 ;
 			} else if (caseNum == 4)
 			{
 				global::UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[0].GetComponent("unitSpamBox"), "Spam", new object[] { 0, 0, 1, 5, 3, "RED", 101, 1, -1 }, typeof(UnityEngine.MonoBehaviour)) ;
-				totalSpam += 3 ;
+				totalSpam += 5 ;
 			} else if (caseNum == 5)
 			{
 				global::UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[0].GetComponent("unitSpamBox"), "Spam", new object[] { 0, 2, 0.6f, 5, 3, "RED", 101, 1, -1 }, typeof(UnityEngine.MonoBehaviour)) ;
