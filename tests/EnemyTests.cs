@@ -213,7 +213,29 @@ public class EnemyTests
         Assert.Contains("OctAI_6 grp1 move done", Debug.lines);
         Host.Run(4);
         Assert.True(members.Max(u => Flat(u.transform.position, target.transform.position)) < before - 30);
+        // the tactic was started once, though the strategy came round again while the groups still moved
+        Assert.Single(Debug.lines, l => l.StartsWith("OctAI_6 tgt is"));
         Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Error"));
+    }
+
+    // Groups formed anew (a new tactic after a retreat) after a loss: each unit is in one group only.
+    [Fact]
+    public void TeamAI_GroupsFormedAnew()
+    {
+        new GameObject("NovAI", typeof(NovemberAI));
+        var red = Team(6, "RED", Vector3.zero, 4);
+        red.AIctrl = false;
+        for (int i = 0; i < red.weaponPower.Length; i++) red.weaponPower[i] = 30;
+        Host.Run(5.5f);
+        red.FundGroup(90);
+        var lost = red.teamList[1];
+        Call(lost.GetComponent<movementManager>(), "Damage", 0, 10000, 0, lost.transform.position, null);
+        for (int i = 0; i < 20 && lost != null; i++) Host.Run(0.1f);
+        Assert.True(lost == null);
+        red.FundGroup(90);
+        var groups = (GameObject[,])typeof(OctoberAI).GetField("grpList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(red);
+        Assert.Equal(3, Enumerable.Range(1, 4).Count(i => groups[1, i] != null));
+        for (int i = 0; i < red.unitNum; i++) Assert.False(groups[1, i] != null && groups[2, i] != null);
     }
 
     // NovemberAI on a test bench of testOctAI teams (fixed stats): the scores it computes and the task each team is sent.

@@ -30,7 +30,7 @@ public class DecAI : MonoBehaviour
                                     new object[] {}, typeof (MonoBehaviour));
         var num = 0;
         if (RuntimeServices.ToBool(notLeader)) num = 1;
-        for (var i = 0; i < 10; i++)
+        for (var i = num; i < 10; i++)
         {
             if (grpList[RuntimeServices.UnboxInt32(grpID), i] != null)
             {

@@ -40,6 +40,7 @@ public class OctoberAI : MonoBehaviour {
 	private int[] grpSize = new int[3];
 	private int[] grpRng = new int[3];
 	private Boolean coverReq = false;
+	private Boolean tacWait = false;
 	private int[] grpTac = new int[3];
 	private GameObject[] grpTgt = new GameObject[3];
 	private Vector3[] grpPos = new Vector3[3];
@@ -278,7 +279,8 @@ public class OctoberAI : MonoBehaviour {
 	}
 
 	public virtual IEnumerator StartNewTactic(object tacID,object WPlimit,object obj,object pos){
-		if(grpTac[1] == 0 && grpTac[2] == 0){
+		if(grpTac[1] == 0 && grpTac[2] == 0 && !tacWait){
+			tacWait = true;
 			FundGroup(WPlimit);
 			Debug.Log(name+" tgt is "+UnityRuntimeServices.GetProperty(obj, "name"));
 			LineUp(1,(Vector3)UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(obj, "transform"), "position"),30,false);
@@ -290,6 +292,7 @@ public class OctoberAI : MonoBehaviour {
 
 	public virtual void TacticExcute(object grpID,object tacID,object obj,object pos){
 		Tstat.text = "grp1:"+grpTac[1]+" grp2:"+grpTac[2];
+		tacWait = false;
 		switch(RuntimeServices.UnboxInt32(tacID)){
 			case 1:
 				//Attack
@@ -570,6 +573,7 @@ public class OctoberAI : MonoBehaviour {
 		int strtID = 1;
 		int maxR = 0;
 		int siID = -1;
+		ResetGroup();
 		for(int i = 1; i < unitNum; i++){
 			if(teamList[i] != null){
 				if(teamStat[i,0] > maxR){
@@ -620,7 +624,7 @@ public class OctoberAI : MonoBehaviour {
 
 	public virtual void ResetTeamStat(){
 		for(int i = 0; i < unitNum; i++){
-			for(int j = 0; j < 7; j++){
+			for(int j = 0; j < 9; j++){
 				teamStat[i,j] = 0;
 			}
 		}
