@@ -213,7 +213,7 @@ public partial class zone : MonoBehaviour {
 					//敵ﾕﾆｯﾄﾊﾝﾄﾞﾙ用
 					CVnum = (int)((dynamic)other.gameObject.GetComponent(UnitScript)).teamNum();
 				}//CVを占拠中なら
-				else if(occupied && CV.tag == "BLUE"){
+				else if(occupied && CV != null && CV.tag == "BLUE"){
 					if(reactorDetector != null && other.transform.Find("reactor") != null)
 							{
 								Debug.Log("get reactor");

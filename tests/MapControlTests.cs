@@ -304,6 +304,24 @@ public class MapControlTests
         Assert.Equal(blue ? 100f : 60f, HP(member));
     }
 
+    // The CV leaves a held zone while a unit of its team stays: the zone goes on (no error) and is free at the next count.
+    [Fact]
+    public void Zone_CVLeavesWhileAnotherStays()
+    {
+        var score = Notice();
+        var z = Zone(new Vector3(0, 0, 60));
+        var cv = Leader("BLUE", new Vector3(0, 0, 60), 2);
+        Unit("BLUE", new Vector3(10, 0, 60), 2);
+        Host.Run(4);
+        int held = score.crrntTokuten;
+        for (int i = 0; i < 100 && score.crrntTokuten == held; i++) Host.Step();
+        Assert.True(score.crrntTokuten > held);
+        cv.transform.position = new Vector3(0, 0, -40);
+        Host.Run(2);
+        Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Error"));
+        Assert.All(Lines(z), l => Assert.Equal(Color.white, l.startColor));
+    }
+
     // A RED unit or a BLUE one that does not lead leaves a reactor where it lies.
     [Theory]
     [InlineData("RED", true)]
