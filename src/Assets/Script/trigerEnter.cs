@@ -25,7 +25,7 @@ public class trigerEnter : MonoBehaviour
 	{
 		var ob = ((Component)other).gameObject;
 		SetUnitCheck(unit1, ob, 1, 1);
-		if (detectBlue)
+		if (detectBlue && ob != unit1)
 		{
 			if (((Component)other).tag == "BLUE")
 			{
