@@ -231,6 +231,23 @@ public class CommanderTests
         for (int i = 0; i < 3; i++) Near(new Vector3(-15 + 15 * i, 0, 50), Flat(group[i].transform.position), 5.5f);
     }
 
+    // P2: after a box selection is cancelled, a click on another unit selects it alone, and the next ground click moves only it.
+    [Fact]
+    public void SingleSelectAfterCancelledBoxMovesOnlyThatUnit()
+    {
+        var group = new[] { Unit("BLUE", -20, 0), Unit("BLUE", 20, 0) };
+        var mm = Unit("BLUE", 0, 60);
+        Host.Run(0.5f);
+        Drag(new Vector3(-40, 0, -20), new Vector3(40, 0, 20));
+        Press("j");
+        Click(mm.transform.position);
+        Assert.False(group[1].ShowSelected());
+        Click(new Vector3(30, 0, 60));
+        Host.Run(5);
+        Near(new Vector3(30, 0, 60), Flat(mm.transform.position), 5.5f);
+        Near(new Vector3(20, 0, 0), Flat(group[1].transform.position), 0.5f);
+    }
+
     // P2: K raises the selected unit; Space and a click drives it back to the point without turning.
     [Fact]
     public void KRaisesAndSpaceClickBacksUp()
@@ -418,6 +435,29 @@ public class CommanderTests
         Assert.Empty(GUI.drawn);
     }
 
+    // B1/S2: when the briefing ends to a random track, artillery called while the track plays still calls its cutscene.
+    [Fact]
+    public void ArtilleryWhileBriefingTrackPlays()
+    {
+        var ray = GameObject.Find("PL/Camera").GetComponent<CameraRay>();
+        ray.supportCount = 1;
+        ray.musicLength = new[] { 60, 60, 60, 60, 60 };
+        var h1 = SceneBuilder.Unit(SceneBuilder.UnitPrefab("howitzer"), "BLUE", new Vector3(-30, 0, -100));
+        var h2 = SceneBuilder.Unit(SceneBuilder.UnitPrefab("howitzer"), "BLUE", new Vector3(30, 0, -100));
+        Host.Step();
+        Call(ray, "BF", "作戦説明", "勝利条件");
+        Host.Run(3.1f);
+        Call(ray, "BF", "end", null);
+        Call(ray, "AddArt", h1.gameObject);
+        Call(ray, "AddArtB", h2.gameObject);
+        Hover(new Vector3(60, 0, 60));
+        Press("q");
+        Click(new Vector3(60, 0, 60));
+        Host.Run(0.5f);
+        Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Error:"));
+        Assert.Same(h1.transform, GameObject.Find("SepAI").GetComponent<EventManager>().flyCamera.transform.parent);
+    }
+
     // P3: POP shows its banner for 8 seconds, or until POPDelete when it has no limit.
     [Fact]
     public void PopBanner()
@@ -495,6 +535,30 @@ public class CommanderTests
         Assert.Equal(45, cam.eulerAngles.x, 2);
     }
 
+    // P4: the pointer at the right edge scrolls right, as the other edges scroll their way.
+    [Fact]
+    public void FPSWalkerRightEdgeScrolls()
+    {
+        GameObject pl = Walker();
+        Host.Run(0.5f);
+        Input.mousePosition = new Vector3(Screen.width - 5, 300, 0);
+        for (int i = 0; i < 6; i++) Host.Step();
+        Input.mousePosition = new Vector3(500, 300, 0);
+        Host.Step();
+        Assert.Equal(200f / 60 * 6, pl.transform.position.x, 1);
+    }
+
+    // P4: in the top-down view a fast zoom stops at the view's floor of 100.
+    [Fact]
+    public void FPSWalkerTopDownZoomStopsAtFloor()
+    {
+        Walker().GetComponent<FPSWalker>().upSpeed = 100;
+        Host.Run(0.5f);
+        Press("tab");
+        Hold("c", 1);
+        Assert.Equal(100, Camera.main.orthographicSize, 2);
+    }
+
     // P4: a cutscene's flying camera follows each target EventManager gives it in turn, lets go at the end, and is saved from a dying unit.
     [Fact]
     public void FlyCameraCutscene()
@@ -525,6 +589,23 @@ public class CommanderTests
         Assert.True(a == null);
         Assert.True(fly != null);
         Assert.Null(fly.transform.parent);
+    }
+
+    // P4: with no flying camera in the scene, a cutscene spawns one from FLY and that one follows the target.
+    [Fact]
+    public void FlyCameraSpawnedFromPrefab()
+    {
+        var events = GameObject.Find("SepAI").GetComponent<EventManager>();
+        events.FLY = Host.Prefab(events.flyCamera);
+        events.flyCamera = null;
+        var mm = Unit("BLUE", 0, 0);
+        Host.Run(0.5f);
+        Call(events, "Request2", "見ろ", mm.gameObject, 1, null, 0, null, 0, null, 0, 0);
+        Host.Run(0.5f);
+        Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Error:"));
+        Assert.NotSame(events.FLY, events.flyCamera);
+        Assert.Same(mm.transform, events.flyCamera.transform.parent);
+        Assert.True(events.flyCamera.transform.Find("Camera").gameObject.activeInHierarchy);
     }
 
     // P4: alwaysLookat follows its target at its offset, looks at it, zooms on C, and shows mateB when something hides the target.

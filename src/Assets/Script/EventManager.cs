@@ -21,7 +21,8 @@ public class EventManager : MonoBehaviour
 	public virtual void Start()
 	{
 		CameraRaySC = (GameObject.Find("PL").transform.Find("Camera") as Component).GetComponent("CameraRay");
-		flyCameraSC = this.flyCamera.GetComponent("flyCameraMove");
+		if (this.flyCamera != null)
+			flyCameraSC = this.flyCamera.GetComponent("flyCameraMove");
 		NextShoot = Time.time;
 		mssgC = null;
 	}
@@ -121,7 +122,9 @@ public class EventManager : MonoBehaviour
 		else
 		{
 			GameObject UnitA = (GameObject)(UnityEngine.Object.Instantiate(FLY, (transform as Component).transform.position + (Vector3.up * 0.5f), (transform as Component).transform.rotation));
-			this.flyCamera = FLY.gameObject;
+			this.flyCamera = UnitA;
+			flyCameraSC = UnitA.GetComponent("flyCameraMove");
+			yield return null;
 		}
 		
 		UnityRuntimeServices.Invoke(CameraRaySC, "EVENTTIME", new object[]{mssgC, false, tatie}, typeof(MonoBehaviour));

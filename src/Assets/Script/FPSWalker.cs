@@ -75,14 +75,14 @@ public class FPSWalker : MonoBehaviour
 			PlayerPrefs.SetInt("upSpeed", ((int)upSpeed));
 		}
 		
-		if (Input.GetKey(KeyCode.UpArrow))
+		if (Input.GetKey(KeyCode.UpArrow) && !Input.GetKey(KeyCode.LeftShift))
 		{
 			if (!(speed >= 800))
 				speed += 10;
 			PlayerPrefs.SetInt("speed", ((int)speed));
 		}
 		
-		if (Input.GetKey(KeyCode.DownArrow))
+		if (Input.GetKey(KeyCode.DownArrow) && !Input.GetKey(KeyCode.LeftShift))
 		{
 			if (!(speed <= 30))
 				speed -= 10;
@@ -93,7 +93,7 @@ public class FPSWalker : MonoBehaviour
 		if (mouseEdgeMove)
 		{
 			mousePos = Input.mousePosition;
-			if (!(mousePos.x <= (Screen.width - 0)))
+			if (!(mousePos.x <= (Screen.width - 20)))
 				moveType = 1;
 			if (!(mousePos.x >= 20))
 				moveType = 2;
@@ -125,7 +125,7 @@ public class FPSWalker : MonoBehaviour
 			else
 			{
 				if (!(camRect <= 100))
-					camRect -= (upSpeed * 5);
+					camRect = Mathf.Max(camRect - (upSpeed * 5), 100);
 				UnityEngine.Camera.main.orthographicSize = camRect;
 			}
 		}

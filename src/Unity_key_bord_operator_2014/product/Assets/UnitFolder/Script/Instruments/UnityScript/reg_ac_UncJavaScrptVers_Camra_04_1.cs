@@ -210,6 +210,7 @@ public class CameraRay : MonoBehaviour {
                 bluTiming++;
             } else {
                 CurrentTiming = CurrentTiming + 2 + 0.05f*bluTiming;
+                ((GameObject) GO).GetComponent(UnitScript).Invoke("LastTiming",CurrentTiming);
                 bluTiming = 0;
             }
             //シンボルの設置
@@ -352,6 +353,7 @@ public class CameraRay : MonoBehaviour {
                     ray1HitP = Input.mousePosition;
                 } else if (selected && !FreezeOrderFromSymbol) {
                     areaSelecting = false;
+                    for (int i = 0; i < areaUnitMax; i++) unitInArea[i] = null;
                     frznMvOrd();
                 } 
             }
@@ -759,20 +761,19 @@ public class CameraRay : MonoBehaviour {
             callPara.SetActive(true);
             if (supportCount>0) SPLock(false);
             else SPLock(true);
+            ShootMe = GameObject.Find("SepAI").GetComponent("EventManager");
 
 			//musicB
             if (musicB != null) {
                 audio.clip = musicB;
                 audio.Play();
             } else if ((randomMusicCount != 0)&& (GetComponent(typeof(AudioSource)))) {
-                float L = Mathf.Round(UnityEngine.Random.Range(0, randomMusicCount-1));
+                float L = Mathf.Round(UnityEngine.Random.Range(0, randomMusicCount));
                 audio.clip = musicRandom[(int)L];
                 audio.Play();
                 yield return new WaitForSeconds(musicLength[(int)L]);
                 RepeatMusic();
             }
-
-            ShootMe = GameObject.Find("SepAI").GetComponent("EventManager");
         }
     }
     
@@ -844,7 +845,7 @@ public class CameraRay : MonoBehaviour {
 
 	//Music    
     public void RepeatMusic() {
-        float i = Mathf.Round(UnityEngine.Random.Range(0, randomMusicCount-1));
+        float i = Mathf.Round(UnityEngine.Random.Range(0, randomMusicCount));
         audio.clip = musicRandom[(int)i];
         audio.Play();
 
