@@ -41,8 +41,8 @@ public class UnitTerrainTests
     }
 
     // A building with its four corner beacons and step, placed as the map holds it (no random turn, not an air target);
-    // the beacons stand at their corners as in the prefab, since each Beacon's Start reads its neighbours' places.
-    static GameObject Building(Vector3 pos, Vector3 size)
+    // the beacons stand at their corners as in the prefab, or at its centre until each Beacon's Start places it.
+    static GameObject Building(Vector3 pos, Vector3 size, bool placed = true)
     {
         var house = new GameObject("house", typeof(BoxCollider));
         house.layer = 9;
@@ -51,7 +51,7 @@ public class UnitTerrainTests
         var bm = house.AddComponent<BeaconManage>();
         bm.randomRotate = false; bm.abTGT = false;
         for (int i = 1; i <= 4; i++)
-            SceneBuilder.Child(house, "Beacon" + i, typeof(Beacon)).transform.localPosition =
+            SceneBuilder.Child(house, "Beacon" + i, typeof(Beacon)).transform.localPosition = !placed ? Vector3.zero :
                 new Vector3((i < 3 ? 1 : -1) * (size.x / 2 + 10), 0, (i == 1 || i == 4 ? 1 : -1) * (size.z / 2 + 10));
         SceneBuilder.Child(house, "step", typeof(BeaconStep));
         return house;
@@ -234,11 +234,13 @@ public class UnitTerrainTests
         Assert.Equal(50, HP(unit));
     }
 
-    [Fact]
-    public void Building_NoCornerSeesBothEnds_DetourByTwoBeacons()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]   // the beacons' Starts place them one by one: each must reckon with its neighbours' new places
+    public void Building_NoCornerSeesBothEnds_DetourByTwoBeacons(bool placed)
     {
         var unit = Tank("BLUE", Vector3.zero);
-        var house = Building(new Vector3(0, 5, 30), new Vector3(60, 10, 10));
+        var house = Building(new Vector3(0, 5, 30), new Vector3(60, 10, 10), placed);
         Host.Run(3);
         Call(unit, "SetPoint", new Vector3(0, 0, 50), new Vector3(0, 0, 50), false, false);
         var beacons = Enumerable.Range(1, 4).Select(b => house.transform.Find("Beacon" + b)).ToArray();
@@ -252,6 +254,31 @@ public class UnitTerrainTests
         Assert.Contains(Debug.lines, l => l.StartsWith(house.name + ":Beacon"));
         Assert.Equal(2, near.Count(d => d < 6));
         Assert.InRange(Flat(unit.transform.position, new Vector3(0, 0, 50)), 0, 6);
+    }
+
+    [Fact]
+    public void Radar_RecommendsTheClearWayNearestAhead()
+    {
+        // the 360° radar finds clear ways at 300° (60° left) and then at 100° (100° right): the unit dodges to the left
+        var unit = Tank("BLUE", Vector3.zero);
+        var radar = unit.transform.Find("UnitSet/Radar");
+        Host.Run(3);
+        Call(unit, "SetPoint", new Vector3(0, 0, 200), new Vector3(0, 0, 200), false, false);
+        Host.Run(1);
+        Call(radar.GetComponent<RADAR2>(), "RadarOn", false);
+        foreach (var r in new[] { "FrontRadar", "BackRadar" }) Call(unit.transform.Find("UnitSet/" + r).GetComponent<FrontRadar>(), "RadarOn", false);
+        Call(unit, "DoDodge", true, "none", null);       // a scan ends
+        foreach (int ang in new[] { 300, 100 })
+        {
+            radar.localRotation = Quaternion.Euler(0, ang, 0);
+            Call(unit, "DoDodge", true, "short", null);
+        }
+        Host.Run(2.1f);
+        float x = unit.transform.position.x;
+        Call(unit, "DoDodge", true, "none", null);       // the next scan ends: the unit takes the way it was given
+        Host.Run(1);
+        Assert.True(unit.transform.position.x < x - 1);
+        Assert.True(unit.transform.forward.x < -0.3f);
     }
 
     [Fact]

@@ -81,4 +81,36 @@ public class UnitTests
         Assert.False((bool)Call(mm, "FLEE"));
         Assert.False((bool)Call(mm, "MoveRDY"));
     }
+    // Rules the units rest on.
+
+    [Fact]
+    public void Engage_WithOnlyASecondaryTurret()
+    {
+        var prefab = SceneBuilder.UnitPrefab("tank");
+        var pm = prefab.GetComponent<movementManager>();
+        pm.TurretB = pm.TurretA; pm.RngB = pm.RngA; pm.angB = pm.angA;
+        pm.TurretA = null;
+        var blue = SceneBuilder.Unit(prefab, "BLUE", Vector3.zero);
+        var red = SceneBuilder.Unit(SceneBuilder.UnitPrefab("tank", maxHP: 1000), "RED", new Vector3(0, 0, 40), 180);
+        Host.Run(10);
+        Assert.NotEqual("100(100)", Call(red, "HPDis"));
+        Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Error"));
+    }
+
+    [Fact]
+    public void Formation_TakesFifteenAndLeavesTheRest()
+    {
+        var box = GameObject.Find("FormationBox");
+        var units = Enumerable.Range(0, 16).Select(i => SceneBuilder.Unit(SceneBuilder.UnitPrefab("tank"), "RED", new Vector3(i * 10 - 75, 0, 0))).ToArray();
+        Host.Run(3);
+        var formation = box.GetComponent<Formation>();
+        Call(formation, "ResetUnitList");
+        foreach (var u in units) Call(formation, "AddUnitList2", u.gameObject);
+        box.transform.position = new Vector3(0, 0, 100);
+        Call(formation, "CPset", new Vector3(0, 0, 0));
+        Call(formation, "LetsGO2", false);
+        Host.Run(1);
+        Assert.Equal(15, units.Count(u => (bool)Call(u, "Rotate1") || (bool)Call(u, "MoveRDY")));
+        Assert.False((bool)Call(units[15], "Rotate1") || (bool)Call(units[15], "MoveRDY"));
+    }
 }

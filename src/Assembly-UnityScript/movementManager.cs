@@ -782,6 +782,7 @@ public class movementManager : MonoBehaviour
 		for (int i = 0; i < nSTu; i++)
 		{
 			nSTuni[i] = null;
+			nSTpara[i, 2] = 0;
 		}
 	}
 
@@ -1136,7 +1137,7 @@ public class movementManager : MonoBehaviour
 						}
 					}
 				}
-				if (shootME && !RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", ctrlP, 0.6f)) && !RuntimeServices.EqualityOperator(targetTr, null) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.Invoke(TurretA.GetComponent("Turret"), "NextFireTime", new object[0], typeof(MonoBehaviour)), 1)))
+				if (shootME && !RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", ctrlP, 0.6f)) && !RuntimeServices.EqualityOperator(targetTr, null) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.Invoke(UnityRuntimeServices.Invoke(turretObj, "GetComponent", new object[1] { "Turret" }, typeof(MonoBehaviour)), "NextFireTime", new object[0], typeof(MonoBehaviour)), 1)))
 				{
 					if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", RuntimeServices.InvokeBinaryOperator("op_Addition", lastTimeFire, 40), Time.time)))
 					{
@@ -1353,7 +1354,7 @@ public class movementManager : MonoBehaviour
 				}, typeof(MonoBehaviour));
 				UnityRuntimeServices.Invoke(SYMBOL.GetComponent("unitSymbol"), "InAction", new object[0], typeof(MonoBehaviour));
 			}
-			if (!(ctrlP >= 0.2f) && !flee && Atkr != null)
+			if (HP > 0f && !(ctrlP >= 0.2f) && !flee && Atkr != null)
 			{
 				TheyAreEverywhere(Atkr.transform.position);
 			}
@@ -1524,6 +1525,10 @@ public class movementManager : MonoBehaviour
 	public virtual void SetWaypoint(object pos, object frmGrp, object bk)
 	{
 		TotalWPcount++;
+		if (TotalWPcount >= WP.Length)
+		{
+			System.Array.Resize(ref WP, WP.Length * 2);
+		}
 		if (RuntimeServices.ToBool(frmGrp) && grpMoveMode)
 		{
 			ref Vector3 reference = ref WP[TotalWPcount];
@@ -1576,11 +1581,11 @@ public class movementManager : MonoBehaviour
 		}
 		else if (!RuntimeServices.EqualityOperator(bb, null))
 		{
-			ForcedHalt();
 			if (TotalWPcount > 0)
 			{
 				posG = WP[TotalWPcount];
 			}
+			ForcedHalt();
 			WPcount = 1;
 			TotalWPcount = 0;
 			SetWaypoint(RuntimeServices.GetProperty(RuntimeServices.GetProperty(bb, "transform"), "position"), false, backMove);

@@ -21,7 +21,7 @@ public class Respawn : MonoBehaviour {
 		yield return new WaitForSeconds (System.Convert.ToSingle (respawnDelay));
 		GameObject UnitA = (GameObject)Instantiate (unit[(int)unitSymbolType], transform.position + new Vector3(15, 0.5f, -15), transform.rotation);
 		((movementManager)UnitA.GetComponent(MMs)).teamSetNum (teamID);
-		yield return typeof(WaitForFixedUpdate);
+		yield return new WaitForFixedUpdate();
 		((movementManager)UnitA.GetComponent(MMs)).SetPoint (transform.position + new Vector3(15, 0.5f, 0), transform.position + new Vector3(15, 0.5f, 10),false,false);
 		}
 	}

@@ -88,8 +88,8 @@ public class RADAR2 : MonoBehaviour {
 			
 				noObsAng = (int)transform.localEulerAngles.y;	//yのみであることに注意
 					
-				if(noObsAng < 180 && noObsAng < recmndGoAng) recmndGoAng = noObsAng;
-				else if (noObsAng >= 180 && 360 - noObsAng < recmndGoAng) recmndGoAng = noObsAng;
+				if(noObsAng < 180 && noObsAng < Mathf.Min(recmndGoAng, 360 - recmndGoAng)) recmndGoAng = noObsAng;
+				else if (noObsAng >= 180 && 360 - noObsAng < Mathf.Min(recmndGoAng, 360 - recmndGoAng)) recmndGoAng = noObsAng;
 			}
 			else if(detected == "obs") ObsAng = (int)transform.localEulerAngles.y;
 		}

@@ -64,8 +64,6 @@ public class Beacon : MonoBehaviour {
 				transform.localPosition = new Vector3( -x , y , z );
 				break;
 		}
-		myRightPos = transform.parent.transform.Find(myRight).transform.position;
-		myLeftPos = transform.parent.transform.Find(myLeft).transform.position;
 	}
 
 	//===========================
@@ -126,6 +124,8 @@ public class Beacon : MonoBehaviour {
 	public virtual  object  CheckRoute() {
 		if( ( !RoadtoDes && RoadtoUnit ) )
 		{
+			myRightPos = transform.parent.transform.Find(myRight).transform.position;
+			myLeftPos = transform.parent.transform.Find(myLeft).transform.position;
 			float dr = 0 ;
 			float dl = 0 ;
 			float a = Mathf.Infinity ;
@@ -153,7 +153,7 @@ public class Beacon : MonoBehaviour {
 	//===========================
 	[Boo.Lang.DuckTyped()]
 	public virtual  object  SimpleDis( object p1 , object p2 ) {
-		return ( (Vector3)p2 - (Vector3)p1 ).sqrMagnitude ;
+		return ( (Vector3)p2 - (Vector3)p1 ).magnitude ;
 	}
 
 	//===================================

@@ -146,10 +146,10 @@ public class Formation : MonoBehaviour
 				unitList[i] = unit;
 				if (Convert.ToSingle(UnityRuntimeServices.Invoke(unit.GetComponent(UnitScript), "ReturnSpd", new object[0], typeof(MonoBehaviour))) < minSpd)
 					minSpd = Convert.ToInt32(UnityRuntimeServices.Invoke(unit.GetComponent(UnitScript), "ReturnSpd", new object[0], typeof(MonoBehaviour)));
+				numOfAllUnits = numOfAllUnits + 1;
 				break;
 			}
 		}
-		numOfAllUnits = numOfAllUnits + 1;
 	}
 
 	public void Main()

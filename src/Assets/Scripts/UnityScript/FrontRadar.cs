@@ -157,7 +157,7 @@ public class FrontRadar : MonoBehaviour
 		{
 			hitobsname = hit.collider.name;
 			Debug.DrawLine(transform.position, hit.point, new Color(1.0f, 0.0f, 0.5f));
-			temp = GameObject.Find((string)hitobsname);
+			temp = hit.collider.gameObject;
 			if (temp != null)
 				UnityRuntimeServices.Invoke(temp.GetComponent("BeaconManage"), "ActiveBeacon", new object[] { ROOT.gameObject, DesPos }, typeof(MonoBehaviour));
 		}
