@@ -81,6 +81,7 @@ public class UnitTests
         Assert.False((bool)Call(mm, "FLEE"));
         Assert.False((bool)Call(mm, "MoveRDY"));
     }
+
     // Rules the units rest on.
 
     [Fact]
