@@ -33,12 +33,12 @@ public class Beacon : MonoBehaviour {
 
 	//===========================
 	public virtual void Start() {
-		Vector3 d = ( (BoxCollider)transform.root.GetComponent("BoxCollider") ).size;
+		Vector3 boxSize = ( (BoxCollider)transform.root.GetComponent("BoxCollider") ).size;
 
-		int dd = 10;
+		int margin = 10;
 		myNum = transform.name.Substring(6,1);
-		float x = d.x / 2 + dd;
-		float z = d.z / 2 + dd;
+		float x = boxSize.x / 2 + margin;
+		float z = boxSize.z / 2 + margin;
 
 		int y = initialYpos ;
 		switch(myNum)
@@ -128,23 +128,23 @@ public class Beacon : MonoBehaviour {
 			myLeftPos = transform.parent.transform.Find(myLeft).transform.position;
 			float dr = 0 ;
 			float dl = 0 ;
-			float a = Mathf.Infinity ;
+			float shortest = Mathf.Infinity ;
 
 			dr = (float)SimpleDis( transform.position , unitPos ) + (float)SimpleDis( transform.position , myRightPos ) + (float)SimpleDis( pos , myRightPos ) ;
 			dl = (float)SimpleDis( transform.position , unitPos ) + (float)SimpleDis( transform.position, myLeftPos ) + (float)SimpleDis( pos, myLeftPos	 ) ;
 
 			if( dr < dl )
 			{
-				a = dr ;
+				shortest = dr ;
 				minB = myRight ;
 			}
 			else
 			{
-				a = dl ;
+				shortest = dl ;
 				minB = myLeft ;
 			}
 
-			return ( a != 0 )? (object)a : null;
+			return ( shortest != 0 )? (object)shortest : null;
 		}
 		else
 			return null;

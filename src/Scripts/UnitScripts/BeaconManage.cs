@@ -31,20 +31,20 @@ public class BeaconManage : MonoBehaviour {
 	public virtual void Start() {
 		if( randomRotate )
 		{
-			float save = Random.value ; 
-			if( save < 0.25f )
+			float roll = Random.value ; 
+			if( roll < 0.25f )
 			{
 				Vector3 angles = transform.eulerAngles ;
 				angles.y = 90 ;
 				transform.eulerAngles = angles ;
 			}
-			else if( save < 0.5f )
+			else if( roll < 0.5f )
 			{
 				Vector3 angles = transform.eulerAngles ;
 				angles.y = 180 ;
 				transform.eulerAngles = angles ;
 			}
-			else if( save < 0.75f )
+			else if( roll < 0.75f )
 			{
 				Vector3 angles = transform.eulerAngles ;
 				angles.y = 270 ;
@@ -98,50 +98,50 @@ public class BeaconManage : MonoBehaviour {
 	public virtual  void  ActiveBeacon( object unitObject, object pos ) {
 		if( activeBeacon )
 		{
-			Transform maxChild = null ;
-			Transform pChild = null ;
-			bool orelse = true;
-			float maxDis = Mathf.Infinity;
-			object sobject = null ;
-			orelse = true;
+			Transform nearestBeacon = null ;
+			Transform nextBeacon = null ;
+			bool noDirectRoute = true;
+			float minDis = Mathf.Infinity;
+			object routeLength = null ;
+			noDirectRoute = true;
 			for(int i=1;i<=4;i++)
 			{
-				sobject = ( (Beacon)beacons[i].GetComponent("Beacon") ).Check( unitObject, pos ) ;
-				if( sobject != null )
+				routeLength = ( (Beacon)beacons[i].GetComponent("Beacon") ).Check( unitObject, pos ) ;
+				if( routeLength != null )
 				{
-					orelse = false ;
-					if( maxDis > (float)sobject )
+					noDirectRoute = false ;
+					if( minDis > (float)routeLength )
 					{
-						maxDis = (float)sobject ;
-						maxChild = beacons[i] ;
+						minDis = (float)routeLength ;
+						nearestBeacon = beacons[i] ;
 					}
 				}
 			}
-			if( !orelse )
-				( (movementManager)TransformOf(unitObject).GetComponent(typeof(movementManager)) ).BeaconManageReport1( gameObject.transform.name , maxChild.transform.position ) ;
+			if( !noDirectRoute )
+				( (movementManager)TransformOf(unitObject).GetComponent(typeof(movementManager)) ).BeaconManageReport1( gameObject.transform.name , nearestBeacon.transform.position ) ;
 			else
 			{
-				maxDis = Mathf.Infinity;
-				object s2object = null ;
+				minDis = Mathf.Infinity;
+				object detourLength = null ;
 				for(int i=1;i<=4;i++)
 				{
-					s2object = ( (Beacon)beacons[i].GetComponent("Beacon") ).CheckRoute();
-					if( s2object != null && (float)s2object != 0 )
+					detourLength = ( (Beacon)beacons[i].GetComponent("Beacon") ).CheckRoute();
+					if( detourLength != null && (float)detourLength != 0 )
 					{
-						if( maxDis > (float)s2object ) // Min < Check
+						if( minDis > (float)detourLength ) // Min < Check
 						{
-							maxDis = (float)s2object ;
-							maxChild = beacons[i] ;
+							minDis = (float)detourLength ;
+							nearestBeacon = beacons[i] ;
 						}
 					}
 				}
-				if( maxChild != null )
+				if( nearestBeacon != null )
 				{
-					pChild = transform.Find( (string)( (Beacon)maxChild.GetComponent("Beacon") ).TellPRoute() ) ;
+					nextBeacon = transform.Find( (string)( (Beacon)nearestBeacon.GetComponent("Beacon") ).TellPRoute() ) ;
 
-					Debug.Log( name + ":" + maxChild.name + ":" + pChild.name ) ;
+					Debug.Log( name + ":" + nearestBeacon.name + ":" + nextBeacon.name ) ;
 
-					( (movementManager)TransformOf(unitObject).GetComponent(typeof(movementManager)) ).BeaconManageReport2( gameObject.transform.name , maxChild.transform.position , pChild.transform.position ) ;
+					( (movementManager)TransformOf(unitObject).GetComponent(typeof(movementManager)) ).BeaconManageReport2( gameObject.transform.name , nearestBeacon.transform.position , nextBeacon.transform.position ) ;
 				}
 				else
 					Debug.Log( "canr find beacon" ) ;

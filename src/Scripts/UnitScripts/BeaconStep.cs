@@ -6,10 +6,10 @@ public class BeaconStep : MonoBehaviour {
 
 	//============================
 	public virtual void Start() {
-		Vector3 d = ( (BoxCollider)transform.root.GetComponent("BoxCollider") ).size;
+		Vector3 boxSize = ( (BoxCollider)transform.root.GetComponent("BoxCollider") ).size;
 
 		transform.localPosition = new Vector3( 0, -(10-2)/*playerBoxSize*/ , 0 );
-		transform.localScale = new Vector3( ( d.x - 1 ) , stepUP, ( d.z - 1 )  );
+		transform.localScale = new Vector3( ( boxSize.x - 1 ) , stepUP, ( boxSize.z - 1 )  );
 	}
 
 	//================================
