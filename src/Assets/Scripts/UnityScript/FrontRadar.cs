@@ -47,7 +47,7 @@ public class FrontRadar : MonoBehaviour
                 Vector3 rightN = transform.position + transform.TransformDirection(new Vector3(1, 0, 0) * rayInterval);
                 Vector3 leftN = transform.position + transform.TransformDirection(new Vector3(-1, 0, 0) * rayInterval);
                 RaycastHit hit = new RaycastHit();
-                object hitname = null;
+                object hitObject = null;
                 if (!ignoreObsB)
                 {
                     if (Physics.Raycast(transform.position, transform.TransformDirection(new Vector3(0, 0, 1) * direction), out hit, radarRngA, ~(1<<2 | 1<<12)))
@@ -55,7 +55,7 @@ public class FrontRadar : MonoBehaviour
                         if (hit.collider.tag != "STEALTH" && hit.collider.tag != "ground")
                         {
                             detectedF = "obs";
-                            hitname = hit.collider.gameObject;
+                            hitObject = hit.collider.gameObject;
                             Debug.DrawLine(transform.position, hit.point, Color.yellow);
                         }
                     }
@@ -64,7 +64,7 @@ public class FrontRadar : MonoBehaviour
                         if (hit.collider.tag != "STEALTH" && hit.collider.tag != "ground")
                         {
                             detectedF = "obs";
-                            hitname = hit.collider.gameObject;
+                            hitObject = hit.collider.gameObject;
                             Debug.DrawLine(rightN, hit.point, Color.yellow);
                         }
                     }
@@ -73,7 +73,7 @@ public class FrontRadar : MonoBehaviour
                         if (hit.collider.tag != "STEALTH" && hit.collider.tag != "ground")
                         {
                             detectedF = "obs";
-                            hitname = hit.collider.gameObject;
+                            hitObject = hit.collider.gameObject;
                             Debug.DrawLine(leftN, hit.point, Color.yellow);
                         }
                     }
@@ -82,7 +82,7 @@ public class FrontRadar : MonoBehaviour
                         if (hit.collider.tag != "STEALTH" && hit.collider.name != ROOT.name && hit.collider.tag != "ground")
                         {
                             detectedF = "obs";
-                            hitname = hit.collider.gameObject;
+                            hitObject = hit.collider.gameObject;
                             Debug.DrawLine(transform.position, hit.point, Color.yellow);
                         }
                     }
@@ -94,7 +94,7 @@ public class FrontRadar : MonoBehaviour
                         if (hit.collider.tag != "STEALTH" && hit.collider.tag != "ground")
                         {
                             detectedF = "obs";
-                            hitname = hit.collider.gameObject;
+                            hitObject = hit.collider.gameObject;
                             Debug.DrawLine(transform.position, hit.point, Color.yellow);
                         }
                     }
@@ -103,7 +103,7 @@ public class FrontRadar : MonoBehaviour
                         if (hit.collider.tag != "STEALTH" && hit.collider.tag != "ground")
                         {
                             detectedF = "obs";
-                            hitname = hit.collider.gameObject;
+                            hitObject = hit.collider.gameObject;
                             Debug.DrawLine(rightN, hit.point, Color.yellow);
                         }
                     }
@@ -112,7 +112,7 @@ public class FrontRadar : MonoBehaviour
                         if (hit.collider.tag != "STEALTH" && hit.collider.tag != "ground")
                         {
                             detectedF = "obs";
-                            hitname = hit.collider.gameObject;
+                            hitObject = hit.collider.gameObject;
                             Debug.DrawLine(leftN, hit.point, Color.yellow);
                         }
                     }
@@ -121,14 +121,14 @@ public class FrontRadar : MonoBehaviour
                         if (hit.collider.tag != "STEALTH" && hit.collider.name != ROOT.name && hit.collider.tag != "ground")
                         {
                             detectedF = "obs";
-                            hitname = hit.collider.gameObject;
+                            hitObject = hit.collider.gameObject;
                             Debug.DrawLine(transform.position, hit.point, Color.yellow);
                         }
                     }
                 }
                 if (detectedF == "obs")
                 {
-                    UnityRuntimeServices.Invoke(ROOT.GetComponent(UnitScript), "DoDodge", new object[] { true, "short", hitname }, typeof(MonoBehaviour));
+                    UnityRuntimeServices.Invoke(ROOT.GetComponent(UnitScript), "DoDodge", new object[] { true, "short", hitObject }, typeof(MonoBehaviour));
                 }
                 else if (detectedF == "none"
                     )
@@ -152,14 +152,14 @@ public class FrontRadar : MonoBehaviour
 			LongDis = 1;
 		DesPos = (Vector3)pos;
 		Vector3 theAngle = (DesPos - new Vector3(ROOT.position.x, 0, ROOT.position.z)).normalized;
-		GameObject temp = null;
+		GameObject building = null;
 		if (Physics.Raycast(transform.position, theAngle, out hit, (float)LongDis, 1 << 9))
 		{
 			hitobsname = hit.collider.name;
 			Debug.DrawLine(transform.position, hit.point, new Color(1.0f, 0.0f, 0.5f));
-			temp = hit.collider.gameObject;
-			if (temp != null)
-				UnityRuntimeServices.Invoke(temp.GetComponent("BeaconManage"), "ActiveBeacon", new object[] { ROOT.gameObject, DesPos }, typeof(MonoBehaviour));
+			building = hit.collider.gameObject;
+			if (building != null)
+				UnityRuntimeServices.Invoke(building.GetComponent("BeaconManage"), "ActiveBeacon", new object[] { ROOT.gameObject, DesPos }, typeof(MonoBehaviour));
 		}
 	}
 
