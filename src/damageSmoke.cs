@@ -12,7 +12,7 @@ public class damageSmoke : MonoBehaviour
 	public IEnumerator Start()
 {
 yield return new WaitForSeconds(0.1f);
-PSS = (object) GetComponent("ParticleSystem");
+PSS = GetComponent("ParticleSystem");
 
 			UnityRuntimeServices.Invoke(PSS, "Clear", new object[] {
 			}, typeof(MonoBehaviour));

@@ -23,7 +23,7 @@ public class fieldBlock : MonoBehaviour
 	public virtual void OnTriggerEnter(Collider other)
 	{
 		if (other.tag == "RED" || other.tag == "BLUE")
-			UnityRuntimeServices.Invoke((UnityEngine.Object)other.GetComponent(UnitScript), "ForcedHalt", new object[] {}, typeof(MonoBehaviour));
+			UnityRuntimeServices.Invoke(other.GetComponent(UnitScript), "ForcedHalt", new object[] {}, typeof(MonoBehaviour));
 	}
 
 	public virtual void Main()

@@ -7,7 +7,7 @@ public class Respawn : MonoBehaviour {
 	private string MMs = "movementManager";
 	private int teamID;
 	public virtual void  Start (){
-		teamID = (int)((movementManager)gameObject.GetComponent (MMs)).teamNum ();
+		teamID = ((movementManager)gameObject.GetComponent (MMs)).teamNum ();
 
 	}
 	public virtual void  Update (){

@@ -28,7 +28,7 @@ public class supply : MonoBehaviour
         if (this.supplyingTo != null && Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_LessThan", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", this.lastTime, 2), Time.time)))
         {
             this.lastTime = Time.time;
-            var invoke = UnityRuntimeServices.Invoke(this.supplyingTo.gameObject.GetComponent(this.MM), "AddSupply", new object[] {
+            UnityRuntimeServices.Invoke(this.supplyingTo.gameObject.GetComponent(this.MM), "AddSupply", new object[] {
                         this.addSupply}, typeof(MonoBehaviour));
         }
     }
