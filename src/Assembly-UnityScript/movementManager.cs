@@ -222,7 +222,7 @@ public class movementManager : MonoBehaviour
 		dodgeFlank = "no";
 		censorHigh = new Vector3(0f, 3f, 0f);
 		DesDisReach = 5;
-		upDisplay = Vector3.up * (float)3;
+		upDisplay = Vector3.up * 3f;
 		squadChild = new GameObject[4];
 		timeInterval = 2f;
 		nextNordPos = Vector3.zero;
@@ -237,7 +237,7 @@ public class movementManager : MonoBehaviour
 		lastTimeFire = -60;
 		basicMoveFwdSpd = moveFwdSpd;
 		transform.parent = null;
-		transform.position += Vector3.up * (float)3;
+		transform.position += Vector3.up * 3f;
 		waiting = false;
 		lastTime = Time.time + 5f;
 		lastDecCtrl = (lastRstrCtrl = (lastRstrHP = Time.time));
@@ -409,8 +409,7 @@ public class movementManager : MonoBehaviour
 		{
 			VEstat = status;
 		}
-		object obj = status;
-		if (RuntimeServices.EqualityOperator(obj, "idle"))
+		if (RuntimeServices.EqualityOperator(status, "idle"))
 		{
 			if (idleClip != null)
 			{
@@ -426,7 +425,7 @@ public class movementManager : MonoBehaviour
 				SquadAnime("idle");
 			}
 		}
-		else if (RuntimeServices.EqualityOperator(obj, "run"))
+		else if (RuntimeServices.EqualityOperator(status, "run"))
 		{
 			if (runClip != null)
 			{
@@ -442,16 +441,16 @@ public class movementManager : MonoBehaviour
 				SquadAnime("run");
 			}
 		}
-		else if (RuntimeServices.EqualityOperator(obj, "selected"))
+		else if (RuntimeServices.EqualityOperator(status, "selected"))
 		{
 			SelectMark.gameObject.SetActive(true);
 		}
-		else if (RuntimeServices.EqualityOperator(obj, "deselected"))
+		else if (RuntimeServices.EqualityOperator(status, "deselected"))
 		{
 			lineRenderer.SetVertexCount(0);
 			SelectMark.gameObject.SetActive(false);
 		}
-		else if (RuntimeServices.EqualityOperator(obj, "destinationMaker"))
+		else if (RuntimeServices.EqualityOperator(status, "destinationMaker"))
 		{
 			lineRenderer.renderer.enabled = true;
 			DesMark.gameObject.SetActive(true);
@@ -463,7 +462,7 @@ public class movementManager : MonoBehaviour
 			}
 			DesMark.transform.position = posGdes;
 		}
-		else if (RuntimeServices.EqualityOperator(obj, "delDestinationMaker"))
+		else if (RuntimeServices.EqualityOperator(status, "delDestinationMaker"))
 		{
 			if (teamLeader && !classicAI)
 			{
@@ -519,7 +518,7 @@ public class movementManager : MonoBehaviour
 					lookDir = -lookDir;
 				}
 				Vector3 localDir = transform.InverseTransformPoint(transform.position + lookDir);
-				float angle = Mathf.Abs(Mathf.Atan2(localDir.x, localDir.z) * 57.29578f);
+				float angle = Mathf.Abs(Mathf.Atan2(localDir.x, localDir.z) * Mathf.Rad2Deg);
 				if (moveRdy && doDodge && (Xgo != 0f || Zgo != 0f))
 				{
 					transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(transform.TransformDirection(new Vector3(Xgo, 0f, Zgo))), rotateSpd_dodge);
@@ -556,7 +555,7 @@ public class movementManager : MonoBehaviour
 			{
 				posG2des = new Vector3(posG2.x, transform.position.y, posG2.z);
 				Vector3 localDir2 = transform.InverseTransformPoint(posG2des);
-				float angle2 = Mathf.Abs(Mathf.Atan2(localDir2.x, localDir2.z) * 57.29578f);
+				float angle2 = Mathf.Abs(Mathf.Atan2(localDir2.x, localDir2.z) * Mathf.Rad2Deg);
 				if (angle2 > (float)angleBoundary)
 				{
 					transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(posG2des - transform.position), (float)rotateSpd * Time.deltaTime / angle2);
@@ -681,16 +680,13 @@ public class movementManager : MonoBehaviour
 				posG = (finalPosG = (Vector3)pos);
 				posG2 = (Vector3)pos2;
 			}
-			ref float yposG = ref posG.y;
-			float num = 0f;
-			posG2.y = num;
-			yposG = num;
+			posG.y = (posG2.y = 0f);
 			finalPosG.y = 0f;
 			VE("delDestinationMaker");
 			rotate1Rdy = true;
 			selected = false;
 			grpMoveMode = false;
-			backMove = (bool)RuntimeServices.UnboxBoolean(bk);
+			backMove = RuntimeServices.UnboxBoolean(bk);
 		}
 	}
 
@@ -720,7 +716,7 @@ public class movementManager : MonoBehaviour
 
 	public virtual void AreaSelected(object i)
 	{
-		grpMoveMode = (bool)RuntimeServices.UnboxBoolean(i);
+		grpMoveMode = RuntimeServices.UnboxBoolean(i);
 		selected = true;
 	}
 
@@ -814,7 +810,7 @@ public class movementManager : MonoBehaviour
 								canSeeTarget = Physics.Raycast(transform.position + Vector3.up * (float)count_see, (array[index].transform.position - transform.position).normalized, out hit, num, -4613);
 								if (RuntimeServices.ToBool(canSeeTarget))
 								{
-									if (hit.collider.name != (string)null && hit.collider.name == array[index].name)
+									if (hit.collider.name != null && hit.collider.name == array[index].name)
 									{
 										nSTpara[count, 2] = 1;
 									}
@@ -839,7 +835,7 @@ public class movementManager : MonoBehaviour
 						canSeeTarget = Physics.Raycast(transform.position + Vector3.up * (float)count_see, (array[index].transform.position - transform.position).normalized, out hit, num, -6661);
 						if (RuntimeServices.ToBool(canSeeTarget))
 						{
-							if (hit.collider.name != (string)null && hit.collider.name == array[index].name)
+							if (hit.collider.name != null && hit.collider.name == array[index].name)
 							{
 								nSTpara[count, 2] = 1;
 							}
@@ -879,7 +875,7 @@ public class movementManager : MonoBehaviour
 		object needRotate = null;
 		preciseGet = false;
 		int fq = 0;
-		turretBack = (bool)RuntimeServices.UnboxBoolean(ab);
+		turretBack = RuntimeServices.UnboxBoolean(ab);
 		object rngsq = null;
 		object rngsq2 = null;
 		object rngsq3 = null;
@@ -909,7 +905,7 @@ public class movementManager : MonoBehaviour
 			if (nSTuni[i] != null)
 			{
 				dist = nSTpara[i, 4];
-				TurretrotDone = (object)true;
+				TurretrotDone = true;
 				if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", VisualField, 1)) && !RuntimeServices.ToBool(actualPriority))
 				{
 					needRotate = transform.InverseTransformPoint(nSTuni[i].transform.position).normalized;
@@ -922,25 +918,25 @@ public class movementManager : MonoBehaviour
 						{
 							if ((!turretBack && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", RuntimeServices.GetProperty(needRotate, "z"), -0.3f))) || (turretBack && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", RuntimeServices.GetProperty(needRotate, "z"), 0.3f))))
 							{
-								TurretrotDone = (object)true;
+								TurretrotDone = true;
 							}
 							else
 							{
-								TurretrotDone = (object)false;
+								TurretrotDone = false;
 							}
 						}
 						else if ((!turretBack && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", RuntimeServices.GetProperty(needRotate, "z"), 0))) || (turretBack && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", RuntimeServices.GetProperty(needRotate, "z"), 0))))
 						{
-							TurretrotDone = (object)true;
+							TurretrotDone = true;
 						}
 						else
 						{
-							TurretrotDone = (object)false;
+							TurretrotDone = false;
 						}
 					}
 					else
 					{
-						TurretrotDone = (object)false;
+						TurretrotDone = false;
 					}
 				}
 				if (RuntimeServices.ToBool(TurretrotDone))
@@ -964,7 +960,7 @@ public class movementManager : MonoBehaviour
 									BestFarthest = float.PositiveInfinity;
 								}
 								targetTr = nSTuni[i];
-								preciseGet = (object)true;
+								preciseGet = true;
 								moveRdy = false;
 								rotate1Rdy = false;
 								rotate2Rdy = false;
@@ -980,7 +976,7 @@ public class movementManager : MonoBehaviour
 									priorityFound = true;
 									BestFarthest = RuntimeServices.UnboxSingle(dist);
 									targetTr = nSTuni[i];
-									preciseGet = (object)true;
+									preciseGet = true;
 								}
 								if (!priorityFound)
 								{
@@ -991,7 +987,7 @@ public class movementManager : MonoBehaviour
 											{
 												BestFarthest = RuntimeServices.UnboxSingle(dist);
 												targetTr = nSTuni[i];
-												preciseGet = (object)true;
+												preciseGet = true;
 											}
 											break;
 										case 1:
@@ -999,7 +995,7 @@ public class movementManager : MonoBehaviour
 											{
 												BestFarthest = RuntimeServices.UnboxSingle(dist);
 												targetTr = nSTuni[i];
-												preciseGet = (object)true;
+												preciseGet = true;
 											}
 											break;
 									}
@@ -1013,7 +1009,7 @@ public class movementManager : MonoBehaviour
 											{
 												BestFarthest = RuntimeServices.UnboxSingle(dist);
 												targetTr = nSTuni[i];
-												preciseGet = (object)true;
+												preciseGet = true;
 											}
 											break;
 										case 1:
@@ -1021,7 +1017,7 @@ public class movementManager : MonoBehaviour
 											{
 												BestFarthest = RuntimeServices.UnboxSingle(dist);
 												targetTr = nSTuni[i];
-												preciseGet = (object)true;
+												preciseGet = true;
 											}
 											break;
 									}
@@ -1030,7 +1026,7 @@ public class movementManager : MonoBehaviour
 						}
 						else
 						{
-							preciseGet = (object)false;
+							preciseGet = false;
 						}
 					}
 					if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", dist, rngsq2)) && !RuntimeServices.ToBool(preciseGet) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", BestNearest2, dist)))
@@ -1262,10 +1258,7 @@ public class movementManager : MonoBehaviour
 			setAtkTarget = tgt;
 			finalPosG = (posG = setAtkTarget.transform.position);
 			posG2 = setAtkTarget.transform.position;
-			ref float yposG = ref posG.y;
-			float num = transform.position.y;
-			posG2.y = num;
-			yposG = num;
+			posG.y = (posG2.y = transform.position.y);
 			finalPosG.y = transform.position.y;
 			VE("delDestinationMaker");
 			distance = Vector3.Distance(posG, new Vector3(transform.position.x, 0f, transform.position.z));
@@ -1302,7 +1295,7 @@ public class movementManager : MonoBehaviour
 			if (!RuntimeServices.EqualityOperator(AtkrObj, null))
 			{
 				localTarget = transform.InverseTransformPoint((Vector3)RuntimeServices.GetProperty(RuntimeServices.GetProperty(AtkrObj, "transform"), "position")).normalized;
-				angle = Mathf.Atan2(RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(localTarget, "x")), RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(localTarget, "z"))) * 57.29578f;
+				angle = Mathf.Atan2(RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(localTarget, "x")), RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(localTarget, "z"))) * Mathf.Rad2Deg;
 				angle = UnityRuntimeServices.Invoke(typeof(Mathf), "Abs", new object[1]
 				{
 					angle
@@ -1439,14 +1432,14 @@ public class movementManager : MonoBehaviour
 
 	public virtual void DoDodge(object i, object v, object nn)
 	{
-		doDodge = (bool)RuntimeServices.UnboxBoolean(i);
+		doDodge = RuntimeServices.UnboxBoolean(i);
 		waiting = false;
 		dontWaitMeAnymore = true;
 		if (!RuntimeServices.EqualityOperator(nn, null))
 		{
 			if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(nn, "tag"), ENEMYtag))
 			{
-				doDodge = (bool)RuntimeServices.UnboxBoolean(i);
+				doDodge = RuntimeServices.UnboxBoolean(i);
 			}
 			else if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(nn, "tag"), FRIENDtag) && (RuntimeServices.ToBool(UnityRuntimeServices.Invoke(UnityRuntimeServices.Invoke(nn, "GetComponent", new object[1]
 			{
@@ -1531,13 +1524,11 @@ public class movementManager : MonoBehaviour
 		}
 		if (RuntimeServices.ToBool(frmGrp) && grpMoveMode)
 		{
-			ref Vector3 reference = ref WP[TotalWPcount];
-			reference = (Vector3)RuntimeServices.InvokeBinaryOperator("op_Addition", pos, AgnstCP);
+			WP[TotalWPcount] = (Vector3)RuntimeServices.InvokeBinaryOperator("op_Addition", pos, AgnstCP);
 		}
 		else
 		{
-			ref Vector3 reference2 = ref WP[TotalWPcount];
-			reference2 = (Vector3)pos;
+			WP[TotalWPcount] = (Vector3)pos;
 		}
 	}
 
@@ -1724,7 +1715,7 @@ public class movementManager : MonoBehaviour
 
 	public virtual void Zone(object i, float rp)
 	{
-		zoneRestore = (bool)RuntimeServices.UnboxBoolean(i);
+		zoneRestore = RuntimeServices.UnboxBoolean(i);
 		if (RuntimeServices.ToBool(i))
 		{
 			restoreHP = rp;
@@ -1739,7 +1730,7 @@ public class movementManager : MonoBehaviour
 
 	public virtual string HPDis()
 	{
-		return RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Mathf.Round(HP / maxHP * (float)100)), "("), Mathf.Round(ctrlP * (float)100)), ")");
+		return RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Mathf.Round(HP / maxHP * 100f)), "("), Mathf.Round(ctrlP * 100f)), ")");
 	}
 
 	public virtual bool Rotate1()
@@ -1807,7 +1798,7 @@ public class movementManager : MonoBehaviour
 
 	public virtual bool ShowSelected3()
 	{
-		return (showSelect || selected) ? true : false;
+		return showSelect || selected;
 	}
 
 	public virtual void registerSymbol(object sym)
@@ -1858,7 +1849,7 @@ public class movementManager : MonoBehaviour
 
 	public virtual void SpreadNodeMoving(object i)
 	{
-		spreadNodeMove = (bool)RuntimeServices.UnboxBoolean(i);
+		spreadNodeMove = RuntimeServices.UnboxBoolean(i);
 	}
 
 	public virtual void StopChase()
@@ -1876,10 +1867,7 @@ public class movementManager : MonoBehaviour
 		if (!selected && (rotate1Rdy || moveRdy))
 		{
 			posGdes = finalPosG;
-			ref float yposGdes = ref posGdes.y;
-			float num = transform.position.y;
-			posGdes.y = num;
-			yposGdes = num;
+			posGdes.y = transform.position.y;
 			VE("destinationMaker");
 			lineRenderer.SetVertexCount(2);
 			lineRenderer.SetPosition(0, transform.InverseTransformPoint(transform.position));
@@ -1990,7 +1978,7 @@ public class movementManager : MonoBehaviour
 
 	public virtual void HOLDON(object i)
 	{
-		holdOn = (bool)RuntimeServices.UnboxBoolean(i);
+		holdOn = RuntimeServices.UnboxBoolean(i);
 	}
 
 	public virtual void HOLDONPOS(object i)
@@ -2071,10 +2059,9 @@ public class movementManager : MonoBehaviour
 			Death = true;
 			gameObject.BroadcastMessage("EVACUATE", SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForFixedUpdate();
-			GameObject Clone;
 			if (deadEffect != null)
 			{
-				Clone = (GameObject)Instantiate(deadEffect, transform.position, transform.rotation);
+				Instantiate(deadEffect, transform.position, transform.rotation);
 			}
 			if (reSpawn && gameObject.tag == "BLUE")
 			{
@@ -2135,7 +2122,7 @@ public class movementManager : MonoBehaviour
 			}
 			if (deadBody != null)
 			{
-				Clone = (GameObject)Instantiate(deadBody, transform.position, transform.rotation);
+				Instantiate(deadBody, transform.position, transform.rotation);
 			}
 			ForcedHalt();
 			UnityEngine.Object.Destroy(gameObject);
@@ -2146,7 +2133,7 @@ public class movementManager : MonoBehaviour
 	{
 		if (octAI != null)
 		{
-			float hpf = Mathf.Round(HP / maxHP * (float)10);
+			float hpf = Mathf.Round(HP / maxHP * 10f);
 			int move = 1;
 			int tgtInRng = 0;
 			int atkr_type = 0;
@@ -2197,7 +2184,7 @@ public class movementManager : MonoBehaviour
 				teamID,
 				unitTypeID,
 				hpf,
-				Mathf.Round(ctrlP * (float)10),
+				Mathf.Round(ctrlP * 10f),
 				move,
 				tgtLock,
 				atkr_type,
@@ -2213,10 +2200,7 @@ public class movementManager : MonoBehaviour
 	public virtual void HowtzerPrepare(Vector3 artPos)
 	{
 		Vector3 artPos2 = artPos;
-		ref float yposition = ref artPos2.y;
-		float num = transform.position.y;
-		artPos2.y = num;
-		yposition = num;
+		artPos2.y = transform.position.y;
 		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(artPos2 - transform.position), 0.7f);
 	}
 
