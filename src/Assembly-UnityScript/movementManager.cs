@@ -787,30 +787,30 @@ public class movementManager : MonoBehaviour
 		if ((!ForestAction && RuntimeServices.EqualityOperator(forest, null)) || ForestAction)
 		{
 			ResetTargetData();
-			int num = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Multiply", r, 1.3f));
-			Collider[] array = Physics.OverlapSphere(transform.position, num, 256);
+			int scanRange = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Multiply", r, 1.3f));
+			Collider[] colliders = Physics.OverlapSphere(transform.position, scanRange, 256);
 			int count = 0;
 			object canSeeTarget = null;
 			RaycastHit hit = default(RaycastHit);
 			int count_see = 3;
 			count = 0;
-			for (int index = 0; index < array.Length; index++)
+			for (int index = 0; index < colliders.Length; index++)
 			{
-				if (RuntimeServices.EqualityOperator(array[index].tag, ENEMYtag))
+				if (RuntimeServices.EqualityOperator(colliders[index].tag, ENEMYtag))
 				{
 					if (!ForestAction)
 					{
-						if (RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(array[index].gameObject.GetComponent(UnitScript), "ShowForest", new object[0], typeof(MonoBehaviour)), null))
+						if (RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(colliders[index].gameObject.GetComponent(UnitScript), "ShowForest", new object[0], typeof(MonoBehaviour)), null))
 						{
 							if (count < nSTu)
 							{
-								nSTuni[count] = array[index].gameObject;
-								nSTpara[count, 1] = RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke(array[index].GetComponent(UnitScript), "UnitType", new object[0], typeof(MonoBehaviour)));
-								nSTpara[count, 4] = (int)(array[index].transform.position - transform.position).sqrMagnitude;
-								canSeeTarget = Physics.Raycast(transform.position + Vector3.up * (float)count_see, (array[index].transform.position - transform.position).normalized, out hit, num, -4613);
+								nSTuni[count] = colliders[index].gameObject;
+								nSTpara[count, 1] = RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke(colliders[index].GetComponent(UnitScript), "UnitType", new object[0], typeof(MonoBehaviour)));
+								nSTpara[count, 4] = (int)(colliders[index].transform.position - transform.position).sqrMagnitude;
+								canSeeTarget = Physics.Raycast(transform.position + Vector3.up * (float)count_see, (colliders[index].transform.position - transform.position).normalized, out hit, scanRange, -4613);
 								if (RuntimeServices.ToBool(canSeeTarget))
 								{
-									if (hit.collider.name != null && hit.collider.name == array[index].name)
+									if (hit.collider.name != null && hit.collider.name == colliders[index].name)
 									{
 										nSTpara[count, 2] = 1;
 									}
@@ -829,13 +829,13 @@ public class movementManager : MonoBehaviour
 					}
 					else if (count < nSTu)
 					{
-						nSTuni[count] = array[index].gameObject;
-						nSTpara[count, 1] = RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke(array[index].GetComponent(UnitScript), "UnitType", new object[0], typeof(MonoBehaviour)));
-						nSTpara[count, 4] = (int)(array[index].transform.position - transform.position).sqrMagnitude;
-						canSeeTarget = Physics.Raycast(transform.position + Vector3.up * (float)count_see, (array[index].transform.position - transform.position).normalized, out hit, num, -6661);
+						nSTuni[count] = colliders[index].gameObject;
+						nSTpara[count, 1] = RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke(colliders[index].GetComponent(UnitScript), "UnitType", new object[0], typeof(MonoBehaviour)));
+						nSTpara[count, 4] = (int)(colliders[index].transform.position - transform.position).sqrMagnitude;
+						canSeeTarget = Physics.Raycast(transform.position + Vector3.up * (float)count_see, (colliders[index].transform.position - transform.position).normalized, out hit, scanRange, -6661);
 						if (RuntimeServices.ToBool(canSeeTarget))
 						{
-							if (hit.collider.name != null && hit.collider.name == array[index].name)
+							if (hit.collider.name != null && hit.collider.name == colliders[index].name)
 							{
 								nSTpara[count, 2] = 1;
 							}
@@ -1430,24 +1430,24 @@ public class movementManager : MonoBehaviour
 		DeSelected();
 	}
 
-	public virtual void DoDodge(object i, object v, object nn)
+	public virtual void DoDodge(object dodge, object obstacleRange, object obstacle)
 	{
-		doDodge = RuntimeServices.UnboxBoolean(i);
+		doDodge = RuntimeServices.UnboxBoolean(dodge);
 		waiting = false;
 		dontWaitMeAnymore = true;
-		if (!RuntimeServices.EqualityOperator(nn, null))
+		if (!RuntimeServices.EqualityOperator(obstacle, null))
 		{
-			if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(nn, "tag"), ENEMYtag))
+			if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(obstacle, "tag"), ENEMYtag))
 			{
-				doDodge = RuntimeServices.UnboxBoolean(i);
+				doDodge = RuntimeServices.UnboxBoolean(dodge);
 			}
-			else if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(nn, "tag"), FRIENDtag) && (RuntimeServices.ToBool(UnityRuntimeServices.Invoke(UnityRuntimeServices.Invoke(nn, "GetComponent", new object[1]
+			else if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(obstacle, "tag"), FRIENDtag) && (RuntimeServices.ToBool(UnityRuntimeServices.Invoke(UnityRuntimeServices.Invoke(obstacle, "GetComponent", new object[1]
 			{
 				UnitScript
-			}, typeof(MonoBehaviour)), "Rotate1", new object[0], typeof(MonoBehaviour))) || RuntimeServices.ToBool(UnityRuntimeServices.Invoke(UnityRuntimeServices.Invoke(nn, "GetComponent", new object[1]
+			}, typeof(MonoBehaviour)), "Rotate1", new object[0], typeof(MonoBehaviour))) || RuntimeServices.ToBool(UnityRuntimeServices.Invoke(UnityRuntimeServices.Invoke(obstacle, "GetComponent", new object[1]
 			{
 				UnitScript
-			}, typeof(MonoBehaviour)), "Waiting", new object[0], typeof(MonoBehaviour)))) && !RuntimeServices.ToBool(UnityRuntimeServices.Invoke(UnityRuntimeServices.Invoke(nn, "GetComponent", new object[1]
+			}, typeof(MonoBehaviour)), "Waiting", new object[0], typeof(MonoBehaviour)))) && !RuntimeServices.ToBool(UnityRuntimeServices.Invoke(UnityRuntimeServices.Invoke(obstacle, "GetComponent", new object[1]
 			{
 				UnitScript
 			}, typeof(MonoBehaviour)), "DontWaitMeAnymore", new object[0], typeof(MonoBehaviour))))
@@ -1463,7 +1463,7 @@ public class movementManager : MonoBehaviour
 		{
 			UnityRuntimeServices.Invoke(Radar360.GetComponent("RADAR2"), "CalBestAngle", new object[2]
 			{
-				v,
+				obstacleRange,
 				null
 			}, typeof(MonoBehaviour));
 		}
@@ -1532,45 +1532,45 @@ public class movementManager : MonoBehaviour
 		}
 	}
 
-	public virtual void LongRngRadar(object Dis, object posG)
+	public virtual void LongRngRadar(object distance, object destination)
 	{
 		if (!backMove)
 		{
 			UnityRuntimeServices.Invoke(FrntRadar.GetComponent("FrontRadar"), "LongRngRadar", new object[2]
 			{
-				Dis,
-				posG
+				distance,
+				destination
 			}, typeof(MonoBehaviour));
 		}
 		else
 		{
 			UnityRuntimeServices.Invoke(BkRadar.GetComponent("FrontRadar"), "LongRngRadar", new object[2]
 			{
-				Dis,
-				posG
+				distance,
+				destination
 			}, typeof(MonoBehaviour));
 		}
 	}
 
-	public virtual void BeaconManageReport1(object pn, object bb)
+	public virtual void BeaconManageReport1(object buildingName, object beacon)
 	{
 		ForcedHalt();
-		SetWaypoint(bb, false, backMove);
+		SetWaypoint(beacon, false, backMove);
 		SetWaypoint(posG, grpMoveMode, backMove);
 		rotate1Rdy = true;
 	}
 
-	public virtual void BeaconManageReport2(object pn, object bb, object bb2)
+	public virtual void BeaconManageReport2(object buildingName, object beacon, object nextBeacon)
 	{
-		if (!RuntimeServices.EqualityOperator(bb2, null))
+		if (!RuntimeServices.EqualityOperator(nextBeacon, null))
 		{
 			ForcedHalt();
-			SetWaypoint(bb, false, backMove);
-			SetWaypoint(bb2, false, backMove);
+			SetWaypoint(beacon, false, backMove);
+			SetWaypoint(nextBeacon, false, backMove);
 			SetWaypoint(posG, grpMoveMode, backMove);
 			rotate1Rdy = true;
 		}
-		else if (!RuntimeServices.EqualityOperator(bb, null))
+		else if (!RuntimeServices.EqualityOperator(beacon, null))
 		{
 			if (TotalWPcount > 0)
 			{
@@ -1579,7 +1579,7 @@ public class movementManager : MonoBehaviour
 			ForcedHalt();
 			WPcount = 1;
 			TotalWPcount = 0;
-			SetWaypoint(RuntimeServices.GetProperty(RuntimeServices.GetProperty(bb, "transform"), "position"), false, backMove);
+			SetWaypoint(RuntimeServices.GetProperty(RuntimeServices.GetProperty(beacon, "transform"), "position"), false, backMove);
 			SetWaypoint(posG, grpMoveMode, backMove);
 			rotate1Rdy = true;
 		}
@@ -2003,31 +2003,31 @@ public class movementManager : MonoBehaviour
 
 	public virtual void ResizeSquad()
 	{
-		float odds = HP / maxHP;
-		object num = null;
-		if (!(odds <= 0.8f))
+		float hpRatio = HP / maxHP;
+		object hiddenCount = null;
+		if (!(hpRatio <= 0.8f))
 		{
-			num = 0;
+			hiddenCount = 0;
 		}
-		else if (!(odds <= 0.6f))
+		else if (!(hpRatio <= 0.6f))
 		{
-			num = 1;
+			hiddenCount = 1;
 		}
-		else if (!(odds <= 0.4f))
+		else if (!(hpRatio <= 0.4f))
 		{
-			num = 2;
+			hiddenCount = 2;
 		}
-		else if (!(odds <= 0.2f))
+		else if (!(hpRatio <= 0.2f))
 		{
-			num = 3;
+			hiddenCount = 3;
 		}
 		else
 		{
-			num = 4;
+			hiddenCount = 4;
 		}
 		for (int i = 0; i < 4; i++)
 		{
-			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", i, num)))
+			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", i, hiddenCount)))
 			{
 				squadChild[i].SetActiveRecursively(false);
 			}
@@ -2137,7 +2137,7 @@ public class movementManager : MonoBehaviour
 			int move = 1;
 			int tgtInRng = 0;
 			int atkr_type = 0;
-			int n = 0;
+			int zoneState = 0;
 			if (flee || !moveRdy)
 			{
 				move = 1;
@@ -2173,11 +2173,11 @@ public class movementManager : MonoBehaviour
 			}
 			if (zoneRestore)
 			{
-				n = 1;
+				zoneState = 1;
 			}
 			else
 			{
-				n = 2;
+				zoneState = 2;
 			}
 			UnityRuntimeServices.Invoke(octAI, "NewReport", new object[10]
 			{
@@ -2190,7 +2190,7 @@ public class movementManager : MonoBehaviour
 				atkr_type,
 				grpID,
 				tgtInRng,
-				n
+				zoneState
 			}, typeof(MonoBehaviour));
 			Atkr = null;
 			contactTgt = false;
@@ -2211,10 +2211,10 @@ public class movementManager : MonoBehaviour
 
 	public virtual void FireSmoke(Vector3 pos)
 	{
-		Component n = gameObject.GetComponent("smokeFire");
-		if (n != null)
+		Component smokeFire = gameObject.GetComponent("smokeFire");
+		if (smokeFire != null)
 		{
-			UnityRuntimeServices.Invoke(n, "FireS", new object[1]
+			UnityRuntimeServices.Invoke(smokeFire, "FireS", new object[1]
 			{
 				pos
 			}, typeof(MonoBehaviour));
