@@ -340,18 +340,18 @@ public class movementManager : MonoBehaviour
 		DesMark.gameObject.SetActive(false);
 		if (squad)
 		{
-			GameObject Clone2 = (GameObject)Instantiate(squadModel, transform.position + new Vector3(1f, 0f, 1f), transform.rotation);
-			Clone2.transform.parent = transform;
-			squadChild[0] = Clone2.gameObject;
-			Clone2 = (GameObject)Instantiate(squadModel, transform.position + new Vector3(-1f, 0f, 1f), transform.rotation);
-			Clone2.transform.parent = transform;
-			squadChild[1] = Clone2.gameObject;
-			Clone2 = (GameObject)Instantiate(squadModel, transform.position + new Vector3(2f, 0f, 0f), transform.rotation);
-			Clone2.transform.parent = transform;
-			squadChild[2] = Clone2.gameObject;
-			Clone2 = (GameObject)Instantiate(squadModel, transform.position + new Vector3(-2f, 0f, 0f), transform.rotation);
-			Clone2.transform.parent = transform;
-			squadChild[3] = Clone2.gameObject;
+			GameObject squadMember = (GameObject)Instantiate(squadModel, transform.position + new Vector3(1f, 0f, 1f), transform.rotation);
+			squadMember.transform.parent = transform;
+			squadChild[0] = squadMember.gameObject;
+			squadMember = (GameObject)Instantiate(squadModel, transform.position + new Vector3(-1f, 0f, 1f), transform.rotation);
+			squadMember.transform.parent = transform;
+			squadChild[1] = squadMember.gameObject;
+			squadMember = (GameObject)Instantiate(squadModel, transform.position + new Vector3(2f, 0f, 0f), transform.rotation);
+			squadMember.transform.parent = transform;
+			squadChild[2] = squadMember.gameObject;
+			squadMember = (GameObject)Instantiate(squadModel, transform.position + new Vector3(-2f, 0f, 0f), transform.rotation);
+			squadMember.transform.parent = transform;
+			squadChild[3] = squadMember.gameObject;
 		}
 		SelectMark.renderer.enabled = true;
 		SelectMark.gameObject.SetActive(false);
@@ -1062,30 +1062,30 @@ public class movementManager : MonoBehaviour
 			mostNearestTgt = null;
 			if (!RuntimeServices.EqualityOperator(targetTr, null))
 			{
-				object UnityObjectValue2 = targetTr;
+				object candidate = targetTr;
 				if (!(targetTr is GameObject))
 				{
-					UnityObjectValue2 = RuntimeServices.Coerce(UnityObjectValue2, typeof(GameObject));
+					candidate = RuntimeServices.Coerce(candidate, typeof(GameObject));
 				}
-				mostNearestTgt = (GameObject)UnityObjectValue2;
+				mostNearestTgt = (GameObject)candidate;
 			}
 			else if (!RuntimeServices.EqualityOperator(targetDist_nearest, null))
 			{
-				object UnityObjectValue5 = targetDist_nearest;
+				object candidate = targetDist_nearest;
 				if (!(targetDist_nearest is GameObject))
 				{
-					UnityObjectValue5 = RuntimeServices.Coerce(UnityObjectValue5, typeof(GameObject));
+					candidate = RuntimeServices.Coerce(candidate, typeof(GameObject));
 				}
-				mostNearestTgt = (GameObject)UnityObjectValue5;
+				mostNearestTgt = (GameObject)candidate;
 			}
 			else if (!RuntimeServices.EqualityOperator(n1, null))
 			{
-				object UnityObjectValue6 = n1;
+				object candidate = n1;
 				if (!(n1 is GameObject))
 				{
-					UnityObjectValue6 = RuntimeServices.Coerce(UnityObjectValue6, typeof(GameObject));
+					candidate = RuntimeServices.Coerce(candidate, typeof(GameObject));
 				}
-				mostNearestTgt = (GameObject)UnityObjectValue6;
+				mostNearestTgt = (GameObject)candidate;
 			}
 			else
 			{
@@ -1284,12 +1284,12 @@ public class movementManager : MonoBehaviour
 			}
 			else if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(AtkrObj, "tag"), ENEMYtag) && !RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(AtkrObj, "name"), "FB(Clone)"))
 			{
-				object UnityObjectValue = AtkrObj;
+				object attacker = AtkrObj;
 				if (!(AtkrObj is GameObject))
 				{
-					UnityObjectValue = RuntimeServices.Coerce(UnityObjectValue, typeof(GameObject));
+					attacker = RuntimeServices.Coerce(attacker, typeof(GameObject));
 				}
-				Atkr = (GameObject)UnityObjectValue;
+				Atkr = (GameObject)attacker;
 			}
 			i = dmgType;
 			if (!RuntimeServices.EqualityOperator(AtkrObj, null))
@@ -1967,12 +1967,12 @@ public class movementManager : MonoBehaviour
 		}, typeof(MonoBehaviour)), "ShowForest", new object[0], typeof(MonoBehaviour)), null)) && !(UnityEngine.Random.value > madProb))
 		{
 			imMad = true;
-			object UnityObjectValue = atkrObj;
+			object attacker = atkrObj;
 			if (!(atkrObj is GameObject))
 			{
-				UnityObjectValue = RuntimeServices.Coerce(UnityObjectValue, typeof(GameObject));
+				attacker = RuntimeServices.Coerce(attacker, typeof(GameObject));
 			}
-			Target((GameObject)UnityObjectValue);
+			Target((GameObject)attacker);
 		}
 	}
 
