@@ -8,10 +8,10 @@ public class BfBtn : UnityEngine.MonoBehaviour
 	public bool startBtn;
 	public virtual void Start()
 	{
-		BfSC = ((UnityEngine.Component)((UnityEngine.Component)this).transform.parent).GetComponent("Bf");
+		BfSC = this.transform.parent.GetComponent("Bf");
 		if (BfSC == null)
 		{
-			UnityEngine.Debug.Log((object)"BfSC is null");
+			UnityEngine.Debug.Log("BfSC is null");
 		}
 	}
 	
