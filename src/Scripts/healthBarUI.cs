@@ -9,12 +9,9 @@ public class healthBarUI : MonoBehaviour
 	public virtual void Start()
 	{
 		guiTexture.pixelInset = new Rect(Screen.width + 100, Screen.height + 100, 32, 20);
-		float alpha = 0.3f;
 		Color color = guiTexture.color;
-		float appliedAlpha;
-		color.a = appliedAlpha = alpha;
-		Color appliedColor;
-		guiTexture.color = appliedColor = color;
+		color.a = 0.3f;
+		guiTexture.color = color;
 		guiTexture.texture = bar;
 	}
 
@@ -24,7 +21,7 @@ public class healthBarUI : MonoBehaviour
 
 	public virtual void MYCLR(object CC)
 	{
-		guiTexture.color = ((Color)(CC));
+		guiTexture.color = (Color)CC;
 	}
 
 	public virtual void DrawBar(object posX, object posY, object hp)
@@ -34,11 +31,8 @@ public class healthBarUI : MonoBehaviour
 
 	public virtual void ChangeAlpha(object aa)
 	{
-		object alphaValue = aa;
 		Color color = guiTexture.color;
-		float appliedAlpha;
-		color.a = appliedAlpha = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(alphaValue);
-		Color appliedColor;
-		guiTexture.color = appliedColor = color;
+		color.a = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(aa);
+		guiTexture.color = color;
 	}
 }
