@@ -20,7 +20,7 @@ public class initialUnitSpam : MonoBehaviour
     public virtual void spamUnit(object team, object inf, object lt, object mt, object ht, object at) 
     {
 	GameObject unit;
-	GameObject aaa;
+	GameObject prefab;
 	int infNum = System.Convert.ToInt32(inf);
 	int ltNum = System.Convert.ToInt32(lt);
 	int mtNum = System.Convert.ToInt32(mt);
@@ -29,26 +29,26 @@ public class initialUnitSpam : MonoBehaviour
 	
 	for(var i = 0; i < 10; i++){
 	  if(i < infNum){
-	   aaa = unitType[0];
+	   prefab = unitType[0];
 	  }
 	  else if(i < infNum + ltNum){
-	   aaa = unitType[1];
+	   prefab = unitType[1];
 	  }
 	  else if(i < infNum + ltNum + mtNum){
-	   aaa = unitType[2];
+	   prefab = unitType[2];
 	  }
 	  else if(i < infNum + ltNum + mtNum + htNum){
-	   aaa = unitType[3];
+	   prefab = unitType[3];
 	  }
 	  else if(i < infNum + ltNum + mtNum + htNum + atNum){
-	   aaa = unitType[4];
+	   prefab = unitType[4];
 	  }
 	  else {
-	   aaa = null;
+	   prefab = null;
 	  }
 
-	  if(aaa != null){
-	   unit = (GameObject)Instantiate(aaa,transform.position + (Vector3.up * 0.5f) + (Vector3.right * 20 * i),transform.rotation);
+	  if(prefab != null){
+	   unit = (GameObject)Instantiate(prefab,transform.position + (Vector3.up * 0.5f) + (Vector3.right * 20 * i),transform.rotation);
    	   unit.tag = "BLUE";
 	   ((movementManager)unit.GetComponent(MMs)).teamSetNum(team);
 	  }
