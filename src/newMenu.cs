@@ -8,11 +8,9 @@ public class newMenu : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		float b = 0;
-		
-		var i = guiTexture.color;
-		i.a = b;
-		guiTexture.color = i;
+		var color = guiTexture.color;
+		color.a = 0;
+		guiTexture.color = color;
 	}
 	
 	
@@ -22,22 +20,18 @@ public class newMenu : MonoBehaviour
 			
 	public virtual void OnMouseOver()
 	{
-		float b = 1;
+		var color = guiTexture.color;
 		
-		var i = guiTexture.color;
-		
-		i.a = b;
-		guiTexture.color = i;
+		color.a = 1;
+		guiTexture.color = color;
 	}
 	
 	public virtual void OnMouseExit()
 	{
-		float b = 0;
+		var color = guiTexture.color;
 		
-		var i = guiTexture.color;
-		
-		i.a = b;
-		guiTexture.color = i;
+		color.a = 0;
+		guiTexture.color = color;
 	}
 	
 	public virtual void OnMouseUp()
