@@ -17,7 +17,7 @@ public class newMenuManage : MonoBehaviour
 	{
 		if(Application.isLoadingLevel && !loadMaker)
 		{
-			GameObject Clone = (GameObject)Instantiate(loading,new Vector3(0.5f,0.5f,900),transform.rotation);
+			Instantiate(loading,new Vector3(0.5f,0.5f,900),transform.rotation);
 			loadMaker = true;
 		}
 	}
