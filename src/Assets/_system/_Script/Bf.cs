@@ -28,13 +28,13 @@ public class Bf : UnityEngine.MonoBehaviour
 	private int[] AllUnit = new int[5];
 	public UnityEngine.GameObject setUnit;
 	private int team;
-	public UnityEngine.GUITexture[] diffB = new GUITexture[1 + 2 + 1];
+	public UnityEngine.GUITexture[] diffB = new GUITexture[4];
 	private int diffLvl = 2;
 	public UnityEngine.GameObject frozenBox;
 	private UnityEngine.Component CameraSC;
 	public virtual IEnumerator Start()
 	{
-		CameraSC = ((UnityEngine.Component)UnityEngine.GameObject.Find("PL").transform.Find("Camera")).GetComponent("CameraRay");
+		CameraSC = UnityEngine.GameObject.Find("PL").transform.Find("Camera").GetComponent("CameraRay");
 		UnityScript.Lang.UnityRuntimeServices.Invoke(this.CameraSC, "BF", new object[]
 		{
 			this.setumei,
@@ -44,38 +44,37 @@ public class Bf : UnityEngine.MonoBehaviour
 		{
 			this.unitCtxt[i].text = unitCost[i].ToString();
 		}
-		Color dimmed = ((UnityEngine.GUITexture)this.diffB[1]).color;
+		Color dimmed = this.diffB[1].color;
 		dimmed.a = 0.15f;
-		((UnityEngine.GUITexture)this.diffB[1]).color = dimmed;
-		dimmed = ((UnityEngine.GUITexture)this.diffB[3]).color;
+		this.diffB[1].color = dimmed;
+		dimmed = this.diffB[3].color;
 		dimmed.a = 0.15f;
-		((UnityEngine.GUITexture)this.diffB[3]).color = dimmed;
-		this.UN[1] = (object)this.iun1;
-		this.UN[2] = (object)this.iun2;
-		this.UN[3] = (object)this.iun3;
-		this.UN[4] = (object)this.iun4;
-		((UnityEngine.Component)this).guiTexture.pixelInset = new UnityEngine.Rect((float)-400, (float)-300, (float)800, (float)600);
+		this.diffB[3].color = dimmed;
+		this.UN[1] = this.iun1;
+		this.UN[2] = this.iun2;
+		this.UN[3] = this.iun3;
+		this.UN[4] = this.iun4;
+		this.guiTexture.pixelInset = new UnityEngine.Rect(-400, -300, 800, 600);
 		this.mt.text = this.missionTitle;
-		int un_number;
-		un_number = 1;
+		int un_number = 1;
 		if (icon[un_number] != null)
 		{
-			this.GenerateSetUnit((object)0, (object)30, (object)1, (object)"A", Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 0 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 1 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 2 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 3 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 4 }), un_number);
+			this.GenerateSetUnit(0, 30, 1, "A", Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 0 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 1 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 2 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 3 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 4 }), un_number);
 		}
 		un_number = 2;
 		if (icon[un_number] != null)
 		{
-			this.GenerateSetUnit((object)0, (object)-50, (object)2, (object)"B", Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 0 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 1 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 2 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 3 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 4 }), un_number);
+			this.GenerateSetUnit(0, -50, 2, "B", Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 0 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 1 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 2 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 3 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 4 }), un_number);
 		}
 		un_number = 3;
 		if (icon[un_number] != null)
 		{
-			this.GenerateSetUnit((object)0, (object)-130, (object)3, (object)"C", Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 0 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 1 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 2 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 3 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 4 }), un_number);
+			this.GenerateSetUnit(0, -130, 3, "C", Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 0 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 1 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 2 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 3 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 4 }), un_number);
 		}
 		un_number = 4;
 		if (icon[un_number] != null)
 		{
-			this.GenerateSetUnit((object)0, (object)-210, (object)4, (object)"D", Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 0 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 1 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 2 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 3 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 4 }), un_number);
+			this.GenerateSetUnit(0, -210, 4, "D", Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 0 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 1 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 2 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 3 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 4 }), un_number);
 		}
 		for (int i = 0; i < AllUnit.Length; i++)
 		{
@@ -85,17 +84,17 @@ public class Bf : UnityEngine.MonoBehaviour
 				AllUnit[i] = AllUnit[i] + System.Convert.ToInt32(count);
 				cost = cost + System.Convert.ToInt32(count) * unitCost[i];
 			}
-			this.unitLtxt[i].text = string.Concat((object)string.Concat((object)this.AllUnit[i].ToString(), (object)"/"), (object)this.unitLimit[i].ToString());
+			this.unitLtxt[i].text = string.Concat(string.Concat(this.AllUnit[i].ToString(), "/"), this.unitLimit[i].ToString());
 		}
-		this.costTxt.text = string.Concat((object)string.Concat((object)this.cost.ToString(), (object)"/"), (object)this.costLimit.ToString());
-		yield return (object)new UnityEngine.WaitForSeconds((float)0.1f);
+		this.costTxt.text = string.Concat(string.Concat(this.cost.ToString(), "/"), this.costLimit.ToString());
+		yield return new UnityEngine.WaitForSeconds(0.1f);
 		UnityScript.Lang.UnityRuntimeServices.Invoke(this.CameraSC, "Airlock", new object[]
 		{
-			(object)true
+			true
 		}, typeof(UnityEngine.MonoBehaviour));
 		UnityScript.Lang.UnityRuntimeServices.Invoke(this.CameraSC, "Artlock", new object[]
 		{
-			(object)true
+			true
 		}, typeof(UnityEngine.MonoBehaviour));
 	}
 	
@@ -105,19 +104,17 @@ public class Bf : UnityEngine.MonoBehaviour
 	
 	public virtual void GenerateSetUnit(object x, object y, object teamnum, object i, object inf, object lt, object mt, object ht, object at, object CN)
 	{
-		x = (object)0;
-		y = (object)this.setUnitYpos;
-		object setStat;
-		setStat = null;
-		setStat = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.setUnit, new UnityEngine.Vector3(0.5f, 0.5f, -1), ((UnityEngine.Component)this).transform.rotation);
-		UnityEngine.Transform parentTransform = ((UnityEngine.Component)this).transform;
+		x = 0;
+		y = this.setUnitYpos;
+		object setStat = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.setUnit, new UnityEngine.Vector3(0.5f, 0.5f, -1), this.transform.rotation);
+		UnityEngine.Transform parentTransform = this.transform;
 		object setStatTransform = UnityScript.Lang.UnityRuntimeServices.GetProperty(setStat, "transform");
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(setStatTransform, "parent", (object)parentTransform);
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(setStatTransform, "parent", parentTransform);
 		UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[]
 		{
 			new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(setStat, "transform", setStatTransform)
 		});
-		company[System.Convert.ToInt32((object)CN)] = ((UnityEngine.GameObject)UnityScript.Lang.UnityRuntimeServices.GetProperty(setStat, "gameObject"));
+		company[System.Convert.ToInt32(CN)] = ((UnityEngine.GameObject)UnityScript.Lang.UnityRuntimeServices.GetProperty(setStat, "gameObject"));
 		UnityScript.Lang.UnityRuntimeServices.Invoke(UnityScript.Lang.UnityRuntimeServices.Invoke(setStat, "GetComponent", new object[]
 		{
 			"setUnit"
@@ -131,7 +128,7 @@ public class Bf : UnityEngine.MonoBehaviour
 			"setUnit"
 		}, typeof(UnityEngine.MonoBehaviour)), "SetIcon", new object[]
 		{
-			this.icon[System.Convert.ToInt32((object)teamnum)],
+			this.icon[System.Convert.ToInt32(teamnum)],
 			CN
 		}, typeof(UnityEngine.MonoBehaviour));
 		UnityScript.Lang.UnityRuntimeServices.Invoke(UnityScript.Lang.UnityRuntimeServices.Invoke(setStat, "GetComponent", new object[]
@@ -151,32 +148,30 @@ public class Bf : UnityEngine.MonoBehaviour
 			mt,
 			ht,
 			at,
-			(object)this.unitLimitperEachCompany[System.Convert.ToInt32((object)teamnum)]
+			this.unitLimitperEachCompany[System.Convert.ToInt32(teamnum)]
 		}, typeof(UnityEngine.MonoBehaviour));
 		this.setUnitYpos -= 80;
 	}
 	
 	public virtual void unitAdd(object CN, object ucode, object num)
 	{
-		UnityEngine.Debug.Log((object)"clicked");
-		object val;
-		val = ucode;
-		if (System.Convert.ToInt32((object)num) == 1 || (System.Convert.ToInt32((object)num) == - 1 && Boo.Lang.Runtime.RuntimeServices.ToBool((object)Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_GreaterThan", (object)Boo.Lang.Runtime.RuntimeServices.GetSlice((object)this.UN[System.Convert.ToInt32((object)CN)], string.Empty, new object[] { val }), (object)0))))
+		UnityEngine.Debug.Log("clicked");
+		if (System.Convert.ToInt32(num) == 1 || (System.Convert.ToInt32(num) == -1 && Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_GreaterThan", Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[System.Convert.ToInt32(CN)], string.Empty, new object[] { ucode }), 0))))
 		{
-			UnityEngine.Debug.Log((object)"-1 check is OK");
-			if (System.Convert.ToInt32((object)num) == - 1 || ((System.Convert.ToInt32((object)num) == 1 && System.Convert.ToInt32((object)this.AllUnit[System.Convert.ToInt32((object)val)]) < System.Convert.ToInt32((object)this.unitLimit[System.Convert.ToInt32((object)val)]))))
+			UnityEngine.Debug.Log("-1 check is OK");
+			if (System.Convert.ToInt32(num) == -1 || ((System.Convert.ToInt32(num) == 1 && this.AllUnit[System.Convert.ToInt32(ucode)] < this.unitLimit[System.Convert.ToInt32(ucode)])))
 			{
-				UnityEngine.Debug.Log((object)"unit limit chek is OK");
-				if (Boo.Lang.Runtime.RuntimeServices.ToBool((object)(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", (object)Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", (object)this.cost, (object)Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply", (object)this.unitCost[System.Convert.ToInt32((object)val)], num)), (object)this.costLimit))))
+				UnityEngine.Debug.Log("unit limit chek is OK");
+				if (Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", this.cost, Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply", this.unitCost[System.Convert.ToInt32(ucode)], num)), this.costLimit)))
 				{
-					AllUnit[System.Convert.ToInt32((object)val)] = System.Convert.ToInt32((object)Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", (object)this.AllUnit[System.Convert.ToInt32((object)val)], num));
-					cost = System.Convert.ToInt32((object)Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", (object)this.cost, (object)Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply", (object)this.unitCost[System.Convert.ToInt32((object)val)], num)));
-					Boo.Lang.Runtime.RuntimeServices.SetSlice((object)this.UN[System.Convert.ToInt32((object)CN)], string.Empty, new object[] { val, Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", (object)Boo.Lang.Runtime.RuntimeServices.GetSlice((object)this.UN[System.Convert.ToInt32((object)CN)], string.Empty, new object[] { val }), num) });
-					this.unitLtxt[System.Convert.ToInt32((object)val)].text = string.Concat((object)string.Concat((object)this.AllUnit[System.Convert.ToInt32((object)val)].ToString(), (object)"/"), (object)this.unitLimit[System.Convert.ToInt32((object)val)].ToString());
-					this.costTxt.text = string.Concat((object)string.Concat((object)this.cost.ToString(), (object)"/"), (object)this.costLimit.ToString());
-					UnityScript.Lang.UnityRuntimeServices.Invoke(this.company[System.Convert.ToInt32((object)CN)].GetComponent("setUnit"), "UnitNumDis", new object[]
+					AllUnit[System.Convert.ToInt32(ucode)] = System.Convert.ToInt32(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", this.AllUnit[System.Convert.ToInt32(ucode)], num));
+					cost = System.Convert.ToInt32(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", this.cost, Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply", this.unitCost[System.Convert.ToInt32(ucode)], num)));
+					Boo.Lang.Runtime.RuntimeServices.SetSlice(this.UN[System.Convert.ToInt32(CN)], string.Empty, new object[] { ucode, Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[System.Convert.ToInt32(CN)], string.Empty, new object[] { ucode }), num) });
+					this.unitLtxt[System.Convert.ToInt32(ucode)].text = string.Concat(string.Concat(this.AllUnit[System.Convert.ToInt32(ucode)].ToString(), "/"), this.unitLimit[System.Convert.ToInt32(ucode)].ToString());
+					this.costTxt.text = string.Concat(string.Concat(this.cost.ToString(), "/"), this.costLimit.ToString());
+					UnityScript.Lang.UnityRuntimeServices.Invoke(this.company[System.Convert.ToInt32(CN)].GetComponent("setUnit"), "UnitNumDis", new object[]
 					{
-						val,
+						ucode,
 						num
 					}, typeof(UnityEngine.MonoBehaviour));
 				}
@@ -186,24 +181,24 @@ public class Bf : UnityEngine.MonoBehaviour
 	
 	public virtual void Diff(object lvl)
 	{
-		this.diffLvl = System.Convert.ToInt32((object)lvl);
-		Color buttonColor = ((UnityEngine.GUITexture)this.diffB[1]).color;
+		this.diffLvl = System.Convert.ToInt32(lvl);
+		Color buttonColor = this.diffB[1].color;
 		buttonColor.a = 0.15f;
-		((UnityEngine.GUITexture)this.diffB[1]).color = buttonColor;
-		buttonColor = ((UnityEngine.GUITexture)this.diffB[2]).color;
+		this.diffB[1].color = buttonColor;
+		buttonColor = this.diffB[2].color;
 		buttonColor.a = 0.15f;
-		((UnityEngine.GUITexture)this.diffB[2]).color = buttonColor;
-		buttonColor = ((UnityEngine.GUITexture)this.diffB[3]).color;
+		this.diffB[2].color = buttonColor;
+		buttonColor = this.diffB[3].color;
 		buttonColor.a = 0.15f;
-		((UnityEngine.GUITexture)this.diffB[3]).color = buttonColor;
-		buttonColor = ((UnityEngine.GUITexture)this.diffB[System.Convert.ToInt32((object)lvl)]).color;
+		this.diffB[3].color = buttonColor;
+		buttonColor = this.diffB[System.Convert.ToInt32(lvl)].color;
 		buttonColor.a = 1;
-		((UnityEngine.GUITexture)this.diffB[System.Convert.ToInt32((object)lvl)]).color = buttonColor;
+		this.diffB[System.Convert.ToInt32(lvl)].color = buttonColor;
 	}
 	
 	public virtual void startGame()
 	{
-		UnityEngine.Debug.Log((object)"start game!");
+		UnityEngine.Debug.Log("start game!");
 		if (this.frozenBox != null)
 		{
 			UnityScript.Lang.UnityRuntimeServices.Invoke(this.frozenBox.GetComponent("frozenBox"), "Release", new object[0], typeof(UnityEngine.MonoBehaviour));
@@ -212,7 +207,7 @@ public class Bf : UnityEngine.MonoBehaviour
 		{
 			if (this.icon[un_number] != null && this.unitSpamBox[un_number] != null)
 			{
-				((initialUnitSpam)this.unitSpamBox[un_number].GetComponent(typeof(initialUnitSpam))).spamUnit(un_number, Boo.Lang.Runtime.RuntimeServices.GetSlice((object)this.UN[un_number], string.Empty, new object[] { 0 }), Boo.Lang.Runtime.RuntimeServices.GetSlice((object)this.UN[un_number], string.Empty, new object[] { 1 }), Boo.Lang.Runtime.RuntimeServices.GetSlice((object)this.UN[un_number], string.Empty, new object[] { 2 }), Boo.Lang.Runtime.RuntimeServices.GetSlice((object)this.UN[un_number], string.Empty, new object[] { 3 }), Boo.Lang.Runtime.RuntimeServices.GetSlice((object)this.UN[un_number], string.Empty, new object[] { 4 }));
+				((initialUnitSpam)this.unitSpamBox[un_number].GetComponent(typeof(initialUnitSpam))).spamUnit(un_number, Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 0 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 1 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 2 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 3 }), Boo.Lang.Runtime.RuntimeServices.GetSlice(this.UN[un_number], string.Empty, new object[] { 4 }));
 			}
 		}
 		UnityScript.Lang.UnityRuntimeServices.Invoke(CameraSC, "BF", new object[]
@@ -221,13 +216,11 @@ public class Bf : UnityEngine.MonoBehaviour
 			string.Empty
 		}, typeof(UnityEngine.MonoBehaviour));
 		KillBF();
-		return;
 	}
 	
 	public virtual void KillBF()
 	{
-		object sepAIsc;
-		sepAIsc = Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", (object)"customEventManager", (object)UnityScript.Lang.UnityRuntimeServices.Invoke(UnityEngine.GameObject.Find("SepAI").GetComponent("SeptemberAI"), "CEMNUM", new object[0], typeof(UnityEngine.MonoBehaviour)));
+		object sepAIsc = Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", "customEventManager", UnityScript.Lang.UnityRuntimeServices.Invoke(UnityEngine.GameObject.Find("SepAI").GetComponent("SeptemberAI"), "CEMNUM", new object[0], typeof(UnityEngine.MonoBehaviour)));
 		UnityScript.Lang.UnityRuntimeServices.Invoke(UnityScript.Lang.UnityRuntimeServices.Invoke(UnityEngine.GameObject.Find("SepAI"), "GetComponent", new object[]
 		{
 			sepAIsc
@@ -244,9 +237,9 @@ public class Bf : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			UnityEngine.Debug.Log((object)"HQreactorDetecter is null");
+			UnityEngine.Debug.Log("HQreactorDetecter is null");
 		}
-		UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+		UnityEngine.Object.Destroy(this.gameObject);
 	}
 	
 	public virtual void Main()
