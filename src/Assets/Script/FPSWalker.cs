@@ -9,7 +9,7 @@ public class FPSWalker : MonoBehaviour
 	public float speed = 200f;
 	public float upSpeed = 10f;
 	public float jumpSpeed = 8f;
-	public float gravity = default(float);
+	public float gravity;
 	public int LowestY = 10;
 	CharacterController controller;
 	Vector3 moveDirection = Vector3.zero;
@@ -17,8 +17,8 @@ public class FPSWalker : MonoBehaviour
 	Transform Cam;
 	bool upCamMode;
 	public bool mouseEdgeMove = true;
-	object recordRot;
-	object recordRot2;
+	object recordCamRot;
+	object recordBodyRot;
 	Vector2 mousePos;
 	Vector3 iniPos;
 	int moveType;
@@ -32,8 +32,8 @@ public class FPSWalker : MonoBehaviour
 			PlayerPrefs.SetInt("speed", ((int)speed));
 		}
 		controller = (GetComponent(typeof(CharacterController)) as CharacterController);
-		Cam = (transform as Component).transform.Find("Camera");
-		iniPos = (transform as Component).transform.position;
+		Cam = transform.Find("Camera");
+		iniPos = transform.position;
 		upSpeed = PlayerPrefs.GetInt("upSpeed");
 		speed = PlayerPrefs.GetInt("speed");
 	}
@@ -44,19 +44,19 @@ public class FPSWalker : MonoBehaviour
 		{
 			if (!upCamMode)
 			{
-				recordRot = (Cam as Component).transform.rotation;
-				recordRot2 = (transform as Component).transform.rotation;
-				(Cam as Component).camera.orthographic = true;
-				(transform as Component).transform.rotation = Quaternion.Euler(((float)0), ((float)0), ((float)0));
-				(Cam as Component).transform.rotation = Quaternion.Euler(((float)80), ((float)0), ((float)0));
+				recordCamRot = Cam.rotation;
+				recordBodyRot = transform.rotation;
+				Cam.camera.orthographic = true;
+				transform.rotation = Quaternion.Euler(0f, 0f, 0f);
+				Cam.rotation = Quaternion.Euler(80f, 0f, 0f);
 				UnityEngine.Camera.main.orthographicSize = camRect;
 				upCamMode = true;
 			}
 			else
 			{
-				(Cam as Component).camera.orthographic = false;
-				(transform as Component).transform.rotation = ((Quaternion)recordRot2);
-				(Cam as Component).transform.rotation = ((Quaternion)recordRot);
+				Cam.camera.orthographic = false;
+				transform.rotation = ((Quaternion)recordBodyRot);
+				Cam.rotation = ((Quaternion)recordCamRot);
 				upCamMode = false;
 			}
 		}
@@ -104,22 +104,22 @@ public class FPSWalker : MonoBehaviour
 		}
 		
 		if (Input.GetKey(KeyCode.L))
-			(transform as Component).transform.position = iniPos;
-		moveDirection = new Vector3(Input.GetAxis("Horizontal"), ((float)0), Input.GetAxis("Vertical"));
-		moveDirection = (transform as Component).transform.TransformDirection(moveDirection);
+			transform.position = iniPos;
+		moveDirection = new Vector3(Input.GetAxis("Horizontal"), 0f, Input.GetAxis("Vertical"));
+		moveDirection = transform.TransformDirection(moveDirection);
 		moveDirection *= speed;
 		if ((Input.GetAxis("Mouse ScrollWheel") > 0 || Input.GetKey(KeyCode.C)) && !controller.isGrounded)
 		{
 			if (!upCamMode)
 			{
-				if (!(((transform as Component).transform.position.y - upSpeed) >= LowestY))
+				if (!((transform.position.y - upSpeed) >= LowestY))
 				{
-					if (!((transform as Component).transform.position.y <= LowestY))
-						(transform as Component).transform.Translate((Vector3.down * (float)5));
+					if (!(transform.position.y <= LowestY))
+						transform.Translate((Vector3.down * 5f));
 				}
 				else
 				{
-					(transform as Component).transform.Translate((Vector3.down * upSpeed));
+					transform.Translate((Vector3.down * upSpeed));
 				}
 			}
 			else
@@ -134,7 +134,7 @@ public class FPSWalker : MonoBehaviour
 			if (Input.GetAxis("Mouse ScrollWheel") < 0 || Input.GetKey(KeyCode.V))
 			{
 				if (!upCamMode)
-					(transform as Component).transform.Translate((Vector3.up * upSpeed));
+					transform.Translate((Vector3.up * upSpeed));
 				else
 				{
 					camRect += (upSpeed * 5);
@@ -144,18 +144,18 @@ public class FPSWalker : MonoBehaviour
 		}
 		
 		if (Input.GetKey(KeyCode.Z) && !upCamMode)
-			(transform as Component).transform.Rotate(new Vector3(((float)0), ((float)-2), ((float)0)));
+			transform.Rotate(new Vector3(0f, -2f, 0f));
 		else
 			if (Input.GetKey(KeyCode.X) && !upCamMode)
-			(transform as Component).transform.Rotate(new Vector3(((float)0), ((float)2), ((float)0)));
+			transform.Rotate(new Vector3(0f, 2f, 0f));
 		if (Input.GetKey(KeyCode.F) && !upCamMode)
-			Cam.Rotate(new Vector3(((float)1), ((float)0), ((float)0)));
+			Cam.Rotate(new Vector3(1f, 0f, 0f));
 		else
 			if (Input.GetKey(KeyCode.G) && !upCamMode)
-			Cam.Rotate(new Vector3(((float)-1), ((float)0), ((float)0)));
+			Cam.Rotate(new Vector3(-1f, 0f, 0f));
 		moveDirection.y = 0;
 		CharacterController cc = (GetComponent(typeof(CharacterController)) as CharacterController);
-		CollisionFlags flags = cc.Move(moveDirection * Time.deltaTime);
+		cc.Move(moveDirection * Time.deltaTime);
 	}
 
 	public virtual void FixedUpdate()
@@ -164,25 +164,25 @@ public class FPSWalker : MonoBehaviour
 		{
 			case 1:
 			{
-				(transform as Component).transform.Translate(speed / 60, ((float)0), ((float)0));
+				transform.Translate(speed / 60, 0f, 0f);
 				break;
 			}
 
 			case 2:
 			{
-				(transform as Component).transform.Translate(-speed / 60, ((float)0), ((float)0));
+				transform.Translate(-speed / 60, 0f, 0f);
 				break;
 			}
 
 			case 3:
 			{
-				(transform as Component).transform.Translate(((float)0), ((float)0), -speed / 60);
+				transform.Translate(0f, 0f, -speed / 60);
 				break;
 			}
 
 			case 4:
 			{
-				(transform as Component).transform.Translate(((float)0), ((float)0), speed / 60);
+				transform.Translate(0f, 0f, speed / 60);
 				break;
 			}
 		}
