@@ -8,19 +8,19 @@ using Boo.Lang.Runtime;
 [Serializable]
 public class EventManager : MonoBehaviour
 {
-	public GameObject flyCamera = default(GameObject);
+	public GameObject flyCamera;
 	object flyCameraSC;
 	object CameraRaySC;
 	object NextShoot;
 	string mssgC;
-	public GameObject FLY = default(GameObject);
+	public GameObject FLY;
 	public bool autoCutScene = true;
 	int normalShootInterval = 40;
 	bool CEMworking;
 
 	public virtual void Start()
 	{
-		CameraRaySC = (GameObject.Find("PL").transform.Find("Camera") as Component).GetComponent("CameraRay");
+		CameraRaySC = GameObject.Find("PL").transform.Find("Camera").GetComponent("CameraRay");
 		if (this.flyCamera != null)
 			flyCameraSC = this.flyCamera.GetComponent("flyCameraMove");
 		NextShoot = Time.time;
@@ -51,7 +51,7 @@ public class EventManager : MonoBehaviour
 
 	public virtual void MSSGcontent(object reqType)
 	{
-		object content = (UnityEngine.Mathf.Round(UnityEngine.Random.Range(0.5f, 3.4f)));
+		object content = UnityEngine.Mathf.Round(UnityEngine.Random.Range(0.5f, 3.4f));
 		if (RuntimeServices.EqualityOperator(reqType, 1))
 			mssgC = "天空から死を！";
 		else
@@ -121,9 +121,9 @@ public class EventManager : MonoBehaviour
 		}
 		else
 		{
-			GameObject UnitA = (GameObject)(UnityEngine.Object.Instantiate(FLY, (transform as Component).transform.position + (Vector3.up * 0.5f), (transform as Component).transform.rotation));
-			this.flyCamera = UnitA;
-			flyCameraSC = UnitA.GetComponent("flyCameraMove");
+			GameObject spawnedCamera = (GameObject)UnityEngine.Object.Instantiate(FLY, transform.position + (Vector3.up * 0.5f), transform.rotation);
+			this.flyCamera = spawnedCamera;
+			flyCameraSC = spawnedCamera.GetComponent("flyCameraMove");
 			yield return null;
 		}
 		
