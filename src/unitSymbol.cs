@@ -53,11 +53,9 @@ public class unitSymbol : MonoBehaviour
                     "CameraRay"}, typeof(MonoBehaviour));
         this.SymbolSC = UnityRuntimeServices.Invoke(this.PLCamera, "GetComponent", new object[] {
                     "SymbolGenerator"}, typeof(MonoBehaviour));
-        var f = 0.1f;
-        var d = f;
-        var temp = this.guiTexture.color;
-        temp.a = d;
-        this.guiTexture.color = temp;
+        var color = this.guiTexture.color;
+        color.a = 0.1f;
+        this.guiTexture.color = color;
         this.lastTime = Time.time;
         this.guiTexture.texture = this.normalTexA[this.sn];
         this.HPSC = this.transform.Find("healthBar").GetComponent("healthBarUI");
@@ -80,21 +78,21 @@ public class unitSymbol : MonoBehaviour
         this.TGT = ((GameObject)(t is GameObject ? t : Boo.Lang.Runtime.RuntimeServices.Coerce(t, typeof(GameObject))));
         var teamNum = UnityRuntimeServices.Invoke(this.TGT.GetComponent(this.UnitScript), "teamNum", new object[0], typeof(MonoBehaviour));
         this.guiTexture.color = this.CC[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(teamNum)];
-        var invoke = UnityRuntimeServices.Invoke(this.HPSC, "MYCLR", new object[] {
+        UnityRuntimeServices.Invoke(this.HPSC, "MYCLR", new object[] {
                     this.CC[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(teamNum)]}, typeof(MonoBehaviour));
-        var invoke2 = UnityRuntimeServices.Invoke(this.TGT.GetComponent(this.UnitScript), "UIcolor", new object[] {
+        UnityRuntimeServices.Invoke(this.TGT.GetComponent(this.UnitScript), "UIcolor", new object[] {
                     this.CC[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(teamNum)]}, typeof(MonoBehaviour));
         if (this.TGT.tag == "RED")
         {
             this.enemy = true;
         }
-        var invoke3 = UnityRuntimeServices.Invoke(this.TGT.GetComponent(this.UnitScript), "registerSymbol", new object[] {
+        UnityRuntimeServices.Invoke(this.TGT.GetComponent(this.UnitScript), "registerSymbol", new object[] {
                     this.gameObject}, typeof(MonoBehaviour));
         if (Boo.Lang.Runtime.RuntimeServices.ToBool(UnityRuntimeServices.Invoke(this.TGT.GetComponent(this.UnitScript), "teamL", new object[0], typeof(MonoBehaviour))))
         {
             this.transform.Find("icon").gameObject.SetActive(true);
             this.Icon = this.transform.Find("icon").GetComponent("icon");
-            var invoke4 = UnityRuntimeServices.Invoke(this.Icon, "Change", new object[] {
+            UnityRuntimeServices.Invoke(this.Icon, "Change", new object[] {
                         teamNum}, typeof(MonoBehaviour));
         }
         else
@@ -113,10 +111,9 @@ public class unitSymbol : MonoBehaviour
         if (this.TGT != null)
         {
             this.MoveSymbol();
-            var SY = ((float)(this.SetAlpha + 0.15f + this.addAlpha));
-            var temp = this.guiTexture.color;
-            temp.a = SY;
-            this.guiTexture.color = temp;
+            var color = this.guiTexture.color;
+            color.a = this.SetAlpha + 0.15f + this.addAlpha;
+            this.guiTexture.color = color;
         }
         else
         {
@@ -135,13 +132,13 @@ public class unitSymbol : MonoBehaviour
         var screenPos = UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(this.PLCamera, "camera"), "WorldToScreenPoint", new object[] {
                     this.TGT.transform.position + (Vector3.up * this.posOfAboveUnit)}, typeof(MonoBehaviour));
         this.guiTexture.pixelInset = new Rect(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", -Screen.width / 2, UnityRuntimeServices.GetProperty(screenPos, "x")), 16)), Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(screenPos, "y"), Screen.height / 2)), 32, 20);
-        var invoke = UnityRuntimeServices.Invoke(this.HPSC, "DrawBar", new object[] {
+        UnityRuntimeServices.Invoke(this.HPSC, "DrawBar", new object[] {
                     Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", -Screen.width / 2, UnityRuntimeServices.GetProperty(screenPos, "x")),
                     Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(screenPos, "y"), Screen.height / 2),
                     this.HPP}, typeof(MonoBehaviour));
         if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.Icon, null))
         {
-            var invoke2 = UnityRuntimeServices.Invoke(this.Icon, "MyPos", new object[] {
+            UnityRuntimeServices.Invoke(this.Icon, "MyPos", new object[] {
                         Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", -Screen.width / 2, UnityRuntimeServices.GetProperty(screenPos, "x")),
                         Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(screenPos, "y"), Screen.height / 2),
                         1}, typeof(MonoBehaviour));
@@ -157,7 +154,7 @@ public class unitSymbol : MonoBehaviour
             {
                 this.FORESTo.gameObject.SetActive(false);
                 this.PANICo.gameObject.SetActive(true);
-                var invoke3 = UnityRuntimeServices.Invoke(this.PANIC, "MyPos", new object[] {
+                UnityRuntimeServices.Invoke(this.PANIC, "MyPos", new object[] {
                             Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", -Screen.width / 2, UnityRuntimeServices.GetProperty(screenPos, "x")),
                             Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(screenPos, "y"), Screen.height / 2),
                             this.panicR}, typeof(MonoBehaviour));
@@ -169,7 +166,7 @@ public class unitSymbol : MonoBehaviour
             {
                 this.FORESTo.gameObject.SetActive(true);
                 this.PANICo.gameObject.SetActive(false);
-                var invoke4 = UnityRuntimeServices.Invoke(this.FOREST, "MyPos", new object[] {
+                UnityRuntimeServices.Invoke(this.FOREST, "MyPos", new object[] {
                             Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", -Screen.width / 2, UnityRuntimeServices.GetProperty(screenPos, "x")),
                             Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(screenPos, "y"), Screen.height / 2),
                             0}, typeof(MonoBehaviour));
@@ -178,11 +175,11 @@ public class unitSymbol : MonoBehaviour
             {
                 this.FORESTo.gameObject.SetActive(true);
                 this.PANICo.gameObject.SetActive(true);
-                var invoke5 = UnityRuntimeServices.Invoke(this.FOREST, "MyPos", new object[] {
+                UnityRuntimeServices.Invoke(this.FOREST, "MyPos", new object[] {
                             Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", -Screen.width / 2, UnityRuntimeServices.GetProperty(screenPos, "x")), 9),
                             Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(screenPos, "y"), Screen.height / 2),
                             0}, typeof(MonoBehaviour));
-                var invoke6 = UnityRuntimeServices.Invoke(this.PANIC, "MyPos", new object[] {
+                UnityRuntimeServices.Invoke(this.PANIC, "MyPos", new object[] {
                             Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", -Screen.width / 2, UnityRuntimeServices.GetProperty(screenPos, "x")), 9),
                             Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(screenPos, "y"), Screen.height / 2),
                             this.panicR}, typeof(MonoBehaviour));
@@ -193,20 +190,20 @@ public class unitSymbol : MonoBehaviour
     public virtual void OnMouseEnter()
     {
         this.SetAlpha = 1;
-        var invoke = UnityRuntimeServices.Invoke(this.HPSC, "ChangeAlpha", new object[] {
+        UnityRuntimeServices.Invoke(this.HPSC, "ChangeAlpha", new object[] {
                     1}, typeof(MonoBehaviour));
-        var invoke2 = UnityRuntimeServices.Invoke(this.TGT.GetComponent(this.UnitScript), "OnMouseOver", new object[0], typeof(MonoBehaviour));
-        var invoke3 = UnityRuntimeServices.Invoke(this.CameraRaySC, "Freeze", new object[] {
+        UnityRuntimeServices.Invoke(this.TGT.GetComponent(this.UnitScript), "OnMouseOver", new object[0], typeof(MonoBehaviour));
+        UnityRuntimeServices.Invoke(this.CameraRaySC, "Freeze", new object[] {
                     true}, typeof(MonoBehaviour));
     }
 
     public virtual void OnMouseExit()
     {
         this.SetAlpha = 0.2f;
-        var invoke = UnityRuntimeServices.Invoke(this.HPSC, "ChangeAlpha", new object[] {
+        UnityRuntimeServices.Invoke(this.HPSC, "ChangeAlpha", new object[] {
                     0.3f}, typeof(MonoBehaviour));
-        var invoke2 = UnityRuntimeServices.Invoke(this.TGT.GetComponent(this.UnitScript), "OnMouseExit", new object[0], typeof(MonoBehaviour));
-        var invoke3 = UnityRuntimeServices.Invoke(this.CameraRaySC, "Freeze", new object[] {
+        UnityRuntimeServices.Invoke(this.TGT.GetComponent(this.UnitScript), "OnMouseExit", new object[0], typeof(MonoBehaviour));
+        UnityRuntimeServices.Invoke(this.CameraRaySC, "Freeze", new object[] {
                     false}, typeof(MonoBehaviour));
     }
 
@@ -222,41 +219,40 @@ public class unitSymbol : MonoBehaviour
     {
         if (!this.enemy)
         {
-            var invoke = UnityRuntimeServices.Invoke(this.CameraRaySC, "DeSelect", new object[0], typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(this.CameraRaySC, "DeSelect", new object[0], typeof(MonoBehaviour));
             yield return typeof(WaitForFixedUpdate);
             if (this.sameUnitSelect)
             {
-                var invoke2 = UnityRuntimeServices.Invoke(this.CameraRaySC, "StartSpS", new object[] {
+                UnityRuntimeServices.Invoke(this.CameraRaySC, "StartSpS", new object[] {
                             this.TGT.transform.position,
                             this.sn}, typeof(MonoBehaviour));
             }
             else
             {
-                var invoke3 = UnityRuntimeServices.Invoke(this.TGT.GetComponent(this.UnitScript), "Selected", new object[] {
+                UnityRuntimeServices.Invoke(this.TGT.GetComponent(this.UnitScript), "Selected", new object[] {
                             false}, typeof(MonoBehaviour));
-                var invoke4 = UnityRuntimeServices.Invoke(this.CameraRaySC, "SwitchParameta", new object[] {
+                UnityRuntimeServices.Invoke(this.CameraRaySC, "SwitchParameta", new object[] {
                             this.TGT}, typeof(MonoBehaviour));
             }
         }
         else
         {
-            var invoke5 = UnityRuntimeServices.Invoke(this.CameraRaySC, "ClickedEnemy", new object[] {
+            UnityRuntimeServices.Invoke(this.CameraRaySC, "ClickedEnemy", new object[] {
                         this.TGT}, typeof(MonoBehaviour));
-            var invoke6 = UnityRuntimeServices.Invoke(this.CameraRaySC, "Freeze", new object[] {
+            UnityRuntimeServices.Invoke(this.CameraRaySC, "Freeze", new object[] {
                         false}, typeof(MonoBehaviour));
         }
     }
 
     public virtual Color CCC(float x, float y, float z)
     {
-        var rrr = new Color(x / 255, y / 255, z / 255);
-        return rrr;
+        return new Color(x / 255, y / 255, z / 255);
     }
 
     public virtual void ChangeAlpha(object aa)
     {
         this.SetAlpha = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(aa);
-        var invoke = UnityRuntimeServices.Invoke(this.HPSC, "ChangeAlpha", new object[] {
+        UnityRuntimeServices.Invoke(this.HPSC, "ChangeAlpha", new object[] {
                     Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", aa, 0.1f)}, typeof(MonoBehaviour));
     }
 
@@ -268,10 +264,10 @@ public class unitSymbol : MonoBehaviour
     public virtual IEnumerator InAction()
     {
         this.addAlpha = 0.2f;
-        var invoke = UnityRuntimeServices.Invoke(this.HPSC, "ChangeAlpha", new object[] {
+        UnityRuntimeServices.Invoke(this.HPSC, "ChangeAlpha", new object[] {
                     this.SetAlpha + 0.3f}, typeof(MonoBehaviour));
         yield return new WaitForSeconds(3);
-        var invoke2 = UnityRuntimeServices.Invoke(this.HPSC, "ChangeAlpha", new object[] {
+        UnityRuntimeServices.Invoke(this.HPSC, "ChangeAlpha", new object[] {
                     this.SetAlpha + 0.1f}, typeof(MonoBehaviour));
         this.addAlpha = 0;
     }
