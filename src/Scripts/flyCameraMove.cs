@@ -52,7 +52,7 @@ public class flyCameraMove : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (((UnityEngine.Object)(object)tgt) != ((UnityEngine.Object)(object)null))
+		if (tgt != null)
 		{
 			if (guncamera == false)
 			{
@@ -70,11 +70,11 @@ public class flyCameraMove : MonoBehaviour
 	{
 		guncamera = false;
 		object gunCam = null;
-		if ((bool)(UnityEngine.Object)tgt.transform.Find("gunCamera"))
+		if (tgt.transform.Find("gunCamera"))
 		{
 			gunCam = tgt.transform.Find("gunCamera");
 		}
-		else if ((bool)(UnityEngine.Object)tgt.transform.Find("Turret/gunCamera"))
+		else if (tgt.transform.Find("Turret/gunCamera"))
 		{
 			gunCam = tgt.transform.Find("Turret/gunCamera");
 		}
@@ -90,40 +90,39 @@ public class flyCameraMove : MonoBehaviour
 		int sideOffset = UnityEngine.Random.Range(2, 4);
 		int depthOffset = UnityEngine.Random.Range(3, 5);
 		int heightOffset = UnityEngine.Random.Range(1, 3);
-		float choice = posType;
-		if (choice == 1f)
+		if (posType == 1f)
 		{
 			newPos = new Vector3(sideOffset, heightOffset, -depthOffset);
 		}
-		else if (choice == 2f)
+		else if (posType == 2f)
 		{
 			newPos = new Vector3(-sideOffset, heightOffset, -depthOffset);
 		}
-		else if (choice == 3f)
+		else if (posType == 3f)
 		{
 			newPos = new Vector3(sideOffset, heightOffset, depthOffset);
 		}
-		else if (choice == 4f)
+		else if (posType == 4f)
 		{
 			newPos = new Vector3(-sideOffset, heightOffset, depthOffset);
 		}
-		else if (choice == 5f)
+		else if (posType == 5f)
 		{
-			newPos = new Vector3(0, (float)heightOffset * 1.5f, depthOffset);
+			newPos = new Vector3(0, heightOffset * 1.5f, depthOffset);
 		}
-		else if (choice == 6f)
+		else if (posType == 6f)
 		{
-			newPos = new Vector3(0, heightOffset, (float)depthOffset * 1.5f);
+			newPos = new Vector3(0, heightOffset, depthOffset * 1.5f);
 		}
-		else if (choice == 7f)
+		else if (posType == 7f)
 		{
-			newPos = new Vector3((float)sideOffset * 1.5f, (float)heightOffset * 1.5f, 0);
+			newPos = new Vector3(sideOffset * 1.5f, heightOffset * 1.5f, 0);
 		}
-		else if (choice == 8f)
+		else if (posType == 8f)
 		{
-			newPos = new Vector3((float)(-sideOffset) * 1.5f, (float)heightOffset * 1.5f, 0);
+			newPos = new Vector3(-sideOffset * 1.5f, heightOffset * 1.5f, 0);
 		}
-		else if (choice == 9f)
+		else if (posType == 9f)
 		{
 			newPos = Vector3.zero;
 			Transform selfTransform = base.transform;
@@ -141,8 +140,7 @@ public class flyCameraMove : MonoBehaviour
 		transform.localPosition = newPos;
 		if (posType == 5f)
 		{
-			object forwardSpeed = null;
-			forwardSpeed = UnityEngine.Random.Range(-1, -3);
+			object forwardSpeed = UnityEngine.Random.Range(-1, -3);
 			newMove = new Vector3(0, 0, Boo.Lang.Runtime.RuntimeServices.UnboxSingle(forwardSpeed));
 		}
 		else if (posType == 9f)
@@ -171,20 +169,18 @@ public class flyCameraMove : MonoBehaviour
 
 	public virtual void Target(object i)
 	{
-		flyCameraMove self = this;
 		object target = i;
 		if (!(target is GameObject))
 		{
 			target = Boo.Lang.Runtime.RuntimeServices.Coerce(target, typeof(GameObject));
 		}
-		self.tgt = (GameObject)target;
-		if (((UnityEngine.Object)(object)tgt) != ((UnityEngine.Object)(object)null))
+		tgt = (GameObject)target;
+		if (tgt != null)
 		{
 			UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(myCamera, "gameObject"), "SetActive", new object[1] { true }, typeof(MonoBehaviour));
-			if (((UnityEngine.Object)(object)tgt).name != "FB(Clone)")
+			if (tgt.name != "FB(Clone)")
 			{
-				object symbol = null;
-				symbol = UnityRuntimeServices.Invoke(tgt.GetComponent(UnitScript), "unitSymbol", new object[0], typeof(MonoBehaviour));
+				object symbol = UnityRuntimeServices.Invoke(tgt.GetComponent(UnitScript), "unitSymbol", new object[0], typeof(MonoBehaviour));
 				CRatio = ratio[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(symbol)];
 			}
 			else
