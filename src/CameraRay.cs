@@ -135,10 +135,8 @@ public class CameraRay : MonoBehaviour {
     // Use this for initialization
     public IEnumerator Start () {
         //help
-        GameObject Clone3 = (GameObject) Instantiate(keyHelp, new Vector3(0.5f, 0.5f, 30), Quaternion.identity);    //何か出てくる
-        keyHelp = Clone3;
-		Clone3 = (GameObject) Instantiate(BFhelp, new Vector3(0.5f, 0.5f, 30), Quaternion.identity);    //何か出てくる
-        BFhelp = Clone3;
+        keyHelp = (GameObject) Instantiate(keyHelp, new Vector3(0.5f, 0.5f, 30), Quaternion.identity);    //何か出てくる
+		BFhelp = (GameObject) Instantiate(BFhelp, new Vector3(0.5f, 0.5f, 30), Quaternion.identity);    //何か出てくる
 
         SPC.transform.parent = null;
         SPC.transform.position = new Vector3(0.5f,0.5f,10);
@@ -146,8 +144,6 @@ public class CameraRay : MonoBehaviour {
         SPC.guiText.fontSize = 36;
         SPC.guiText.text = supportCount.ToString();
 
-        float guiUpdate = Time.time;
-        
         //cursor
         Cursor.SetCursor(normalCursor, Vector2.zero, CursorMode.Auto);
         SpS.SetActive(false);
@@ -221,7 +217,7 @@ public class CameraRay : MonoBehaviour {
     // register as TheaterManager
     public void RegisterThtr (System.Object TTN, System.Object pos) {
         ThtrPos[Convert.ToInt32(TTN)] = pos;
-        Thtr[Convert.ToInt32(TTN)] = (object)GameObject.Find("N" + TTN );
+        Thtr[Convert.ToInt32(TTN)] = GameObject.Find("N" + TTN );
     }
 	
 
@@ -344,7 +340,7 @@ public class CameraRay : MonoBehaviour {
                     CH = hit.transform.gameObject;
                     if (!sameUnitSelect) CH.GetComponent(UnitScript).Invoke("Selected",false);
                     else {
-                        Debug.Log((object)"sps");
+                        Debug.Log("sps");
                         StartSpS(hit.point,Convert.ToInt32(CH.GetComponent(UnitScript).Invoke("unitSymbol")));
                     }
                 } 
@@ -517,40 +513,37 @@ public class CameraRay : MonoBehaviour {
     }
 	
 	public void ShowDePos() {
-        GameObject i;
-        for (int x = 0; x < bluNum - 100; x++) {
-            i = bluUnit[x];
-            if (i != null) i.GetComponent(UnitScript).Invoke("ShowDestinationMK");
+        GameObject unit;
+        for (int i = 0; i < bluNum - 100; i++) {
+            unit = bluUnit[i];
+            if (unit != null) unit.GetComponent(UnitScript).Invoke("ShowDestinationMK");
         }
 	}	
 
     public void SPModeAction() {
-        string SPMode2 = SPMode;
-        if (SPMode2 == "art") Artillery();
-        else if (SPMode2 == "air") {}
+        if (SPMode == "art") Artillery();
+        else if (SPMode == "air") {}
     }
     public void SPModeActionDone() {
-        string SPMode3 = SPMode;
-        if (SPMode3 == "art") {
+        if (SPMode == "art") {
             StartCoroutine(ArtilleryFire());
             Debug.Log("art fire");
         }
-        else if (SPMode3 == "air") StartCoroutine(AirRaid());
-        else if (SPMode3 == "para") StartCoroutine(ParaGo());
+        else if (SPMode == "air") StartCoroutine(AirRaid());
+        else if (SPMode == "para") StartCoroutine(ParaGo());
     }
     
     public IEnumerator SPActivate(string spmode) {
         if (supportCount>0 && !SPAction && !(spmode == "art" && ArtLock) && !(spmode == "air" && AirLock)) {
             yield return new WaitForFixedUpdate ();
             SPMode = spmode;
-            string SPMode2 = SPMode;
-            if (SPMode2 == "art") {
+            if (SPMode == "art") {
                 artiBox.gameObject.SetActive(true);
 				Cursor.SetCursor(artCursor, Vector2.zero, CursorMode.Auto);
-            } else if (SPMode2 == "air") {
+            } else if (SPMode == "air") {
                 artiBox.gameObject.SetActive(false);
 				Cursor.SetCursor(airCursor, Vector2.zero, CursorMode.Auto);
-            } else if (SPMode2 == "para") {
+            } else if (SPMode == "para") {
                 artiBox.gameObject.SetActive(false);
 				Cursor.SetCursor(paraCursor, Vector2.zero, CursorMode.Auto);
             }
@@ -690,7 +683,6 @@ public class CameraRay : MonoBehaviour {
         for (i = 0; i < areaUnitMax; i++) unitInArea[i] = null;
         CntrlPoint = Vector3.zero;
 
-        object minx = null;
         SpSlistChecking = true;
             
         SpS.SetActive(true);
