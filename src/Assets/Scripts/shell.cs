@@ -37,7 +37,7 @@ public class shell : MonoBehaviour {
 
     public float spd = 5F;
 
-    string unitScript = ("movementManager");
+    string unitScript = "movementManager";
 
     public int dmgType;
 
@@ -76,42 +76,39 @@ public class shell : MonoBehaviour {
 
     
     public virtual IEnumerator Start (){
-        ((UnityEngine.Object)(this)).name = "shell";
+        this.name = "shell";
         yield return new WaitForSeconds ( selfKillTime );
-        if ( (((UnityEngine.Object)(hitEffect1)) != null) ){
-            GameObject Clone2;
-	Clone2 = ((GameObject)GameObject.Instantiate(hitEffect1, transform.position+Vector3.up, transform.rotation));
+        if ( hitEffect1 != null ){
+            GameObject Clone2 = (GameObject)GameObject.Instantiate(hitEffect1, transform.position+Vector3.up, transform.rotation);
         }
         DestroyShell ();
     }
     
-    public virtual IEnumerator Target ( object o , object rt , object ignoreforest , object tt , object dis  ){
-        ROOTobj = rt;
+    public virtual IEnumerator Target ( object tgt , object root , object ignoreforest , object targetTag , object dis  ){
+        ROOTobj = root;
         Dis = dis;
-        target = ((GameObject)(o));
-        if (target != (GameObject)null)
+        target = (GameObject)tgt;
+        if (target != null)
             targetPos = target.transform.position;
-        atkTag = tt;
-        if (!horming && (target != (GameObject)null)){
+        atkTag = targetTag;
+        if (!horming && (target != null)){
             object aimPos = null;
-            object MV = null;
-            MV = 0.9F;
             if (RuntimeServices.UnboxSingle(Dis) > 220 * 220){
                 aimPos = UnityRuntimeServices.Invoke(target.GetComponent(unitScript), "FuturePos", new object[]{futureTime+UnityEngine.Random.Range(-0.5F,0.5F)},typeof(MonoBehaviour));
             }
             else if (RuntimeServices.UnboxSingle(Dis) > 190 * 190){
-                aimPos = UnityRuntimeServices.Invoke(target.GetComponent(unitScript), "FuturePos", new object[]{((float)(futureTime-0.2f+UnityEngine.Random.Range(-0.4F,0.4F)))},typeof(MonoBehaviour));
+                aimPos = UnityRuntimeServices.Invoke(target.GetComponent(unitScript), "FuturePos", new object[]{futureTime-0.2f+UnityEngine.Random.Range(-0.4F,0.4F)},typeof(MonoBehaviour));
             }
             else if (RuntimeServices.UnboxSingle(Dis) > 28100){
-                aimPos = UnityRuntimeServices.Invoke(target.GetComponent(unitScript), "FuturePos", new object[]{((float)(futureTime-0.4f+UnityEngine.Random.Range(-0.3F,0.3F)))},typeof(MonoBehaviour));
+                aimPos = UnityRuntimeServices.Invoke(target.GetComponent(unitScript), "FuturePos", new object[]{futureTime-0.4f+UnityEngine.Random.Range(-0.3F,0.3F)},typeof(MonoBehaviour));
             }
             else if (RuntimeServices.UnboxSingle(Dis) > 130 * 130){
-                aimPos = UnityRuntimeServices.Invoke(target.GetComponent(unitScript), "FuturePos", new object[]{((float)(futureTime-0.6f+UnityEngine.Random.Range(-0.2F,0.2F)))},typeof(MonoBehaviour));
+                aimPos = UnityRuntimeServices.Invoke(target.GetComponent(unitScript), "FuturePos", new object[]{futureTime-0.6f+UnityEngine.Random.Range(-0.2F,0.2F)},typeof(MonoBehaviour));
             }
             else{
-                aimPos = UnityRuntimeServices.Invoke(target.GetComponent(unitScript), "FuturePos", new object[]{((float)(futureTime-0.8f))},typeof(MonoBehaviour));
+                aimPos = UnityRuntimeServices.Invoke(target.GetComponent(unitScript), "FuturePos", new object[]{futureTime-0.8f},typeof(MonoBehaviour));
             }
-            UnityRuntimeServices.Invoke((object)transform, "LookAt", new object[]{RuntimeServices.InvokeBinaryOperator("op_Addition", aimPos, (object)(Vector3.up*(float)2))},typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(transform, "LookAt", new object[]{RuntimeServices.InvokeBinaryOperator("op_Addition", aimPos, Vector3.up*2f)},typeof(MonoBehaviour));
         }
         throughForest = RuntimeServices.UnboxBoolean(ignoreforest);
         fired = true;
@@ -124,8 +121,8 @@ public class shell : MonoBehaviour {
 			
             if (RuntimeServices.EqualityOperator(ROOTobj, null))
                 DestroyShell();
-            if ((target != (GameObject)null) || allWayThrough){
-                if (horming && (target != (GameObject)null)){
+            if ((target != null) || allWayThrough){
+                if (horming && (target != null)){
                     if (!hormingRealistic)
                         transform.LookAt(target.transform.position + Vector3.up * 2);
                     else
@@ -134,9 +131,8 @@ public class shell : MonoBehaviour {
                 transform.Translate(0, 0, spd*Time.deltaTime*60);
             }
             else{
-                if (hitEffect2 != (GameObject)null){
-                    GameObject Clone;
-	Clone = ((GameObject)GameObject.Instantiate(hitEffect2, transform.position, transform.rotation));
+                if (hitEffect2 != null){
+                    GameObject Clone = (GameObject)GameObject.Instantiate(hitEffect2, transform.position, transform.rotation);
                 }
                 DestroyShell();
             }
@@ -146,61 +142,57 @@ public class shell : MonoBehaviour {
     public virtual IEnumerator OnTriggerEnter ( Collider other  ){
         GameObject Clone;
         if (hitGround){
-            if ((((UnityEngine.Object)(other)).name) == "Terrain"){
-                if ((((UnityEngine.Object)(hitEffect1)) != null))
-                Clone = ((GameObject)GameObject.Instantiate(hitEffect1, transform.position, transform.rotation));
+            if (other.name == "Terrain"){
+                if (hitEffect1 != null)
+                Clone = (GameObject)GameObject.Instantiate(hitEffect1, transform.position, transform.rotation);
                 DestroyShell();
             }
         }
-        if ((RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(ROOTobj, "tag"), "RED") && ((((Component)(other)).tag) == "BLUE")) || ((RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(ROOTobj, "tag"), "BLUE") && ((((Component)(other)).tag) == "RED")) || (((((Component)(other)).tag) == "Forest") || ((((Component)(other)).tag) == (null))))){
-            if (((((Component)(other)).tag) == "BLUE") || ((((Component)(other)).tag) == "RED")){
+        if ((RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(ROOTobj, "tag"), "RED") && (other.tag == "BLUE")) || ((RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(ROOTobj, "tag"), "BLUE") && (other.tag == "RED")) || ((other.tag == "Forest") || (other.tag == null)))){
+            if ((other.tag == "BLUE") || (other.tag == "RED")){
                 Collider[] hC;
                 if ((RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(ROOTobj, "tag"), "BLUE") && (effectArea > 0))){
                     hC = Physics.OverlapSphere(transform.position, effectArea, 256);
-                    for (int i  = 0; i  < ((System.Array)(hC)).Length  ; i ++){
-                        if ((((Component)(hC[i])).tag) == "RED"){
+                    for (int i  = 0; i  < hC.Length  ; i ++){
+                        if (hC[i].tag == "RED"){
                             UnityRuntimeServices.Invoke(hC[i].GetComponent(unitScript), "IMakeUMad", new object[]{ROOTobj},typeof(MonoBehaviour));
                         }
                     }
                 }
-                if ( RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(other.GetComponent(unitScript), "UnitType", new object[]{},typeof(MonoBehaviour)), hitE1_unitType) && (((UnityEngine.Object)(hitEffect1)) != null) ){
-                    GameObject Clone2;
-	Clone2 = ((GameObject)GameObject.Instantiate(hitEffect1, transform.position, transform.rotation));
+                if ( RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(other.GetComponent(unitScript), "UnitType", new object[]{},typeof(MonoBehaviour)), hitE1_unitType) && (hitEffect1 != null) ){
+                    GameObject Clone2 = (GameObject)GameObject.Instantiate(hitEffect1, transform.position, transform.rotation);
                 }
-                else if ( RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(other.GetComponent(unitScript), "UnitType", new object[]{},typeof(MonoBehaviour)), hitE2_unitType) && (((UnityEngine.Object)(hitEffect2)) != null) ){
-                    GameObject Clone3;
-	Clone3 = ((GameObject)GameObject.Instantiate(hitEffect2, transform.position, transform.rotation));
+                else if ( RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(other.GetComponent(unitScript), "UnitType", new object[]{},typeof(MonoBehaviour)), hitE2_unitType) && (hitEffect2 != null) ){
+                    GameObject Clone3 = (GameObject)GameObject.Instantiate(hitEffect2, transform.position, transform.rotation);
                 }
                 if (!allWayThrough)
                     spd = 0;
                 yield return new WaitForFixedUpdate();
-                if ((other != (Collider)null)){
+                if (other != null){
                     if(randomDmg == 0)
-                        UnityRuntimeServices.Invoke((object)other.GetComponent(unitScript), "Damage", new object[]{((int)(dmgType)), dmg, RuntimeServices.Coerce((object)(this.panic), typeof(System.Single)), transform.position, ROOTobj},typeof(MonoBehaviour));
+                        UnityRuntimeServices.Invoke(other.GetComponent(unitScript), "Damage", new object[]{dmgType, dmg, RuntimeServices.Coerce(this.panic, typeof(System.Single)), transform.position, ROOTobj},typeof(MonoBehaviour));
                     else
-                        UnityRuntimeServices.Invoke((object)other.GetComponent(unitScript), "Damage", new object[]{((int)(dmgType)), ((float)(dmg + UnityEngine.Random.Range(-randomDmg, randomDmg))), RuntimeServices.Coerce((object)(this.panic), typeof(System.Single)), transform.position, ROOTobj},typeof(MonoBehaviour));
+                        UnityRuntimeServices.Invoke(other.GetComponent(unitScript), "Damage", new object[]{dmgType, dmg + UnityEngine.Random.Range(-randomDmg, randomDmg), RuntimeServices.Coerce(this.panic, typeof(System.Single)), transform.position, ROOTobj},typeof(MonoBehaviour));
                 }
             }
-            else if ((other != (Collider)null)){
-                if (((((Component)(other)).tag) != "Forest")){
-                    if ((((UnityEngine.Object)(hitEffect1)) != null)){
-                        GameObject Clone4;
-	Clone4 = ((GameObject)GameObject.Instantiate(hitEffect1, transform.position+Vector3.up, transform.rotation));
+            else if (other != null){
+                if (other.tag != "Forest"){
+                    if (hitEffect1 != null){
+                        GameObject Clone4 = (GameObject)GameObject.Instantiate(hitEffect1, transform.position+Vector3.up, transform.rotation);
                     }
                 }
                 else{
                     if (!throughForest){
                         Debug.Log ("hit!p");
-                        if ((((UnityEngine.Object)(hitEffect1)) != null)){
-                            GameObject Clone5;
-	Clone5 = ((GameObject)GameObject.Instantiate(hitEffect1, transform.position, transform.rotation));
+                        if (hitEffect1 != null){
+                            GameObject Clone5 = (GameObject)GameObject.Instantiate(hitEffect1, transform.position, transform.rotation);
                         }
                     }
                 }
             }
-            if ((other != (Collider)null)){
+            if (other != null){
                 if (!allWayThrough){
-                    if ((((((Component)(other)).tag) != "Forest")) && (true)){
+                    if (other.tag != "Forest"){
                         DestroyShell ();
                     }
                     else if ((throughForest == false)){
@@ -218,18 +210,16 @@ public class shell : MonoBehaviour {
     
     public virtual void  BunkerKill (){
         if (flied){
-            if ((((UnityEngine.Object)(hitEffect1)) != null)){
-                GameObject Clone;
-	Clone = ((GameObject)GameObject.Instantiate(hitEffect1, transform.position, transform.rotation));
+            if (hitEffect1 != null){
+                GameObject Clone = (GameObject)GameObject.Instantiate(hitEffect1, transform.position, transform.rotation);
             }
             DestroyShell ();
         }
     }
     
     public virtual void  BunkerAllKill (){
-        if ((((UnityEngine.Object)(hitEffect1)) != null)){
-            GameObject Clone;
-	Clone = ((GameObject)GameObject.Instantiate(hitEffect1, transform.position, transform.rotation));
+        if (hitEffect1 != null){
+            GameObject Clone = (GameObject)GameObject.Instantiate(hitEffect1, transform.position, transform.rotation);
         }
         DestroyShell ();
     }
@@ -239,8 +229,8 @@ public class shell : MonoBehaviour {
     }
     
     public virtual void  DestroyShell (){
-        if ((detachSmoke != (Transform)null)){
-            detachSmoke.parent = (Transform)null;
+        if (detachSmoke != null){
+            detachSmoke.parent = null;
         }
         Destroy(gameObject);
     }
