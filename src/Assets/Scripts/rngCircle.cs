@@ -17,25 +17,25 @@ public class rngCircle : MonoBehaviour {
     }
     
     public virtual void  RngCircle ( object rng  ){
-        ROOT = ((Transform)(((Component)(this)).transform).root);
+        ROOT = this.transform.root;
         if (UnitSet)
-            ((Component)(this)).transform.position = ((Component)(ROOT)).transform.position;
+            this.transform.position = ROOT.transform.position;
         else
-            ((Component)(this)).transform.localPosition = Vector3.zero;
-        ((Component)(this)).transform.rotation = Quaternion.identity;
+            this.transform.localPosition = Vector3.zero;
+        this.transform.rotation = Quaternion.identity;
         float rngTemp = RuntimeServices.UnboxSingle(rng);
-        rngTemp/=  ((Component)(this)).transform.localScale.x;
-        lineRenderer = ((LineRenderer)((Component)this).gameObject.AddComponent("LineRenderer"));
-        if (lineRenderer == (LineRenderer)null){
-            Debug.Log (RuntimeServices.Coerce("line null" + ((UnityEngine.Object)(((Component)(this)).transform.root)).name, typeof(string)));
+        rngTemp/=  this.transform.localScale.x;
+        lineRenderer = (LineRenderer)this.gameObject.AddComponent("LineRenderer");
+        if (lineRenderer == null){
+            Debug.Log (RuntimeServices.Coerce("line null" + this.transform.root.name, typeof(string)));
         }
         else
         {
             lineRenderer.material = mymaterial;
-            if ((((Component)(((Component)(this)).transform.root)).tag) == "BLUE"){
+            if (this.transform.root.tag == "BLUE"){
                 lineRenderer.SetColors(Color.blue, Color.blue);
             }
-            else if ((((Component)(((Component)(this)).transform.root)).tag) == "RED"){
+            else if (this.transform.root.tag == "RED"){
                 lineRenderer.SetColors(Color.red, Color.red);
             }
             else{
@@ -44,15 +44,12 @@ public class rngCircle : MonoBehaviour {
             lineRenderer.SetWidth ( lineWidth , lineWidth  );
             lineRenderer.SetVertexCount ( vertexCount + 1 );
             lineRenderer.useWorldSpace = false;
-            Vector3 pos;
-            pos = new Vector3(0, 0, 0);
-            float theta;
-            theta = 0f;
-            Vector3 transform  = ((Component)(this)).transform.position;
+            Vector3 pos = new Vector3(0, 0, 0);
+            float theta = 0f;
             for (int i  = 0; i  < vertexCount + 1  ; i ++){
-                theta = ((float)(2*Mathf.PI))/vertexCount*i;
+                theta = 2*Mathf.PI/vertexCount*i;
                 float x  = Mathf.Cos(theta)*rngTemp;
-                Vector3 localPosition  = ((Component)(this)).transform.localPosition;
+                Vector3 localPosition  = this.transform.localPosition;
                 pos = new Vector3(x ,  localPosition.y , Mathf.Sin(theta)*rngTemp);
                 lineRenderer.SetPosition ( i , pos  );
             }
@@ -61,7 +58,7 @@ public class rngCircle : MonoBehaviour {
     
     public virtual void  Update (){
         if(!UnitSet){
-            ((Component)(this)).transform.rotation = Quaternion.identity;
+            this.transform.rotation = Quaternion.identity;
         }
     }
     
