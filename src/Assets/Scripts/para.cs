@@ -3,7 +3,7 @@ using Boo.Lang.Runtime;
 [System.Serializable]
 public class para : MonoBehaviour {
 
-    string MMs =  ("movementManager");
+    string MMs =  "movementManager";
 
     public GameObject th;
     
@@ -21,15 +21,14 @@ public class para : MonoBehaviour {
     }
     
     public virtual void  OnTriggerEnter ( Collider other  ){
-        if ( (((Object)(other)).name) == "Terrain" ){
+        if ( other.name == "Terrain" ){
             Debug.Log ("landing");
-            GameObject Clone;
-	Clone = ((GameObject)GameObject.Instantiate(th, transform.position+(Vector3.up* (float)0.5), transform.rotation));
+            GameObject Clone = (GameObject)GameObject.Instantiate(th, transform.position+(Vector3.up* 0.5f), transform.rotation);
             if ( team > 5 ){
                 Clone.tag = "RED";
             }
             UnityScript.Lang.UnityRuntimeServices.Invoke(Clone.GetComponent(MMs), "teamSetNum", new object[]{team},typeof(MonoBehaviour));
-            Object.Destroy (((Component)(this)).gameObject);
+            Object.Destroy (this.gameObject);
         }
     }
     public virtual void  Main (){

@@ -6,14 +6,14 @@ public class playSE : MonoBehaviour {
     
     
     public virtual void  Start (){
-        ((AudioSource)((Component)(this)).GetComponent(typeof(AudioSource))).clip = fireSnd1;
+        ((AudioSource)this.GetComponent(typeof(AudioSource))).clip = fireSnd1;
     }
     
     public virtual void  Update (){
     }
     
     public virtual void  PlaySE (){
-        ((AudioSource)((Component)(this)).GetComponent(typeof(AudioSource))).Play ();
+        ((AudioSource)this.GetComponent(typeof(AudioSource))).Play ();
     }
     public virtual void  Main (){
     }

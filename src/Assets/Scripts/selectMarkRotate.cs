@@ -6,7 +6,7 @@ public class selectMarkRotate : MonoBehaviour {
     }
     
     public virtual void  Update (){
-        ((Component)(this)).transform.Rotate ( 0 , 30*Time.deltaTime , 0 );
+        this.transform.Rotate ( 0 , 30*Time.deltaTime , 0 );
     }
     public virtual void  Main (){
     }

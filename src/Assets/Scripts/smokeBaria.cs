@@ -17,9 +17,9 @@ public class smokeBaria : MonoBehaviour {
     
     
     public virtual void  Start (){
-        rngCircle = ((Transform)(((Component)(this)).transform).Find("RNG"));
-        UnityScript.Lang.UnityRuntimeServices.Invoke((object)((Component)(rngCircle)).GetComponent("rngCircle"), "RngCircle", new object[]{rng},typeof(MonoBehaviour));
-        ((TextMesh)((Component)timer.GetComponent(typeof(TextMesh)))).text = kill.ToString();
+        rngCircle = this.transform.Find("RNG");
+        UnityScript.Lang.UnityRuntimeServices.Invoke(rngCircle.GetComponent("rngCircle"), "RngCircle", new object[]{rng},typeof(MonoBehaviour));
+        ((TextMesh)timer.GetComponent(typeof(TextMesh))).text = kill.ToString();
     }
     
     public virtual void  Update (){
@@ -29,9 +29,9 @@ public class smokeBaria : MonoBehaviour {
                 if (kill > 0)
                     kill --;
                 if (kill == 0)
-                    Destroy (((Component)(this)).gameObject);
+                    Destroy (this.gameObject);
             }
-            ((TextMesh)((Component)timer.GetComponent(typeof(TextMesh)))).text = kill.ToString();
+            ((TextMesh)timer.GetComponent(typeof(TextMesh))).text = kill.ToString();
         }
     }
     
