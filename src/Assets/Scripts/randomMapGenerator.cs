@@ -23,25 +23,23 @@ public class randomMapGenerator : MonoBehaviour {
     public virtual void  Start (){
         int i = 0;
         for (; i < nordNum; i++){
-            GameObject N = (GameObject)null;
-            N = ((GameObject)GameObject.Find("N" + i));
-            if (N != (GameObject)null){
+            GameObject N = GameObject.Find("N" + i);
+            if (N != null){
                 N.transform.position = new Vector3(UnityEngine.Random.Range(nordPos[i].z, nordPos[i].w), nordPosY, UnityEngine.Random.Range(nordPos[i].x, nordPos[i].y));
             }
         }
         
         i = 0;
         for (; i < 20 && i < obj.Length; i++){
-            if (obj[i] == (GameObject)null){
+            if (obj[i] == null){
                 break;
             }
             object objNum = UnityEngine.Random.Range(this.objNum[i].x, this.objNum[i].y);
-            for (int mnxp = 0; mnxp < RuntimeServices.UnboxSingle(objNum); mnxp++){
-                GameObject Clone;
-	Clone = ((GameObject)GameObject.Instantiate(obj[i], transform.position, transform.rotation));
+            for (int j = 0; j < RuntimeServices.UnboxSingle(objNum); j++){
+                GameObject Clone = (GameObject)GameObject.Instantiate(obj[i], transform.position, transform.rotation);
                 Clone.transform.position = new Vector3(UnityEngine.Random.Range(objPos[i].z, objPos[i].w), objPosY[i], UnityEngine.Random.Range(objPos[i].x, objPos[i].y));
                 if (objRotate[i] == 1){
-                    Clone.transform.rotation = Quaternion.Euler(0, UnityEngine.Random.Range(0,(int)(180)), 0);
+                    Clone.transform.rotation = Quaternion.Euler(0, UnityEngine.Random.Range(0,180), 0);
                 }
             }
         }
