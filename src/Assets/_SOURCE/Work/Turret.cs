@@ -142,10 +142,10 @@ if(anime){
 
 
 
-			float cos  = (float)(Mathf.Atan2(vec.x , vec.z) * 57.29578);
+			float angle  = (float)(Mathf.Atan2(vec.x , vec.z) * 57.29578);
 
-			if (verticalFire == false && !(cos<=5  &&cos>= -5)  ){
-				if (cos<0){
+			if (verticalFire == false && !(angle<=5  &&angle>= -5)  ){
+				if (angle<0){
 					transform.Rotate(0 , -turretRotateSpd , 0);
 					
 				}
@@ -157,7 +157,7 @@ if(anime){
 				if( Time.time>(  nextFire+ fireRate )  && atkOK  ){
 					if(ignoreObsB || (ignoreObsB==false && RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(ROOT.GetComponent(UnitScript), "ShowForest", new object[0], typeof(MonoBehaviour)), null))){
 
-						nextFire = (float)Time.time;
+						nextFire = Time.time;
 if(anime)	StartCoroutine(Fire1Anime()	);
 						if(squad)FireGo(1);
 						Fire(	);
@@ -170,7 +170,7 @@ if(anime)	StartCoroutine(Fire1Anime()	);
 
 				if(RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", Dis, RNG))  && Time.time>(  nextFire2+ fireRate2 )  && atkOK  ){
 					if(ignoreObsB || (ignoreObsB==false && RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(ROOT.GetComponent(UnitScript), "ShowForest", new object[0], typeof(MonoBehaviour)), null))){
-						nextFire2 = (float)Time.time;
+						nextFire2 = Time.time;
 if(anime)	StartCoroutine(Fire2Anime()	);
 						if(squad)FireGo(1);
 						Fire2(	);
@@ -253,11 +253,11 @@ if(anime)	StartCoroutine(Fire2Anime()	);
 				if( beam1== false){
 
 
-				GameObject gameObject1  = (GameObject) Instantiate( projectile1 , (Vector3)UnityRuntimeServices.GetProperty(gunPoint, "position") , transform.rotation );
+				GameObject shot  = (GameObject) Instantiate( projectile1 , (Vector3)UnityRuntimeServices.GetProperty(gunPoint, "position") , transform.rotation );
 
-				if(verticalFire)gameObject1.transform.Rotate(-90, 0, 0);
+				if(verticalFire)shot.transform.Rotate(-90, 0, 0);
 
-				UnityRuntimeServices.Invoke(gameObject1.GetComponent("shell"), "Target", new object[]{TGT, ROOT.gameObject, ignoreObsB, ROOT.tag, Dis}, typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke(shot.GetComponent("shell"), "Target", new object[]{TGT, ROOT.gameObject, ignoreObsB, ROOT.tag, Dis}, typeof(MonoBehaviour));
 				}
 				else{
 					StartCoroutine(BeamFireStart (	)	);
@@ -297,10 +297,10 @@ FireDecreaseCtrl(	);
 			GameObject onCont  = (GameObject) Instantiate( fireEffect2 , (Vector3)UnityRuntimeServices.GetProperty(gunPoint, "position") , transform.rotation );
 
 
-			GameObject gameObject1  = (GameObject) Instantiate( projectile2 , (Vector3)UnityRuntimeServices.GetProperty(gunPoint, "position") , transform.rotation );
+			GameObject shot  = (GameObject) Instantiate( projectile2 , (Vector3)UnityRuntimeServices.GetProperty(gunPoint, "position") , transform.rotation );
 
 
-			UnityRuntimeServices.Invoke(gameObject1.GetComponent("shell"), "Target", new object[]{TGT, ROOT.gameObject, ignoreObsB, ROOT.tag, Dis}, typeof(MonoBehaviour));
+			UnityRuntimeServices.Invoke(shot.GetComponent("shell"), "Target", new object[]{TGT, ROOT.gameObject, ignoreObsB, ROOT.tag, Dis}, typeof(MonoBehaviour));
 			if(burst2==0 || (burst2>0 && (crrntBurstCount2 >=  burst2 )) ){
 				crrntBurstCount2 = 0;
 			}
@@ -381,10 +381,10 @@ UnityRuntimeServices.Invoke(ROOT.GetComponent(UnitScript), "TurretonFire", new o
 		}
 
 		if(projectile1!=null)	{
-			GameObject gameObject1  = (GameObject) Instantiate( projectile1 , (Vector3)UnityRuntimeServices.GetProperty(gunPoint, "position") , transform.rotation );
+			GameObject shot  = (GameObject) Instantiate( projectile1 , (Vector3)UnityRuntimeServices.GetProperty(gunPoint, "position") , transform.rotation );
 
 
-				UnityRuntimeServices.Invoke(gameObject1.GetComponent("shell"), "Target", new object[]{TGT, ROOT.gameObject, ignoreObsB, ROOT.tag, Dis}, typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke(shot.GetComponent("shell"), "Target", new object[]{TGT, ROOT.gameObject, ignoreObsB, ROOT.tag, Dis}, typeof(MonoBehaviour));
 
 		}
 
