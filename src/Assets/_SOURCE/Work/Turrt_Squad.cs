@@ -96,12 +96,12 @@ if(anime){
 
 
 
-		object v = UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(TGT, "transform"), "position");
+		object lookPos = UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(TGT, "transform"), "position");
 
-		RuntimeServices.SetProperty(v, "y", transform.position.y);
+		RuntimeServices.SetProperty(lookPos, "y", transform.position.y);
 
 
-		UnityRuntimeServices.Invoke(transform, "LookAt", new object[]{v}, typeof(MonoBehaviour));
+		UnityRuntimeServices.Invoke(transform, "LookAt", new object[]{lookPos}, typeof(MonoBehaviour));
 
 
 		}
