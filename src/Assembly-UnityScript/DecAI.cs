@@ -8,7 +8,7 @@ public class DecAI : MonoBehaviour
 {
     public GameObject FormationBox;
 
-    private GameObject[,] grpList = (GameObject[,]) Array.CreateInstance(typeof(GameObject), 20, 10);
+    private GameObject[,] grpList = new GameObject[20, 10];
 
     private GameObject[] grpTgt = new GameObject[20];
 
@@ -28,9 +28,9 @@ public class DecAI : MonoBehaviour
     {
         UnityRuntimeServices.Invoke(FormationBox.GetComponent("Formation"), "ResetUnitList",
                                     new object[] {}, typeof (MonoBehaviour));
-        var num = 0;
-        if (RuntimeServices.ToBool(notLeader)) num = 1;
-        for (var i = num; i < 10; i++)
+        var slot = 0;
+        if (RuntimeServices.ToBool(notLeader)) slot = 1;
+        for (var i = slot; i < 10; i++)
         {
             if (grpList[RuntimeServices.UnboxInt32(grpID), i] != null)
             {
@@ -47,10 +47,10 @@ public class DecAI : MonoBehaviour
                                     typeof (MonoBehaviour));
         UnityRuntimeServices.Invoke(
             FormationBox.GetComponent("Formation"), "CPset", new object[] {Vector3.zero}, typeof (MonoBehaviour));
-        for (num = 0; num < 10; num++)
+        for (slot = 0; slot < 10; slot++)
         {
-            if (grpList[RuntimeServices.UnboxInt32(grpID), num] != null)
-                UnityRuntimeServices.Invoke(grpList[RuntimeServices.UnboxInt32(grpID), num].GetComponent(MMs),
+            if (grpList[RuntimeServices.UnboxInt32(grpID), slot] != null)
+                UnityRuntimeServices.Invoke(grpList[RuntimeServices.UnboxInt32(grpID), slot].GetComponent(MMs),
                                             "DeSelected", new object[] {}, typeof (MonoBehaviour));
         }
     }
