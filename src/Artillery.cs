@@ -111,9 +111,9 @@ public class Artillery : MonoBehaviour
     public virtual void Impact()
     {
         Debug.Log("Impact");
-        object po = UnityEngine.Random.onUnitSphere * 40 + this.transform.position;
-        RuntimeServices.SetProperty(po, "y", this.transform.position.y);
-        GameObject Clone2 = (GameObject)Instantiate(Exp, (Vector3)po, this.transform.rotation);
+        object impactPos = UnityEngine.Random.onUnitSphere * 40 + this.transform.position;
+        RuntimeServices.SetProperty(impactPos, "y", this.transform.position.y);
+        GameObject Clone2 = (GameObject)Instantiate(Exp, (Vector3)impactPos, this.transform.rotation);
         lastTime = Time.time;
     }
 }
