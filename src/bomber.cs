@@ -28,12 +28,12 @@ public class bomber : MonoBehaviour
 {
 altitude = (int) this.transform.position.y;
 beacon.transform.parent=null;
-UnityRuntimeServices.Invoke((object) UnityEngine.GameObject.Find("PL/Camera").GetComponent("SymbolGenerator"), "GenerateOtherSymbol", new object[] {
+UnityRuntimeServices.Invoke(UnityEngine.GameObject.Find("PL/Camera").GetComponent("SymbolGenerator"), "GenerateOtherSymbol", new object[] {
 			this.gameObject,
 			3,
 			0.7f,
 			5}, typeof(MonoBehaviour));
-yield return (object) new WaitForSeconds(30);
+yield return new WaitForSeconds(30);
 UnityEngine.Object.Destroy(gameObject);
 }
 	
@@ -54,11 +54,10 @@ if (!bomDone)
 	{
 if (TGT != null)
 			{
-				object calculate = null;
-				calculate=TGT.transform.position;
+				object calculate=TGT.transform.position;
 				RuntimeServices.SetProperty(calculate, "y", altitude);
-UnityRuntimeServices.Invoke((object) this.transform, "LookAt", new object[] {
-									((object)calculate)}, typeof(MonoBehaviour));
+UnityRuntimeServices.Invoke(this.transform, "LookAt", new object[] {
+									calculate}, typeof(MonoBehaviour));
 			}
 			else
 {

@@ -28,7 +28,7 @@ public class callButtun : MonoBehaviour
 		this.transform.position = new Vector3(0.5f, 0.5f, 0);
 		this.guiTexture.pixelInset=new Rect(-Screen.width/2+xpos,Screen.height/2-45,36,77);
 		
-		CameraRaySC = ((UnityEngine.GameObject.Find("PL").transform.Find("Camera") as Transform) as Transform).GetComponent("CameraRay");
+		CameraRaySC = UnityEngine.GameObject.Find("PL").transform.Find("Camera").GetComponent("CameraRay");
 		
 		lastTime=Time.time;
 

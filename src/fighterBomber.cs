@@ -29,7 +29,7 @@ public class fighterBomber : MonoBehaviour
 private bool freez=true;
 	public virtual void Start()
 	{
-ShootMe=(object) GameObject.Find("SepAI").GetComponent("EventManager");
+ShootMe=GameObject.Find("SepAI").GetComponent("EventManager");
 		
 		gunPoint=this.transform.Find("gunPoint");
 		
