@@ -37,9 +37,7 @@ lastSpam = Time.time;
 
 	public virtual void SpamCloud()
 	{
-		Vector3 hadai;
-				hadai=new Vector3();
-		hadai = cloudSpam1.transform.position + UnityEngine.Random.insideUnitSphere * posRandom;
+		Vector3 hadai = cloudSpam1.transform.position + UnityEngine.Random.insideUnitSphere * posRandom;
 		GameObject clone = (GameObject) UnityEngine.Object.Instantiate(cloud, hadai, cloudSpam1.transform.rotation);
 		hadai=cloudSpam2.transform.position + UnityEngine.Random.insideUnitSphere * posRandom;
 		clone = (GameObject) UnityEngine.Object.Instantiate(cloud, hadai, cloudSpam2.transform.rotation);
