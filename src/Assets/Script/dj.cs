@@ -8,7 +8,7 @@ public class dj : MonoBehaviour
     public dj() {}
     public virtual void Start()
     {
-        (guiTexture as Component).guiTexture.pixelInset = new Rect((float)(Screen.width / 2 - 280), (float)(-Screen.height / 2 - 50), (float)(362), (float)(512));
+        guiTexture.pixelInset = new Rect(Screen.width / 2 - 280, -Screen.height / 2 - 50, 362, 512);
     }
 
     public virtual void Update()
