@@ -17,6 +17,6 @@ public class gunfireEffect : MonoBehaviour
 	public virtual void Update()
 	{
 		light.intensity = lightPower;
-		lightPower = ((int)(((float)lightPower - 0.1f)));
+		lightPower = (int)(lightPower - 0.1f);
 	}
 }

@@ -48,7 +48,7 @@ public class hitEffect : MonoBehaviour
 		{
 			if (hits[i].tag == "RED" || hits[i].tag == "BLUE")
 			{
-				UnityRuntimeServices.Invoke(((Collider)(hits[i])).GetComponent(unitScript), "Damage", new object[5] { dmgType, (float)dmg, (float)this.panic, transform.position, null }, typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke(hits[i].GetComponent(unitScript), "Damage", new object[5] { dmgType, dmg, this.panic, transform.position, null }, typeof(MonoBehaviour));
 			}
 		}
 	}

@@ -19,25 +19,23 @@ public class houseChange : MonoBehaviour
 		{
 			if (roll <= 0.65f)
 			{
-				((Transform)transform.Find("default")).renderer.material = faceB;
+				transform.Find("default").renderer.material = faceB;
 			}
 			else
 			{
-				((Transform)transform.Find("default")).renderer.material = faceC;
+				transform.Find("default").renderer.material = faceC;
 			}
 		}
 		else
 		{
-			((Transform)transform.Find("default")).renderer.material = faceA;
+			transform.Find("default").renderer.material = faceA;
 		}
 		if (randomChange)
 		{
 			float angle = 360 * UnityEngine.Random.value;
 			Vector3 euler = transform.eulerAngles;
-			float appliedAngle;
-			euler.y = appliedAngle = angle;
-			Vector3 appliedEuler;
-			transform.eulerAngles = appliedEuler = euler;
+			euler.y = angle;
+			transform.eulerAngles = euler;
 		}
 	}
 

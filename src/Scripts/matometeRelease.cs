@@ -12,16 +12,15 @@ public class matometeRelease : MonoBehaviour
 		Component[] componentsInChildren;
 		for (; i < obj.Length; i++)
 		{
-			if (((UnityEngine.Object)(object)obj[i]) != ((UnityEngine.Object)(object)null))
+			if (obj[i] != null)
 			{
 				obj[i].transform.parent = null;
 				obj[i].SetActive(true);
 				componentsInChildren = gameObject.GetComponentsInChildren(typeof(Transform), true);
 				int j = 0;
-				Component[] array = componentsInChildren;
-				for (int k = ((Array)(array)).Length; j < k; j++)
+				for (int k = componentsInChildren.Length; j < k; j++)
 				{
-					((Transform)(array[j])).gameObject.SetActive(true);
+					componentsInChildren[j].gameObject.SetActive(true);
 				}
 			}
 			else
