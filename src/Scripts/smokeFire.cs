@@ -11,7 +11,7 @@ public class smokeFire : MonoBehaviour
     private object lastFire;
     public GameObject Sshell;
     public int coolDown;
-    private Boolean charge;
+    private bool charge;
     public smokeFire()
     {
         this.MMs = "movementManager";
@@ -48,7 +48,7 @@ public class smokeFire : MonoBehaviour
                 Debug.Log("fire");
                 var tgt = this.transform.InverseTransformPoint((pos + (Vector3.up * 5)) - this.transform.position).normalized;
                 var ssPos = this.transform.position + Vector3.up * 5;
-                var clone = ((GameObject)(Instantiate(this.Sshell, this.transform.position, this.transform.rotation)));
+                var clone = (GameObject)Instantiate(this.Sshell, this.transform.position, this.transform.rotation);
                 clone.transform.position = ssPos;
                 UnityRuntimeServices.Invoke(clone.GetComponent("smokeshell"), "Fire", new object[] {
                             pos}, typeof(MonoBehaviour));

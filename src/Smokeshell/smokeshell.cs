@@ -10,7 +10,7 @@ public class smokeshell : MonoBehaviour
     public float hormingRotateSpd;
     public GameObject smokeBaria;
     private Vector3 tgtPos;
-    private Boolean fired;
+    private bool fired;
     public smokeshell()
     {
         this.spd = 1;
@@ -31,11 +31,11 @@ public class smokeshell : MonoBehaviour
 
     public virtual IEnumerator Fire(object pos)
     {
-        this.tgtPos = ((Vector3)(pos));
+        this.tgtPos = (Vector3)pos;
         this.transform.LookAt(this.tgtPos + (Vector3.up * 5));
         this.fired = true;
         yield return new WaitForSeconds(15);
-        var Clone = ((GameObject)(Instantiate(this.smokeBaria, this.transform.position, this.transform.rotation)));
+        var Clone = (GameObject)Instantiate(this.smokeBaria, this.transform.position, this.transform.rotation);
         Clone.transform.rotation = Quaternion.Euler(0, 0, 0);
         UnityRuntimeServices.Invoke(Clone.GetComponent("smokeBaria"), "Baria", new object[0], typeof(MonoBehaviour));
         Destroy(this.gameObject);
@@ -47,7 +47,7 @@ public class smokeshell : MonoBehaviour
         {
             Debug.Log("groundHit");
             this.fired = false;
-            var Clone = ((GameObject)(Instantiate(this.smokeBaria, this.transform.position, this.transform.rotation)));
+            var Clone = (GameObject)Instantiate(this.smokeBaria, this.transform.position, this.transform.rotation);
             Clone.transform.rotation = Quaternion.Euler(0, 0, 0);
             UnityRuntimeServices.Invoke(Clone.GetComponent("smokeBaria"), "Baria", new object[0], typeof(MonoBehaviour));
             Destroy(this.gameObject);
