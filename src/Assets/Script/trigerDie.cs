@@ -13,9 +13,9 @@ public class trigerDie : MonoBehaviour
 
     public virtual void Start()
     { 	
-        var tmpls1 = GameObject.Find("SepAI").GetComponent("SeptemberAI");
-        var tmplist = "customEventManager" + Convert.ToString(UnityRuntimeServices.Invoke(tmpls1, "CEMNUM", new object[]{}, typeof(MonoBehaviour)));
-        CEM = UnityRuntimeServices.Invoke(GameObject.Find("SepAI"), "GetComponent", new object[]{tmplist}, typeof(MonoBehaviour));		
+        var septemberAI = GameObject.Find("SepAI").GetComponent("SeptemberAI");
+        var cemName = "customEventManager" + Convert.ToString(UnityRuntimeServices.Invoke(septemberAI, "CEMNUM", new object[]{}, typeof(MonoBehaviour)));
+        CEM = UnityRuntimeServices.Invoke(GameObject.Find("SepAI"), "GetComponent", new object[]{cemName}, typeof(MonoBehaviour));		
     }
 
     public virtual void Update()
@@ -25,9 +25,9 @@ public class trigerDie : MonoBehaviour
     public virtual IEnumerator EVACUATE()
     {
         UnityRuntimeServices.Invoke(CEM, "SR", new object[]{CODE, null}, typeof(MonoBehaviour));
-        (transform as Component).transform.parent = null;
+        transform.parent = null;
         yield return typeof(WaitForFixedUpdate);
-        UnityEngine.Object.Destroy(((Component)this).gameObject);
+        UnityEngine.Object.Destroy(gameObject);
     }
 
     public virtual void ChangeCode(object i)

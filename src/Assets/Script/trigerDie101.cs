@@ -14,19 +14,7 @@ public class trigerDie101 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		trigerDie101 self_ = this;
-		var temp = "customEventManager" + "" + Convert.ToString(UnityRuntimeServices.Invoke(GameObject.Find("SepAI").GetComponent("SeptemberAI"), "CEMNUM", new object[]{}, typeof(MonoBehaviour)));
-		{
-			var temp2 = temp;
-			var o = (temp2 as string);
-			if (o == null)
-			{
-				o = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(temp2, typeof(string));
-			}
-
-			self_.CEMname = (string)o;
-		}
-
+		CEMname = "customEventManager" + Convert.ToString(UnityRuntimeServices.Invoke(GameObject.Find("SepAI").GetComponent("SeptemberAI"), "CEMNUM", new object[]{}, typeof(MonoBehaviour)));
 		CEM = GameObject.Find("SepAI").GetComponent(CEMname);
 	}
 
@@ -38,9 +26,9 @@ public class trigerDie101 : MonoBehaviour
 	{
 		Debug.Log(CEMname);
 		UnityRuntimeServices.Invoke(CEM, "SR", new object[]{CODE, null}, typeof(MonoBehaviour));
-		(transform as Component).transform.parent = null;
+		transform.parent = null;
 		yield return typeof(WaitForFixedUpdate);
-		UnityEngine.Object.Destroy(((Component)this).gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 
 	public virtual void ChangeCode(object i)

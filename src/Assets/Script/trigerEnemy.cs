@@ -14,8 +14,8 @@ public class trigerEnemy : MonoBehaviour
 
 	public virtual void Start()
 	{
-		var temp = "customEventManager" + Convert.ToString(UnityRuntimeServices.Invoke(GameObject.Find("SepAI").GetComponent("SeptemberAI"), "CEMNUM", new object[]{}, typeof(MonoBehaviour)));
-		CEM = UnityRuntimeServices.Invoke(GameObject.Find("SepAI"), "GetComponent", new object[]{temp}, typeof(MonoBehaviour));
+		var cemName = "customEventManager" + Convert.ToString(UnityRuntimeServices.Invoke(GameObject.Find("SepAI").GetComponent("SeptemberAI"), "CEMNUM", new object[]{}, typeof(MonoBehaviour)));
+		CEM = UnityRuntimeServices.Invoke(GameObject.Find("SepAI"), "GetComponent", new object[]{cemName}, typeof(MonoBehaviour));
 		lastTime = Time.time;
 	}
 
@@ -25,13 +25,13 @@ public class trigerEnemy : MonoBehaviour
 		{
 			Debug.Log("no enemy");
 			UnityRuntimeServices.Invoke(CEM, "SR", new object[]{CODE, null}, typeof(MonoBehaviour));
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 
 	public virtual void OnTriggerStay(Collider other)
 	{
-		if (((Component)other).tag == "RED")
+		if (other.tag == "RED")
 		{
 			Debug.Log("enme y here");
 			lastTime = Time.time;

@@ -13,8 +13,8 @@ public class trigerEnter : MonoBehaviour
 
 	public virtual void Start()
 	{
-		var temp = "customEventManager" + Convert.ToString(UnityRuntimeServices.Invoke(GameObject.Find("SepAI").GetComponent("SeptemberAI"), "CEMNUM", new object[]{}, typeof(MonoBehaviour)));
-		CEM = UnityRuntimeServices.Invoke(GameObject.Find("SepAI"), "GetComponent", new object[]{temp}, typeof(MonoBehaviour));
+		var cemName = "customEventManager" + Convert.ToString(UnityRuntimeServices.Invoke(GameObject.Find("SepAI").GetComponent("SeptemberAI"), "CEMNUM", new object[]{}, typeof(MonoBehaviour)));
+		CEM = UnityRuntimeServices.Invoke(GameObject.Find("SepAI"), "GetComponent", new object[]{cemName}, typeof(MonoBehaviour));
 	}
 
 	public virtual void Update()
@@ -23,14 +23,14 @@ public class trigerEnter : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		var ob = ((Component)other).gameObject;
+		var ob = other.gameObject;
 		SetUnitCheck(unit1, ob, 1, 1);
 		if (detectBlue && ob != unit1)
 		{
-			if (((Component)other).tag == "BLUE")
+			if (other.tag == "BLUE")
 			{
 				UnityRuntimeServices.Invoke(CEM, "SR", new object[]{CODE, ob}, typeof(MonoBehaviour));
-				UnityEngine.Object.Destroy(((Component)this).gameObject);
+				UnityEngine.Object.Destroy(gameObject);
 			}
 		}
 	}
@@ -40,7 +40,7 @@ public class trigerEnter : MonoBehaviour
 		if (RuntimeServices.EqualityOperator(ob, setUnit))
 		{
 			UnityRuntimeServices.Invoke(CEM, "SR", new object[]{CODE, ob}, typeof(MonoBehaviour));
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 
