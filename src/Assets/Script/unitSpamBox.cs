@@ -33,8 +33,8 @@ public class unitSpamBox : MonoBehaviour
 		lastSpam = Time.time;
 		if (GameObject.Find("SepAI") != null)
 		{
-			var temp = "customEventManager" + Convert.ToString(UnityRuntimeServices.Invoke(GameObject.Find("SepAI").GetComponent("SeptemberAI"), "CEMNUM", new object[]{}, typeof(MonoBehaviour)));
-			CEM = UnityRuntimeServices.Invoke(GameObject.Find("SepAI"), "GetComponent", new object[]{temp}, typeof(MonoBehaviour));
+			var cemName = "customEventManager" + Convert.ToString(UnityRuntimeServices.Invoke(GameObject.Find("SepAI").GetComponent("SeptemberAI"), "CEMNUM", new object[]{}, typeof(MonoBehaviour)));
+			CEM = UnityRuntimeServices.Invoke(GameObject.Find("SepAI"), "GetComponent", new object[]{cemName}, typeof(MonoBehaviour));
 		}
 		RESET();
 	}
@@ -63,23 +63,16 @@ public class unitSpamBox : MonoBehaviour
 		}
 	}
 
-	public virtual IEnumerator SPAM(object uu)
+	public virtual IEnumerator SPAM(object unitIndex)
 	{
-		GameObject UnitA = (GameObject)(UnityEngine.Object.Instantiate(unit[RuntimeServices.UnboxInt32(uu)], (transform as Component).transform.position + (Vector3.up * 0.5f), (transform as Component).transform.rotation));
+		GameObject UnitA = (GameObject)(UnityEngine.Object.Instantiate(unit[RuntimeServices.UnboxInt32(unitIndex)], transform.position + (Vector3.up * 0.5f), transform.rotation));
 		UnitA.SetActive(true);
-		var temp = Utag;
-		var o = (temp as string);
-		if (o == null)
-		{
-			o = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(temp, typeof(string));
-		}
-
-		UnitA.tag = (string)o;
+		UnitA.tag = (string)RuntimeServices.Coerce(Utag, typeof(string));
 		UnityRuntimeServices.Invoke(UnitA.GetComponent(MMs), "teamSetNum", new object[]{team}, typeof(MonoBehaviour));
 		if (holdOn)
 		{
 			UnityRuntimeServices.Invoke(UnitA.GetComponent(MMs), "HOLDON", new object[]{holdOn}, typeof(MonoBehaviour));
-			UnityRuntimeServices.Invoke(UnitA.GetComponent(MMs), "HOLDONPOS", new object[]{(Destination as Component).transform.position}, typeof(MonoBehaviour));
+			UnityRuntimeServices.Invoke(UnitA.GetComponent(MMs), "HOLDONPOS", new object[]{Destination.position}, typeof(MonoBehaviour));
 		}
 		
 		if (MAD != -1)
@@ -89,7 +82,7 @@ public class unitSpamBox : MonoBehaviour
 		
 		if (code != -1)
 		{
-			var td = (GameObject)(UnityEngine.Object.Instantiate(TD, (transform as Component).transform.position, (transform as Component).transform.rotation));
+			var td = (GameObject)(UnityEngine.Object.Instantiate(TD, transform.position, transform.rotation));
 			if (td.GetComponent("trigerDie") != null)
 			{
 				UnityRuntimeServices.Invoke(td.GetComponent("trigerDie"), "ChangeCode", new object[]{code}, typeof(MonoBehaviour));
@@ -104,8 +97,8 @@ public class unitSpamBox : MonoBehaviour
 			Rcode = -1;
 		}	
 		yield return new WaitForFixedUpdate();
-		UnityRuntimeServices.Invoke(UnitA.GetComponent(MMs), "SetPoint", new object[]{(Destination as Component).transform.position, (Destination as Component).transform.position, false, false}, typeof(MonoBehaviour));
-		UnityRuntimeServices.Invoke(UnitA.GetComponent(MMs), "nextNord", new object[]{(Destination as Component).transform.position}, typeof(MonoBehaviour));
+		UnityRuntimeServices.Invoke(UnitA.GetComponent(MMs), "SetPoint", new object[]{Destination.position, Destination.position, false, false}, typeof(MonoBehaviour));
+		UnityRuntimeServices.Invoke(UnitA.GetComponent(MMs), "nextNord", new object[]{Destination.position}, typeof(MonoBehaviour));
 	}
 
 	public virtual void Spam(int spamUnit1, int spamUnit2, object ratio, object Num, object sec, object TAG, object CODE, object madprob, object rcode)

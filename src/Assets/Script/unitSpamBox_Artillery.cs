@@ -27,7 +27,7 @@ public class unitSpamBox_Artillery : MonoBehaviour
 	public virtual void Start()
 	{
 		var Cam = GameObject.Find("PL").transform.Find("Camera");
-		CameraRaySC = (Cam as Component).GetComponent("CameraRay");
+		CameraRaySC = Cam.GetComponent("CameraRay");
 	}
 
 	public virtual void Update()
@@ -36,9 +36,9 @@ public class unitSpamBox_Artillery : MonoBehaviour
 
 	public virtual IEnumerator SpamA()
 	{
-		var UnitA = (GameObject)(UnityEngine.Object.Instantiate(unitArt, (transform as Component).transform.position + (Vector3.up * 0.5f), (transform as Component).transform.rotation));
+		var UnitA = (GameObject)(UnityEngine.Object.Instantiate(unitArt, transform.position + (Vector3.up * 0.5f), transform.rotation));
 		UnitA.tag = "BLUE";
-		Debug.Log(((UnityEngine.Object)this).name);
+		Debug.Log(name);
 		yield return new WaitForSeconds(1);
 		if (artNum == 1)
 			UnityRuntimeServices.Invoke(CameraRaySC, "AddArt", new object[]{UnitA}, typeof(MonoBehaviour));
