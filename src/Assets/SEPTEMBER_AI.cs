@@ -28,7 +28,7 @@ public class SeptemberAI : MonoBehaviour {
 		if(Input.GetKeyUp ("escape")) Application.LoadLevel (0);
 		
 		if (Application.isLoadingLevel && !loadMaker) {
-			GameObject loadMake = (GameObject)Instantiate(loading, new Vector3(0.5f, 0.5f, 900), transform.rotation);
+			Instantiate(loading, new Vector3(0.5f, 0.5f, 900), transform.rotation);
 			loadMaker = true;
 		}
 		if (Time.time > (float)lastSpam + spamRate && spam && unitNum < 100 + maxSpam ) {
@@ -41,7 +41,7 @@ public class SeptemberAI : MonoBehaviour {
 			Debug.Log ("cheat");
 			cheated = true;
 			StartCoroutine(((EventManager)transform.GetComponent("EventManager")).OnlyMsg("出会った敵を全てペースト状にしてやろう！", 5,  10));
-			var cheatUnits = (GameObject)Instantiate (cheatUnit, new Vector3 (500, cheatUnitPosY, 50), transform.rotation);
+			Instantiate (cheatUnit, new Vector3 (500, cheatUnitPosY, 50), transform.rotation);
 		}
 	}
 	public virtual void  SpamUnit (){

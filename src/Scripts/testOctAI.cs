@@ -13,7 +13,7 @@ public class testOctAI : MonoBehaviour
 
     public virtual void Start()
     {
-        var invoke = UnityRuntimeServices.Invoke(GameObject.Find("NovAI").GetComponent("NovemberAI"), "RegisterAI", new object[] {
+        UnityRuntimeServices.Invoke(GameObject.Find("NovAI").GetComponent("NovemberAI"), "RegisterAI", new object[] {
                     this.gameObject,
                     this.myID,
                     this.gameObject}, typeof(MonoBehaviour));
