@@ -26,8 +26,8 @@ public class ACzone : MonoBehaviour
         {
             if (other.transform != ROOT)
             {
-                Component go = other.gameObject.GetComponent(MM);
-                if (RuntimeServices.EqualityOperator(teamNum, UnityRuntimeServices.Invoke(go, "teamNum", new object[0], typeof(MonoBehaviour)))) UnityRuntimeServices.Invoke(go, "Zone", new object[] { true, 5 }, typeof(MonoBehaviour));
+                Component otherMM = other.gameObject.GetComponent(MM);
+                if (RuntimeServices.EqualityOperator(teamNum, UnityRuntimeServices.Invoke(otherMM, "teamNum", new object[0], typeof(MonoBehaviour)))) UnityRuntimeServices.Invoke(otherMM, "Zone", new object[] { true, 5 }, typeof(MonoBehaviour));
             }
         }
     }
@@ -38,8 +38,8 @@ public class ACzone : MonoBehaviour
         {
             if (other.transform != ROOT)
             {
-                Component go = other.gameObject.GetComponent(MM);
-                if (RuntimeServices.EqualityOperator(teamNum, UnityRuntimeServices.Invoke(go, "teamNum", new object[0], typeof(MonoBehaviour)))) UnityRuntimeServices.Invoke(go, "Zone", new object[] { false, 5 }, typeof(MonoBehaviour));
+                Component otherMM = other.gameObject.GetComponent(MM);
+                if (RuntimeServices.EqualityOperator(teamNum, UnityRuntimeServices.Invoke(otherMM, "teamNum", new object[0], typeof(MonoBehaviour)))) UnityRuntimeServices.Invoke(otherMM, "Zone", new object[] { false, 5 }, typeof(MonoBehaviour));
             }
         }
     }
