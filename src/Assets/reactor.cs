@@ -71,7 +71,7 @@ public class reactor : MonoBehaviour
 		Debug.Log("hq");
 		transform.parent = null;
 		transform.localRotation = Quaternion.Euler(0, UnityEngine.Random.Range(0, 60), 0);
-		transform.position = ((Vector3)(((object)pos)));
+		transform.position = ((Vector3)(pos));
 		lastTime = Time.time;
 		noticeSC = GameObject.Find("SepAI").GetComponent("notice");
 		GameObject.Find("HQreactorDetecter").GetComponent("reactorHQ").SendMessage("RegisterReactor", gameObject);
