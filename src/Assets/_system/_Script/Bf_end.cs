@@ -31,7 +31,7 @@ public class Bf_end : UnityEngine.MonoBehaviour
 	public virtual IEnumerator END(object d)
 	{
 		defeat = Boo.Lang.Runtime.RuntimeServices.UnboxBoolean(d);
-		CameraSC = ((UnityEngine.Component)UnityEngine.GameObject.Find("PL").transform.Find("Camera")).GetComponent("CameraRay");
+		CameraSC = UnityEngine.GameObject.Find("PL").transform.Find("Camera").GetComponent("CameraRay");
 		if (!this.defeat)
 		{
 			UnityScript.Lang.UnityRuntimeServices.Invoke(this.CameraSC, "BFEND", new object[]
@@ -56,7 +56,7 @@ public class Bf_end : UnityEngine.MonoBehaviour
 		this.endTokuten = (UnityEngine.Vector4)UnityScript.Lang.UnityRuntimeServices.Invoke(this.SepAI.GetComponent("notice"), "tokutenEnd", new object[0], typeof(UnityEngine.MonoBehaviour));
 		UnityScript.Lang.UnityRuntimeServices.Invoke(this.SepAI.GetComponent("EventManager"), "changeCut", new object[]
 		{
-			(object)false
+			false
 		}, typeof(UnityEngine.MonoBehaviour));
 		this.tokuten.text = this.endTokuten.x.ToString();
 		this.tokutenmeyasu[0].text = this.endTokuten.y.ToString();
@@ -64,17 +64,17 @@ public class Bf_end : UnityEngine.MonoBehaviour
 		this.tokutenmeyasu[2].text = this.endTokuten.w.ToString();
 		if (this.timeGame)
 		{
-			((UnityEngine.GUIText)this.toku.guiText).text = string.Empty;
-			this.tokuten.text = string.Concat((object)this.tokuten.text, (object)"秒");
-			this.tokutenmeyasu[0].text = string.Concat((object)this.tokutenmeyasu[0].text, (object)"秒");
-			this.tokutenmeyasu[1].text = string.Concat((object)this.tokutenmeyasu[1].text, (object)"秒");
-			this.tokutenmeyasu[2].text = string.Concat((object)this.tokutenmeyasu[2].text, (object)"秒");
+			this.toku.guiText.text = string.Empty;
+			this.tokuten.text = string.Concat(this.tokuten.text, "秒");
+			this.tokutenmeyasu[0].text = string.Concat(this.tokutenmeyasu[0].text, "秒");
+			this.tokutenmeyasu[1].text = string.Concat(this.tokutenmeyasu[1].text, "秒");
+			this.tokutenmeyasu[2].text = string.Concat(this.tokutenmeyasu[2].text, "秒");
 		}
 		if (!this.timeGame)
 		{
 			if (this.defeat)
 			{
-				this.endPic.texture = (UnityEngine.Texture)this.defeatPic;
+				this.endPic.texture = this.defeatPic;
 				this.bigTitle.text = this.victory[4];
 			}
 			else if (this.endTokuten.x > this.endTokuten.y)
@@ -101,7 +101,7 @@ public class Bf_end : UnityEngine.MonoBehaviour
 		{
 			if (this.defeat)
 			{
-				this.endPic.texture = (UnityEngine.Texture)this.defeatPic;
+				this.endPic.texture = this.defeatPic;
 				this.bigTitle.text = this.victory[4];
 			}
 			else if (this.endTokuten.x < this.endTokuten.y)
@@ -124,7 +124,7 @@ public class Bf_end : UnityEngine.MonoBehaviour
 				this.bigTitle.text = this.victory[3];
 			}
 		}
-		yield return (object)new UnityEngine.WaitForSeconds((float)0.1f);
+		yield return new UnityEngine.WaitForSeconds(0.1f);
 		UnityScript.Lang.UnityRuntimeServices.Invoke(this.SepAI.GetComponent("notice"), "ENDnotice", new object[0], typeof(UnityEngine.MonoBehaviour));
 	}
 	
@@ -136,9 +136,9 @@ public class Bf_end : UnityEngine.MonoBehaviour
 	{
 		UnityScript.Lang.UnityRuntimeServices.Invoke(this.CameraSC, "BFEND", new object[]
 		{
-			(object)"end"
+			"end"
 		}, typeof(UnityEngine.MonoBehaviour));
-		UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+		UnityEngine.Object.Destroy(this.gameObject);
 	}
 	
 	public virtual void Main()

@@ -7,7 +7,7 @@ public class Bf_endBtn : UnityEngine.MonoBehaviour
 	public bool endBtn;
 	public virtual void Start()
 	{
-		this.BfendSC = ((UnityEngine.Component)((UnityEngine.Component)this).transform.parent).GetComponent("Bf_end");
+		this.BfendSC = this.transform.parent.GetComponent("Bf_end");
 	}
 	
 	public virtual void Update()
@@ -18,7 +18,7 @@ public class Bf_endBtn : UnityEngine.MonoBehaviour
 	{
 		if (endBtn)
 		{
-			UnityEngine.Debug.Log((object)"end");
+			UnityEngine.Debug.Log("end");
 			UnityEngine.Application.LoadLevel(0);
 		}
 		else
