@@ -90,7 +90,7 @@ public class NovemberAI : MonoBehaviour
     public virtual void Strategy()
     {
         int i = 0;
-        int n3;
+        int other;
         for (; i < 10; i++)
         {
             if (octAI[i] != null)
@@ -99,12 +99,12 @@ public class NovemberAI : MonoBehaviour
                 myP[i] = (int)octAIStat[i].z;
                 pointMax[i] = 0;
                 teamTask[i] = 0;
-                for (n3 = 0; n3 < 15; n3++)
+                for (other = 0; other < 15; other++)
                 {
-                    if (i != n3 && octAI[n3] != null)
+                    if (i != other && octAI[other] != null)
                     {
-                        if (i < n3) CalDisE(i, n3);
-                        CalSpplyE(i, n3);
+                        if (i < other) CalDisE(i, other);
+                        CalSpplyE(i, other);
                     }
                 }
             }
@@ -114,12 +114,12 @@ public class NovemberAI : MonoBehaviour
         {
             if (octAI[i] != null)
             {
-                for (n3 = 0; n3 < 15; n3++)
+                for (other = 0; other < 15; other++)
                 {
-                    if (i != n3 && octAI[n3] != null)
+                    if (i != other && octAI[other] != null)
                     {
-                        if (n3 < 10) myPower(i, n3);
-                        else CalSpplyP(i, n3);
+                        if (other < 10) myPower(i, other);
+                        else CalSpplyP(i, other);
                     }
                 }
             }
@@ -129,12 +129,12 @@ public class NovemberAI : MonoBehaviour
         {
             if (octAI[i] != null)
             {
-                for (n3 = 0; n3 < 15; n3++)
+                for (other = 0; other < 15; other++)
                 {
-                    if (i != n3 && octAI[n3] != null)
+                    if (i != other && octAI[other] != null)
                     {
-                        CalPoint1(i, n3);
-                        Select(i, n3);
+                        CalPoint1(i, other);
+                        Select(i, other);
                     }
                 }
             }
@@ -168,7 +168,7 @@ public class NovemberAI : MonoBehaviour
             Debug.Log("cal");
             n = -1.3888889E-06f * UnityBuiltins.parseFloat(m) + 1.125f;
         }
-        disE[Runtime.RuntimeServices.UnboxInt32(s), Runtime.RuntimeServices.UnboxInt32(i)] = disE[Runtime.RuntimeServices.UnboxInt32(i), Runtime.RuntimeServices.UnboxInt32(s)] = (float)n;
+        disE[Runtime.RuntimeServices.UnboxInt32(s), Runtime.RuntimeServices.UnboxInt32(i)] = disE[Runtime.RuntimeServices.UnboxInt32(i), Runtime.RuntimeServices.UnboxInt32(s)] = n;
     }
 
     public virtual void CalSpplyE(object i, object s)
@@ -254,9 +254,7 @@ public class NovemberAI : MonoBehaviour
 
     public virtual float CalDis(Vector3 p1, Vector3 p2)
     {
-        Vector3 p;
-        p = p1 - p2;
-        return p.sqrMagnitude;
+        return (p1 - p2).sqrMagnitude;
     }
 
 	public virtual void Main()
