@@ -381,7 +381,7 @@ public class OctoberAI : MonoBehaviour {
 		}else if(gf == 0){
 			FollowGrpLeader(grpID);
 		}
-		if(RuntimeServices.UnboxSingle(grpHP[RuntimeServices.UnboxInt32(grpID)]) < RuntimeServices.UnboxSingle(retreat) || RuntimeServices.UnboxSingle(grpCtrl[RuntimeServices.UnboxInt32(grpID)]) < RuntimeServices.UnboxSingle(retreat)){
+		if(grpHP[RuntimeServices.UnboxInt32(grpID)] < RuntimeServices.UnboxSingle(retreat) || grpCtrl[RuntimeServices.UnboxInt32(grpID)] < RuntimeServices.UnboxSingle(retreat)){
 			Debug.Log("grp"+grpID+" retreat!");
 			CancelAttack(grpID);
 			LineUp(grpID,testTGT.transform.position,30,true);
@@ -391,7 +391,7 @@ public class OctoberAI : MonoBehaviour {
 	}
 	public virtual void RetreatGroup(object grpID){
 		LineUp(grpID,testTGT.transform.position,30,true);
-		if((float)grpHP[RuntimeServices.UnboxInt32(grpID)]>0.8f && (float)grpCtrl[RuntimeServices.UnboxInt32(grpID)]>0.8f ){
+		if(grpHP[RuntimeServices.UnboxInt32(grpID)]>0.8f && grpCtrl[RuntimeServices.UnboxInt32(grpID)]>0.8f ){
 				Debug.Log("grp"+grpID+"end of retreat");
 				coverReq = false;
 				grpTac[RuntimeServices.UnboxInt32(grpID)] = 0;
@@ -435,15 +435,15 @@ public class OctoberAI : MonoBehaviour {
 	public virtual void LineUp(object grpID,Vector3 tgtPos,object rng,object back){
 		float x = tgtPos.x - teamLeader.transform.position.x;
 		float z = tgtPos.z - teamLeader.transform.position.z;
-		System.Object movP = teamLeader.transform.position + ( new Vector3(x,0,z).normalized * RuntimeServices.UnboxSingle(rng) );
-		MoveGroupUnit(grpID,(Vector3)movP,back);
+		Vector3 movP = teamLeader.transform.position + ( new Vector3(x,0,z).normalized * RuntimeServices.UnboxSingle(rng) );
+		MoveGroupUnit(grpID,movP,back);
 	}
 
 	public virtual void LineUp_list(Vector3 tgtPos,object rng,object back){
 		float x = tgtPos.x - teamLeader.transform.position.x;
 		float z = tgtPos.z - teamLeader.transform.position.z;
-		System.Object movP = teamLeader.transform.position + ( new Vector3(x,0,z).normalized * RuntimeServices.UnboxSingle(rng) );
-		MoveListedUnit((Vector3)movP,back);
+		Vector3 movP = teamLeader.transform.position + ( new Vector3(x,0,z).normalized * RuntimeServices.UnboxSingle(rng) );
+		MoveListedUnit(movP,back);
 	}
 
 	public virtual void AttackTarget(object grpID,object TGT){
@@ -471,7 +471,7 @@ public class OctoberAI : MonoBehaviour {
 	}
 	public virtual void HaltUnderRngUnit(object grpID,object rngLimit){
 		for(int i = 0; i < unitNum; i++){
-			if(grpList[RuntimeServices.UnboxInt32(grpID),i] != null && (int)teamStat[i,0] < RuntimeServices.UnboxInt32(rngLimit)){
+			if(grpList[RuntimeServices.UnboxInt32(grpID),i] != null && teamStat[i,0] < RuntimeServices.UnboxInt32(rngLimit)){
 				UnityRuntimeServices.Invoke(grpList[RuntimeServices.UnboxInt32(grpID),i].GetComponent(MMs), "StopChase", new System.Object[]{}, typeof(MonoBehaviour));
 				UnityRuntimeServices.Invoke(grpList[RuntimeServices.UnboxInt32(grpID),i].GetComponent(MMs), "ForcedHalt", new System.Object[]{}, typeof(MonoBehaviour));
 			}
@@ -483,7 +483,7 @@ public class OctoberAI : MonoBehaviour {
 		ResetUnitList();
 		for(int i = 0; i < unitNum; i++){
 			if(grpList[RuntimeServices.UnboxInt32(grpID),i] != null){
-				if((int)teamStat[i,0] < (int)grpRng[RuntimeServices.UnboxInt32(grpID)]){//other unitlist
+				if(teamStat[i,0] < grpRng[RuntimeServices.UnboxInt32(grpID)]){//other unitlist
 					unitList[i] = grpList[RuntimeServices.UnboxInt32(grpID),i];
 				}else{//max rng leader
 					grpLeader = grpList[RuntimeServices.UnboxInt32(grpID),i];
@@ -501,7 +501,7 @@ public class OctoberAI : MonoBehaviour {
 		for(int i = 0; i < unitNum; i++){
 			if(grpList[RuntimeServices.UnboxInt32(grpID),i] != null){
 				uID = RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke(grpList[RuntimeServices.UnboxInt32(grpID),i].GetComponent(MMs), "ShowTeamID", new System.Object[]{}, typeof(MonoBehaviour)));
-				if((int)teamStat[uID,3] == 2){
+				if(teamStat[uID,3] == 2){
 					allDone = false;
 					break;
 				}
@@ -556,9 +556,7 @@ public class OctoberAI : MonoBehaviour {
 	public virtual int AroundSize(object obj,object rng){
 		System.Object p = UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(obj, "transform"), "position");
 		Collider[] allColl = Physics.OverlapSphere((Vector3)p,RuntimeServices.UnboxSingle(rng),256);
-		int tp;
-		tp = default(int);
-		tp = 0;
+		int tp = 0;
 		for(int i = 0; i < allColl.Length; i++){
 			if(allColl[i].tag == eTag){
 			tp = tp + weaponPower[RuntimeServices.UnboxInt32( UnityRuntimeServices.Invoke( allColl[i].gameObject.GetComponent(MMs), "ShowUnitTypeID", new System.Object[]{}, typeof(MonoBehaviour)) )];
