@@ -41,7 +41,7 @@ public class nordSpread : MonoBehaviour
             Debug.Log(unitNum - 1);
             object firstPos = FPos[unitNum - 1];
             object secondPos = FPos2[unitNum - 1];
-            object go = Apos;
+            object goal = Apos;
             if (other != null)
             {
                 UnityRuntimeServices.Invoke(other.GetComponent(MMs), "StopChase", new object[0], typeof(MonoBehaviour));
@@ -49,13 +49,13 @@ public class nordSpread : MonoBehaviour
                 UnityRuntimeServices.Invoke(other.GetComponent(MMs), "SpreadNodeMoving", new object[] { true }, typeof(MonoBehaviour));
                 UnityRuntimeServices.Invoke(other.GetComponent(MMs), "SetWaypoint", new object[] { firstPos, false, false }, typeof(MonoBehaviour));
                 UnityRuntimeServices.Invoke(other.GetComponent(MMs), "SetWaypoint", new object[] { secondPos, false, false }, typeof(MonoBehaviour));
-                UnityRuntimeServices.Invoke(other.GetComponent(MMs), "SetWaypoint", new object[] { go, false, false }, typeof(MonoBehaviour));
+                UnityRuntimeServices.Invoke(other.GetComponent(MMs), "SetWaypoint", new object[] { goal, false, false }, typeof(MonoBehaviour));
                 UnityRuntimeServices.Invoke(other.GetComponent(MMs), "MakeRotate1RdyTrue", new object[0], typeof(MonoBehaviour));
             }
             if (unitNum >= poolUnit)
             {
                 Debug.Log("gogogo");
-                GoOrder(go);
+                GoOrder(goal);
             }
         }
     }
@@ -102,7 +102,6 @@ public class nordSpread : MonoBehaviour
             FPos[i] = (Vector3)RuntimeServices.InvokeBinaryOperator("op_Addition", offset, new Vector3(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(middlePoint, "x")), this.transform.position.y, RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(middlePoint, "y"))));
         }
         MakeFormation2(poolUnit);
-        return;
     }
 
     public virtual void MakeFormation2(object poolUnit)

@@ -105,9 +105,8 @@ public class nord : MonoBehaviour
 					AimNord = ((Vector4)(Nords[0]));
 				}
 				going = new Vector3(AimNord.x, AimNord.y, AimNord.z);
-				object target = going;
-				snd = ((Vector3)(target));
-				NearPoint = ((Vector3)(target));
+				snd = ((Vector3)(going));
+				NearPoint = ((Vector3)(going));
 				UnityScript.Lang.UnityRuntimeServices.Invoke(other.GetComponent(MMs), "SetPoint", new object[]{
 					NearPoint, 
 					snd, 
