@@ -24,12 +24,11 @@ public class reactorDestribute : MonoBehaviour
 	public virtual void Start() 
 	{
 		int i = 0;
-		object b;
+		GameObject clone;
 		while ((i < num)) 
 		{
-			b = null;
-			b = ((GameObject)(Instantiate(obj, new Vector3(UnityEngine.Random.Range(0, rng), altitude, UnityEngine.Random.Range(0, rng)), transform.rotation)));
-			((GameObject)(b)).name = objName;
+			clone = ((GameObject)(Instantiate(obj, new Vector3(UnityEngine.Random.Range(0, rng), altitude, UnityEngine.Random.Range(0, rng)), transform.rotation)));
+			clone.name = objName;
 			++i;
 		}
 		if ((obj2 != null)) 
@@ -37,8 +36,8 @@ public class reactorDestribute : MonoBehaviour
 			i = 0;
 			while ((i < num2)) 
 			{
-				b = ((GameObject)(Instantiate(obj2, new Vector3(UnityEngine.Random.Range(0, rng), altitude, UnityEngine.Random.Range(0, rng)), transform.rotation)));
-				((GameObject)(b)).transform.Rotate(0, UnityEngine.Random.Range(-45, 45), 0);
+				clone = ((GameObject)(Instantiate(obj2, new Vector3(UnityEngine.Random.Range(0, rng), altitude, UnityEngine.Random.Range(0, rng)), transform.rotation)));
+				clone.transform.Rotate(0, UnityEngine.Random.Range(-45, 45), 0);
 				++i;
 			}
 		}
@@ -47,8 +46,8 @@ public class reactorDestribute : MonoBehaviour
 			i = 0;
 			while ((i < num3)) 
 			{
-				b = ((GameObject)(Instantiate(obj3, new Vector3(UnityEngine.Random.Range(0, rng), altitude, UnityEngine.Random.Range(0, rng)), transform.rotation)));
-				((GameObject)(b)).transform.Rotate(0, UnityEngine.Random.Range(-45, 45), 0);
+				clone = ((GameObject)(Instantiate(obj3, new Vector3(UnityEngine.Random.Range(0, rng), altitude, UnityEngine.Random.Range(0, rng)), transform.rotation)));
+				clone.transform.Rotate(0, UnityEngine.Random.Range(-45, 45), 0);
 				++i;
 			}
 		}
