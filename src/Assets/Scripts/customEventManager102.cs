@@ -25,7 +25,7 @@ public class customEventManager102 : MonoBehaviour
 	private float phase;
 	public virtual IEnumerator Start()
 	{
-		EM = ((Component)((Component)this).transform).GetComponent("EventManager");
+		EM = transform.GetComponent("EventManager");
 		PLCamera = GameObject.Find("PL").transform.Find("Camera");
 		CameraRaySC = UnityRuntimeServices.Invoke(PLCamera, "GetComponent", new object[] { "CameraRay" }, typeof(MonoBehaviour));
 		PL = GameObject.Find("PL");
@@ -47,10 +47,10 @@ public class customEventManager102 : MonoBehaviour
 		{
 			if (!(Time.time >= (CT + 1)))
 			{
-				Vector3 v00 = new Vector3(413f, 80f, 13f);
-				object transform00 = UnityRuntimeServices.GetProperty(PL, "transform");
-				Boo.Lang.Runtime.RuntimeServices.SetProperty(transform00, "position", (object)v00);
-				UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[] {new UnityRuntimeServices.MemberValueTypeChange(PL, "transform", transform00)});
+				Vector3 position = new Vector3(413f, 80f, 13f);
+				object plTransform = UnityRuntimeServices.GetProperty(PL, "transform");
+				Boo.Lang.Runtime.RuntimeServices.SetProperty(plTransform, "position", position);
+				UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[] {new UnityRuntimeServices.MemberValueTypeChange(PL, "transform", plTransform)});
 				UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(PL, "transform"), "LookAt", new object[] { new Vector3(413f, Boo.Lang.Runtime.RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(PL, "transform"), "position"), "y")), 50f) }, typeof(MonoBehaviour));
 				UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(PLCamera, "transform"), "LookAt", new object[] { new Vector3(413f, 0f, 62f) }, typeof(MonoBehaviour));
 			}
@@ -67,8 +67,7 @@ public class customEventManager102 : MonoBehaviour
 	
 	public virtual IEnumerator SR(object code, GameObject OBJ)
 	{
-		object o00 = code;
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(o00, 1))
+		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(code, 1))
 		{
 			ArrowOff();
 			MSG("ゾーンの占領には30秒かかります", 5, 1);
@@ -105,7 +104,7 @@ public class customEventManager102 : MonoBehaviour
 			ArrowOn(new Vector3(377f, 0f, 631f));
 			yield return new WaitForSeconds(7f);
 		}
-		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(o00, 100))
+		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(code, 100))
 		{
 			Dc[1] = Dc[1] + 1;
 			if (Dc[1] > 1)
@@ -124,7 +123,7 @@ public class customEventManager102 : MonoBehaviour
 				yield return new WaitForSeconds(6f);
 			}
 		}
-		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(o00, 101))
+		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(code, 101))
 		{
 			if (codeDOne[0] != 1)
 			{
@@ -152,7 +151,7 @@ public class customEventManager102 : MonoBehaviour
 				yield return new WaitForSeconds(9f);
 			}
 		}
-		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(o00, 105))
+		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(code, 105))
 		{
 			if (codeDOne[5] != 1)
 			{
@@ -164,20 +163,20 @@ public class customEventManager102 : MonoBehaviour
 				UnityRuntimeServices.Invoke(oterObj[10].GetComponent("Bf_end"), "END", new object[] { false }, typeof(MonoBehaviour));
 			}
 		}
-		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(o00, 110))
+		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(code, 110))
 		{
 			oterObj[10].SetActive(true);
 			UnityRuntimeServices.Invoke(oterObj[10].GetComponent("Bf_end"), "END", new object[] { true }, typeof(MonoBehaviour));
 		}
-		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(o00, 150))
+		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(code, 150))
 		{
 			yield break;
 		}
-		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(o00, 120))
+		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(code, 120))
 		{
 			MSG("敵の指揮車を破壊しゾーンを中立化しました。占領しましょう！", 9, 1);
 		}
-		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(o00, 303))
+		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(code, 303))
 		{
 			if (codeDOne[16] != 1)
 			{
@@ -194,7 +193,7 @@ public class customEventManager102 : MonoBehaviour
 				yield return new WaitForSeconds(5f);
 			}
 		}
-		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(o00, 405))
+		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(code, 405))
 		{
 			Dc[5] = Dc[5] + 1;
 			if (Dc[5] > 1 && codeDOne[6] != 1)
@@ -242,12 +241,7 @@ public class customEventManager102 : MonoBehaviour
 	
 	public virtual void Register(object code, object unit)
 	{
-		object unitObject = unit;
-		if (!(unit is GameObject))
-		{
-			unitObject = Boo.Lang.Runtime.RuntimeServices.Coerce(unitObject, typeof(GameObject));
-		}
-		UL[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(code)] = ((GameObject)unitObject);
+		UL[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(code)] = (GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(unit, typeof(GameObject));
 	}
 	
 	public virtual void ForceSpread(object i)
@@ -269,8 +263,7 @@ public class customEventManager102 : MonoBehaviour
 	
 	public virtual void GoPhase()
 	{
-		float currentPhase = phase;
-		if (currentPhase == 2f)
+		if (phase == 2f)
 		{
 			phase = 2.5f;
 			UnityEngine.Debug.Log("oui!");
@@ -279,8 +272,7 @@ public class customEventManager102 : MonoBehaviour
 	
 	public virtual void Nanido(object n)
 	{
-		object o00 = n;
-		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", "nanido:", o00));
+		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", "nanido:", n));
 	}
 	
 	public virtual void Main()
