@@ -36,7 +36,7 @@ public class customEventManager101 : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator Start()
 	{
-		EM = ((Component)transform).GetComponent("EventManager");
+		EM = transform.GetComponent("EventManager");
 		PLCamera = GameObject.Find("PL").transform.Find("Camera");
 		CameraRaySC = UnityRuntimeServices.Invoke(PLCamera, "GetComponent", new object[1] { "CameraRay" }, typeof(MonoBehaviour));
 		PL = GameObject.Find("PL");
@@ -88,11 +88,10 @@ public class customEventManager101 : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator SR(object code, GameObject OBJ)
 	{
-		object obj = code;
-		if (RuntimeServices.EqualityOperator(obj, 1))
+		if (RuntimeServices.EqualityOperator(code, 1))
 		{
 		}
-		else if (RuntimeServices.EqualityOperator(obj, 100))
+		else if (RuntimeServices.EqualityOperator(code, 100))
 		{
 			yield return new WaitForSeconds(4f);
 			ArrowOff();
@@ -104,7 +103,7 @@ public class customEventManager101 : MonoBehaviour
 			ArrowOn(new Vector3(483f, 0f, 350f));
 			yield return new WaitForSeconds(7f);
 		}
-		else if (RuntimeServices.EqualityOperator(obj, 101))
+		else if (RuntimeServices.EqualityOperator(code, 101))
 		{
 			ArrowOff();
 			yield return new WaitForSeconds(3f);
@@ -132,7 +131,7 @@ public class customEventManager101 : MonoBehaviour
 			yield return new WaitForSeconds(6f);
 			FCamera("味方の歩兵が到着したので敵歩兵を排除しましょう", UL[1], 4, UL[1], 3, null, 0, null, 0, 1);
 		}
-		else if (RuntimeServices.EqualityOperator(obj, 102))
+		else if (RuntimeServices.EqualityOperator(code, 102))
 		{
 			Dc[2]++;
 			if (Dc[2] > 1)
@@ -150,7 +149,7 @@ public class customEventManager101 : MonoBehaviour
 				FCamera("全車警戒！敵がいるはずよ！", UL[2], 5, UL[2], 5, null, 0, null, 0, 7);
 			}
 		}
-		else if (RuntimeServices.EqualityOperator(obj, 103))
+		else if (RuntimeServices.EqualityOperator(code, 103))
 		{
 			Dc[3]++;
 			if (Dc[3] > 2)
@@ -191,14 +190,14 @@ public class customEventManager101 : MonoBehaviour
 				FCamera("突撃！街を奪還するのよ！！", UL[4], 4, UL[4], 4, null, 0, null, 0, 7);
 			}
 		}
-		else if (RuntimeServices.EqualityOperator(obj, 104))
+		else if (RuntimeServices.EqualityOperator(code, 104))
 		{
 			yield return new WaitForSeconds(3f);
 			MSG("ひゃー", 5, 7);
 			yield return new WaitForSeconds(10f);
 			MSG("指揮車を破壊しました。これで攻撃のチュートリアルはおしまいです", 8, 1);
 		}
-		else if (RuntimeServices.EqualityOperator(obj, 303))
+		else if (RuntimeServices.EqualityOperator(code, 303))
 		{
 			if (codeDOne[16] != 1)
 			{
@@ -215,7 +214,7 @@ public class customEventManager101 : MonoBehaviour
 				yield return new WaitForSeconds(5f);
 			}
 		}
-		else if (RuntimeServices.EqualityOperator(obj, 405))
+		else if (RuntimeServices.EqualityOperator(code, 405))
 		{
 			Dc[5]++;
 			if (Dc[5] > 1 && codeDOne[5] != 1)
@@ -285,8 +284,7 @@ public class customEventManager101 : MonoBehaviour
 
 	public virtual void GoPhase()
 	{
-		float num = phase;
-		if (num == 2f)
+		if (phase == 2f)
 		{
 			phase = 2.5f;
 			Debug.Log("oui!");
