@@ -24,7 +24,7 @@ public class customEventManager100 : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		this.EM = ((Component)((Component)this).transform).GetComponent("EventManager");
+		this.EM = this.transform.GetComponent("EventManager");
 		this.PLCamera = GameObject.Find("PL").transform.Find("Camera");
 		this.CameraRaySC = UnityRuntimeServices.Invoke(this.PLCamera, "GetComponent", new object[1]{"CameraRay"}, typeof(MonoBehaviour));
 		this.PL = GameObject.Find("PL");
@@ -73,9 +73,9 @@ public class customEventManager100 : MonoBehaviour
 			if (Time.time < (float) (this.CT + 1))
 			{
 				Vector3 position = new Vector3((float) 411, (float) 70, (float) 32);
-				object obj = UnityRuntimeServices.GetProperty(this.PL, "transform");
-				RuntimeServices.SetProperty(obj, "position", (object) position);
-				UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[1]{new UnityRuntimeServices.MemberValueTypeChange(this.PL, "transform", obj)});
+				object plTransform = UnityRuntimeServices.GetProperty(this.PL, "transform");
+				RuntimeServices.SetProperty(plTransform, "position", position);
+				UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[1]{new UnityRuntimeServices.MemberValueTypeChange(this.PL, "transform", plTransform)});
 				UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(this.PL, "transform"), "LookAt", new object[1]{(object) new Vector3((float) 411, RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(this.PL, "transform"), "position"), "y")), (float) 50)}, typeof(MonoBehaviour));
 				UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(this.PLCamera, "transform"), "LookAt", new object[1]{(object) new Vector3((float) 411, (float) 20, (float) 29)}, typeof(MonoBehaviour));
 			}
@@ -92,8 +92,7 @@ public class customEventManager100 : MonoBehaviour
 
 	public virtual IEnumerator SR(object code, GameObject OBJ)
 	{
-		object obj = code;
-		if (RuntimeServices.EqualityOperator(obj, (object) 1))
+		if (RuntimeServices.EqualityOperator(code, (object) 1))
 		{
 			this.ArrowOff();
 			yield return new WaitForSeconds((float) 1);
@@ -103,7 +102,7 @@ public class customEventManager100 : MonoBehaviour
 			yield return new WaitForSeconds((float) 3);
 			this.MSG("視点を操作して指示を出しやすいアングルにしましょう", (object) 5, (object) 1);
 		}
-		else if (RuntimeServices.EqualityOperator(obj, (object) 2))
+		else if (RuntimeServices.EqualityOperator(code, (object) 2))
 		{
 			this.ArrowOff();
 			UnityRuntimeServices.Invoke((object) this.spamBox[0].GetComponent("unitSpamBox"), "Spam", new object[9]{(object) 1, (object) 1, (object) 1, (object) 2, (object) 2, "BLUE", (object) (-1), (object) (-1), (object) 1}, typeof(MonoBehaviour));
@@ -115,7 +114,7 @@ public class customEventManager100 : MonoBehaviour
 			this.MSG("ドラックして軽戦車３両を選択して次の場所に移動しましょう", (object) 4, (object) 1);
 			this.ArrowOn(new Vector3((float) 424, (float) 0, (float) 205));
 		}
-		else if (RuntimeServices.EqualityOperator(obj, (object) 3))
+		else if (RuntimeServices.EqualityOperator(code, (object) 3))
 		{
 			this.ArrowOff();
 			this.MSG("スペースキーを押しながら目的地をクリックするとユニットはバックで移動します", (object) 7, (object) 1);
@@ -123,7 +122,7 @@ public class customEventManager100 : MonoBehaviour
 			this.MSG("次の目的地にバックで移動してみましょう", (object) 4, (object) 1);
 			this.ArrowOn(new Vector3((float) 427, (float) 0, (float) 292));
 		}
-		else if (RuntimeServices.EqualityOperator(obj, (object) 4))
+		else if (RuntimeServices.EqualityOperator(code, (object) 4))
 		{
 			this.ArrowOff();
 			yield return new WaitForSeconds((float) 1);
@@ -136,7 +135,7 @@ public class customEventManager100 : MonoBehaviour
 			this.MSG("停止などを試しながら次の目的地、街の近くまで移動しましょう", (object) 7, (object) 1);
 			this.ArrowOn(new Vector3((float) 487, (float) 0, (float) 432));
 		}
-		else if (RuntimeServices.EqualityOperator(obj, (object) 5))
+		else if (RuntimeServices.EqualityOperator(code, (object) 5))
 		{
 			this.ArrowOff();
 			yield return new WaitForSeconds((float) 2);
@@ -156,7 +155,7 @@ public class customEventManager100 : MonoBehaviour
 			yield return new WaitForSeconds((float) 6);
 			UnityRuntimeServices.Invoke(UnityRuntimeServices.Invoke((object) GameObject.Find("POP"), "GetComponent", new object[1]{"POP"}, typeof(MonoBehaviour)), "POPtext", new object[2]{"ピンク色のビックリマークにカーソルをかざすとヒントが見れます", (object) 0}, typeof(MonoBehaviour));
 		}
-		else if (RuntimeServices.EqualityOperator(obj, (object) 6))
+		else if (RuntimeServices.EqualityOperator(code, (object) 6))
 		{
 			yield return new WaitForSeconds((float) 3);
 			this.ArrowOff();
@@ -166,14 +165,14 @@ public class customEventManager100 : MonoBehaviour
 			this.ArrowOn(new Vector3((float) 545, (float) 0, (float) 618));
 			yield return new WaitForSeconds((float) 7);
 		}
-		else if (RuntimeServices.EqualityOperator(obj, (object) 7))
+		else if (RuntimeServices.EqualityOperator(code, (object) 7))
 		{
 			yield return new WaitForSeconds((float) 2);
 			this.ArrowOff();
 			this.MSG("これで視点操作・移動のチュートリアルは終了です。escキーを押すとメニューに戻ります", (object) 8, (object) 1);
 			yield return new WaitForSeconds((float) 8);
 		}
-		else if (RuntimeServices.EqualityOperator(obj, (object) 303))
+		else if (RuntimeServices.EqualityOperator(code, (object) 303))
 		{
 			if (this.codeDOne[16] != 1)
 			{
@@ -190,7 +189,7 @@ public class customEventManager100 : MonoBehaviour
 				yield return new WaitForSeconds((float) 5);
 			}
 		}
-		else if (RuntimeServices.EqualityOperator(obj, (object) 405))
+		else if (RuntimeServices.EqualityOperator(code, (object) 405))
 		{
 			this.Dc[5] = this.Dc[5] + 1;
 			if (this.Dc[5] > 1 && this.codeDOne[5] != 1)
@@ -238,14 +237,7 @@ public class customEventManager100 : MonoBehaviour
 
 	public virtual void Register(object code, object unit)
 	{
-		GameObject[] units = this.UL;
-		int index = RuntimeServices.UnboxInt32(code);
-		object d = unit;
-		if (!(unit is GameObject))
-		{
-			d = RuntimeServices.Coerce(d, typeof(GameObject));
-		}
-		units[index] = (GameObject) d;
+		this.UL[RuntimeServices.UnboxInt32(code)] = (GameObject) RuntimeServices.Coerce(unit, typeof(GameObject));
 	}
 
 	public virtual void ForceSpread(object i)
@@ -267,8 +259,7 @@ public class customEventManager100 : MonoBehaviour
 
 	public virtual IEnumerator GoPhase()
 	{
-		float current = this.phase;
-		if (current == (float) 2)
+		if (this.phase == (float) 2)
 		{
 			this.phase = 2.5f;
 			yield return new WaitForSeconds((float) 1);
