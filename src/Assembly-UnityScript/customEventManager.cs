@@ -41,7 +41,7 @@ public class customEventManager : UnityEngine.MonoBehaviour
 	
 	public virtual System.Collections.IEnumerator Start()
 	{
-		EM = ((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent("EventManager");
+		EM = transform.GetComponent("EventManager");
 		PLCamera = UnityEngine.GameObject.Find("PL").transform.Find("Camera");
 		CameraRaySC = UnityScript.Lang.UnityRuntimeServices.Invoke(PLCamera, "GetComponent", new object[] {"CameraRay"}, typeof(UnityEngine.MonoBehaviour));
 		PL = UnityEngine.GameObject.Find("PL");
@@ -68,7 +68,7 @@ public class customEventManager : UnityEngine.MonoBehaviour
 		MSG("ではユニット（駒）に指示を出しましょう", 5, 1);
 		yield return new UnityEngine.WaitForSeconds((float)5);
 		CT = (int)UnityEngine.Time.time;
-		UnityEngine.Debug.Log((object)"camera moved");
+		UnityEngine.Debug.Log("camera moved");
 		MSG("手前の軽戦車をクリックするか、その上のアイコンをクリックして選択します", 5, 1);
 		yield return new UnityEngine.WaitForSeconds((float)5);
 		MSG("選択したら移動地点をクリックして他の軽戦車２両に合流しましょう", 5, 1);
@@ -82,10 +82,10 @@ public class customEventManager : UnityEngine.MonoBehaviour
 		{
 			if (!(UnityEngine.Time.time >= CT + 1))
 			{
-				UnityEngine.Vector3 tempVar = new UnityEngine.Vector3((float)521.9258, (float)38.04266, (float)15.6681);
-				object tempVar2 = UnityScript.Lang.UnityRuntimeServices.GetProperty(PL, "transform");
-				Boo.Lang.Runtime.RuntimeServices.SetProperty(tempVar2, "position", tempVar);
-				UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[]{new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(PL, "transform", tempVar2)});
+				UnityEngine.Vector3 position = new UnityEngine.Vector3((float)521.9258, (float)38.04266, (float)15.6681);
+				object plTransform = UnityScript.Lang.UnityRuntimeServices.GetProperty(PL, "transform");
+				Boo.Lang.Runtime.RuntimeServices.SetProperty(plTransform, "position", position);
+				UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[]{new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(PL, "transform", plTransform)});
 			}
 		}
 		else
@@ -137,7 +137,7 @@ public class customEventManager : UnityEngine.MonoBehaviour
 		}
 		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(code, 100))
 		{
-			UnityEngine.Debug.Log((object)"R1 is dead");
+			UnityEngine.Debug.Log("R1 is dead");
 			if (codeDOne[15] != 1)
 			{
 				codeDOne[15] = 1;
@@ -153,7 +153,7 @@ public class customEventManager : UnityEngine.MonoBehaviour
 			Dc[1] = Dc[1] + 1;
 			if (Dc[1] > 1)
 			{
-				UnityEngine.Debug.Log((object)"inf all dead");
+				UnityEngine.Debug.Log("inf all dead");
 				yield return new UnityEngine.WaitForSeconds((float)5);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[1].GetComponent("unitSpamBox"), "Spam", new object[]{2, 2, 1, 1, 1, "RED", 102, 0, 1}, typeof(UnityEngine.MonoBehaviour));
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[2].GetComponent("unitSpamBox"), "Spam", new object[]{0, 0, 1, 4, 1, "BLUE", - 1, - 1, 2}, typeof(UnityEngine.MonoBehaviour));
@@ -183,7 +183,7 @@ public class customEventManager : UnityEngine.MonoBehaviour
 			Dc[3] = Dc[3] + 1;
 			if (Dc[3] > 1)
 			{
-				UnityEngine.Debug.Log((object)"inf all dead");
+				UnityEngine.Debug.Log("inf all dead");
 				yield return new UnityEngine.WaitForSeconds((float)5);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[4].GetComponent("unitSpamBox"), "Spam", new object[]{4, 4, 1, 1, 3, "BLUE", - 1, - 1, 3}, typeof(UnityEngine.MonoBehaviour));
 				yield return new UnityEngine.WaitForSeconds((float)5);
@@ -211,7 +211,7 @@ public class customEventManager : UnityEngine.MonoBehaviour
 			Dc[4] = Dc[4] + 1;
 			if (Dc[4] > 5)
 			{
-				UnityEngine.Debug.Log((object)"1st wave all dead");
+				UnityEngine.Debug.Log("1st wave all dead");
 				yield return new UnityEngine.WaitForSeconds((float)10);
 				ForceSpread(0);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[5].GetComponent("unitSpamBox"), "Spam", new object[]{0, 1, 0.5f, 5, 3, "RED", 105, 1, 5}, typeof(UnityEngine.MonoBehaviour));
@@ -236,7 +236,7 @@ public class customEventManager : UnityEngine.MonoBehaviour
 			Dc[5] = Dc[5] + 1;
 			if (Dc[5] > 1 && codeDOne[5] != 1)
 			{
-				UnityEngine.Debug.Log((object)"prepare to advance");
+				UnityEngine.Debug.Log("prepare to advance");
 				codeDOne[5] = 1;
 				yield return new UnityEngine.WaitForSeconds((float)15);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(CameraRaySC, "Airlock", new object[] {false}, typeof(UnityEngine.MonoBehaviour));
@@ -249,7 +249,7 @@ public class customEventManager : UnityEngine.MonoBehaviour
 			}
 			if (Dc[5] > 4)
 			{
-				UnityEngine.Debug.Log((object)"2nd wave all dead");
+				UnityEngine.Debug.Log("2nd wave all dead");
 				yield return new UnityEngine.WaitForSeconds((float)10);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[12].GetComponent("unitSpamBox"), "Spam", new object[]{2, 2, 1, 2, 3, "BLUE", - 1, - 1, 6}, typeof(UnityEngine.MonoBehaviour));
 				yield return new UnityEngine.WaitForSeconds((float)1);
@@ -308,12 +308,7 @@ public class customEventManager : UnityEngine.MonoBehaviour
 	
 	public virtual void  Register(object code, object unit)
 	{
-		object unitObj = unit;
-		if (!(unit is UnityEngine.GameObject))
-		{
-			unitObj = Boo.Lang.Runtime.RuntimeServices.Coerce(unitObj, typeof(UnityEngine.GameObject));
-		}
-		UL[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(code)] = (UnityEngine.GameObject)unitObj;
+		UL[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(code)] = (UnityEngine.GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(unit, typeof(UnityEngine.GameObject));
 	}
 	
 	public virtual UnityEngine.GameObject FF(string NN)
