@@ -51,7 +51,7 @@ public class customEventManager104 : global::UnityEngine.MonoBehaviour {
 	public global::System.Collections.IEnumerator Start()
 	{
 		lastSpamTime = (lastCheck = (global::UnityEngine.Time.time - 8)) ;
-		EM = ((global::UnityEngine.Component)this).transform.GetComponent("EventManager") ;
+		EM = transform.GetComponent("EventManager") ;
 		PLCamera = global::UnityEngine.GameObject.Find("PL").transform.Find("Camera") ;
 		CameraRaySC = global::UnityScript.Lang.UnityRuntimeServices.Invoke(PLCamera, "GetComponent", new object[] { "CameraRay" }, typeof(UnityEngine.MonoBehaviour)) ;
 		PL = global::UnityEngine.GameObject.Find("PL") ;
@@ -191,7 +191,7 @@ public class customEventManager104 : global::UnityEngine.MonoBehaviour {
 	
 	public void Register(object code, object unit)
 	{
-		UL[global::Boo.Lang.Runtime.RuntimeServices.UnboxInt32(code)] = ((global::UnityEngine.GameObject)(((unit as global::UnityEngine.GameObject) != null) ? unit : global::Boo.Lang.Runtime.RuntimeServices.Coerce(unit, typeof(global::UnityEngine.GameObject)))) ;
+		UL[global::Boo.Lang.Runtime.RuntimeServices.UnboxInt32(code)] = (global::UnityEngine.GameObject)global::Boo.Lang.Runtime.RuntimeServices.Coerce(unit, typeof(global::UnityEngine.GameObject)) ;
 	}
 	
 	
