@@ -214,12 +214,7 @@ public class customEventManager105 : MonoBehaviour
 
 	public virtual void Register(object code, object unit)
 	{
-		object value = unit;
-		if (!(unit is GameObject))
-		{
-			value = RuntimeServices.Coerce(value, typeof(GameObject));
-		}
-		UL[RuntimeServices.UnboxInt32(code)] = (GameObject)value;
+		UL[RuntimeServices.UnboxInt32(code)] = (GameObject)RuntimeServices.Coerce(unit, typeof(GameObject));
 	}
 
 	public virtual void ForceSpread(object i)
@@ -237,8 +232,7 @@ public class customEventManager105 : MonoBehaviour
 
 	public virtual void GoPhase()
 	{
-		float num = phase;
-		if (num == 2f)
+		if (phase == 2f)
 		{
 			phase = 2.5f;
 			Debug.Log("oui!");
@@ -255,34 +249,34 @@ public class customEventManager105 : MonoBehaviour
 	public virtual void ChoseSpamPoint()
 	{
 		float value = Random.value;
-		int num;
+		int spamPoint;
 		if (oterObj[1] == null && oterObj[2] == null && oterObj[3] == null)
 		{
-			num = 0;
+			spamPoint = 0;
 		}
 		else if (!(value >= 0.25f))
 		{
-			num = 0;
+			spamPoint = 0;
 		}
 		else if (!(value >= 0.5f))
 		{
-			num = 1;
+			spamPoint = 1;
 		}
 		else if (!(value >= 0.75f))
 		{
-			num = 2;
+			spamPoint = 2;
 		}
 		else
 		{
-			num = 3;
+			spamPoint = 3;
 		}
-		if (oterObj[num] == null)
+		if (oterObj[spamPoint] == null)
 		{
 			StartCoroutine(ChoseAgain());
 		}
 		else
 		{
-			Spam(num);
+			Spam(spamPoint);
 		}
 	}
 
@@ -296,20 +290,18 @@ public class customEventManager105 : MonoBehaviour
 	public virtual void Spam(object s)
 	{
 		Debug.Log(RuntimeServices.InvokeBinaryOperator("op_Addition", "spam", s));
-		float num = Mathf.Round(Random.Range(0.5f, 5.4f));
-		int num2 = nanido;
-		if (num2 == 1)
+		float roll = Mathf.Round(Random.Range(0.5f, 5.4f));
+		if (nanido == 1)
 		{
-			float num3 = num;
-			if (!(num3 == 1f))
+			if (!(roll == 1f))
 			{
-				if (!(num3 == 2f))
+				if (!(roll == 2f))
 				{
-					if (!(num3 == 3f))
+					if (!(roll == 3f))
 					{
-						if (!(num3 == 4f))
+						if (!(roll == 4f))
 						{
-							if (num3 == 5f)
+							if (roll == 5f)
 							{
 								UnityRuntimeServices.Invoke(spamBox[RuntimeServices.UnboxInt32(s)].GetComponent("unitSpamBox"), "Spam", new object[9] { 0, 2, 0.6f, 5, 8, "RED", 101, 1, -1 }, typeof(MonoBehaviour));
 								totalSpam += 5;
@@ -340,19 +332,17 @@ public class customEventManager105 : MonoBehaviour
 			}
 			return;
 		}
-		int num4 = num2;
-		if (num4 == 2)
+		if (nanido == 2)
 		{
-			float num5 = num;
-			if (!(num5 == 1f))
+			if (!(roll == 1f))
 			{
-				if (!(num5 == 2f))
+				if (!(roll == 2f))
 				{
-					if (!(num5 == 3f))
+					if (!(roll == 3f))
 					{
-						if (!(num5 == 4f))
+						if (!(roll == 4f))
 						{
-							if (num5 == 5f)
+							if (roll == 5f)
 							{
 								UnityRuntimeServices.Invoke(spamBox[RuntimeServices.UnboxInt32(s)].GetComponent("unitSpamBox"), "Spam", new object[9] { 1, 3, 0.6f, 5, 4, "RED", 101, 1, -1 }, typeof(MonoBehaviour));
 								totalSpam += 5;
@@ -383,19 +373,17 @@ public class customEventManager105 : MonoBehaviour
 			}
 			return;
 		}
-		int num6 = num2;
-		if (num6 == 3)
+		if (nanido == 3)
 		{
-			float num7 = num;
-			if (!(num7 == 1f))
+			if (!(roll == 1f))
 			{
-				if (!(num7 == 2f))
+				if (!(roll == 2f))
 				{
-					if (!(num7 == 3f))
+					if (!(roll == 3f))
 					{
-						if (!(num7 == 4f))
+						if (!(roll == 4f))
 						{
-							if (num7 == 5f)
+							if (roll == 5f)
 							{
 								UnityRuntimeServices.Invoke(spamBox[RuntimeServices.UnboxInt32(s)].GetComponent("unitSpamBox"), "Spam", new object[9] { 2, 3, 0.6f, 5, 2, "RED", 101, 1, -1 }, typeof(MonoBehaviour));
 								totalSpam += 5;
