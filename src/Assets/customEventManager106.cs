@@ -35,10 +35,10 @@ public class customEventManager106 : MonoBehaviour
     public new IEnumerator Start()
     {
         this.lastSpamTime = Time.time - 8;
-        this.EM = (this.transform.GetComponent("EventManager") as object);
-        this.PLCamera = (GameObject.Find("PL").transform.Find("Camera") as object);
-        this.CameraRaySC = (UnityRuntimeServices.Invoke(this.PLCamera, "GetComponent", new object[] { "CameraRay" }, typeof(MonoBehaviour)) as object);
-        this.PL = (GameObject.Find("PL") as object);
+        this.EM = this.transform.GetComponent("EventManager");
+        this.PLCamera = GameObject.Find("PL").transform.Find("Camera");
+        this.CameraRaySC = UnityRuntimeServices.Invoke(this.PLCamera, "GetComponent", new object[] { "CameraRay" }, typeof(MonoBehaviour));
+        this.PL = GameObject.Find("PL");
         yield return new WaitForSeconds(0.1f);
         UnityRuntimeServices.Invoke(this.CameraRaySC, "Airlock", new object[] { true }, typeof(MonoBehaviour));
         UnityRuntimeServices.Invoke(this.CameraRaySC, "Artlock", new object[] { true }, typeof(MonoBehaviour));
@@ -233,9 +233,9 @@ public class customEventManager106 : MonoBehaviour
             }
             else if (RuntimeServices.EqualityOperator(eventCode, 303))
             {
-                if (this.codeDOne[0x10] != 1)
+                if (this.codeDOne[16] != 1)
                 {
-                    this.codeDOne[0x10] = 1;
+                    this.codeDOne[16] = 1;
                     this.MSG("街を制圧しました！", 4, 1);
                     yield return new WaitForSeconds(4f);
                     this.MSG("これでプレビュー版のミッションは完了です", 5, 1);
@@ -248,7 +248,7 @@ public class customEventManager106 : MonoBehaviour
                     yield return new WaitForSeconds(5f);
                 }
             }
-            else if (RuntimeServices.EqualityOperator(eventCode, 0x195))
+            else if (RuntimeServices.EqualityOperator(eventCode, 405))
             {
                 this.Dc[5] = this.Dc[5] + 1;
                 if ((this.Dc[5] > 1) && (this.codeDOne[5] != 1))
@@ -297,14 +297,7 @@ public class customEventManager106 : MonoBehaviour
 
     public new void Register(object code, object unit)
     {
-        GameObject[] units = this.UL;
-        int index = RuntimeServices.UnboxInt32(code);
-        object unitObject = unit;
-        if (!(unit is GameObject))
-        {
-            unitObject = RuntimeServices.Coerce(unitObject, typeof(GameObject));
-        }
-        units[index] = (GameObject)unitObject;
+        this.UL[RuntimeServices.UnboxInt32(code)] = (GameObject)RuntimeServices.Coerce(unit, typeof(GameObject));
     }
 
     public new void ForceSpread(object i)
@@ -326,8 +319,7 @@ public class customEventManager106 : MonoBehaviour
 
     public new void GoPhase()
     {
-        float phase = this.phase;
-        if (phase == 2)
+        if (this.phase == 2)
         {
             this.phase = 2.5f;
             Debug.Log("oui!");
@@ -344,7 +336,6 @@ public class customEventManager106 : MonoBehaviour
     public new void Spam()
     {
         float roll = Mathf.Round(UnityEngine.Random.Range(0.5f, 5.4f));
-        int nanido = this.nanido;
         if (nanido == 1)
         {
             float pick = roll;
