@@ -54,35 +54,32 @@ public class HQcomPad : MonoBehaviour
 	Debug.Log("we got " + Rnum + " reactor(s)");
 
 
-	var b = Aicon.color;
-	b.a = 0.2f;
-	Aicon.color = b;
-	var i = Bicon.color;
-	i.a = 0.2f;
-	Bicon.color = i;
-	var o = Cicon.color;
-	o.a = 0.2f;
-	Cicon.color = o;
+	var aColor = Aicon.color;
+	aColor.a = 0.2f;
+	Aicon.color = aColor;
+	var bColor = Bicon.color;
+	bColor.a = 0.2f;
+	Bicon.color = bColor;
+	var cColor = Cicon.color;
+	cColor.a = 0.2f;
+	Cicon.color = cColor;
 	
 	if(Rnum >= nanido_cost[nanido].z){
-	 var j = 1;
-	 var r = Cicon.color;
-	 r.a = j;
-	 Cicon.color = r;
+	 var color = Cicon.color;
+	 color.a = 1;
+	 Cicon.color = color;
 	}
 
 	if(Rnum >= nanido_cost[nanido].y){
-	 var s = 1;
-	 var t = Bicon.color;
-	 t.a = s;
-	 Bicon.color = t;
+	 var color = Bicon.color;
+	 color.a = 1;
+	 Bicon.color = color;
 	}
 
 	if(Rnum >= nanido_cost[nanido].x){
-	 var u =1;
-	 var v = Aicon.color;
-	 v.a = u;
-	 Aicon.color = v;
+	 var color = Aicon.color;
+	 color.a = 1;
+	 Aicon.color = color;
 	}
 
     }
