@@ -128,36 +128,36 @@ public class nord : MonoBehaviour
 	
 	public virtual void Narabikae() 
 	{
-		Vector4 tmpA1;
-		Vector4 tmpA2;
-		Vector4 tmp;
+		Vector4 highest;
+		Vector4 middle;
+		Vector4 lowest;
 		if ((((Vector4)Nords[0]).w > ((Vector4)Nords[1]).w)) 
 		{
-			tmpA1 = ((Vector4)(Nords[0]));
-			tmpA2 = ((Vector4)(Nords[1]));
+			highest = ((Vector4)(Nords[0]));
+			middle = ((Vector4)(Nords[1]));
 		}
 		else 
 		{
-			tmpA1 = ((Vector4)(Nords[1]));
-			tmpA2 = ((Vector4)(Nords[0]));
+			highest = ((Vector4)(Nords[1]));
+			middle = ((Vector4)(Nords[0]));
 		}
-		if ((tmpA1.w < ((Vector4)Nords[2]).w)) 
+		if ((highest.w < ((Vector4)Nords[2]).w)) 
 		{
-			tmp = tmpA2;
-			tmpA2 = tmpA1;
-			tmpA1 = ((Vector4)(Nords[2]));
+			lowest = middle;
+			middle = highest;
+			highest = ((Vector4)(Nords[2]));
 		}
-		else if ((tmpA2.w < ((Vector4)Nords[2]).w)) 
+		else if ((middle.w < ((Vector4)Nords[2]).w)) 
 		{
-			tmp = tmpA2;
-			tmpA2 = ((Vector4)(Nords[2]));
+			lowest = middle;
+			middle = ((Vector4)(Nords[2]));
 		}
 		else 
 		{
-			tmp = ((Vector4)(Nords[2]));
+			lowest = ((Vector4)(Nords[2]));
 		}
-		Nords[0] = tmpA1;
-		Nords[1] = tmpA2;
-		Nords[2] = tmp;
+		Nords[0] = highest;
+		Nords[1] = middle;
+		Nords[2] = lowest;
 	}
 }
