@@ -47,33 +47,33 @@ public class customEventManager : UnityEngine.MonoBehaviour
 		PL = UnityEngine.GameObject.Find("PL");
 		UnityScript.Lang.UnityRuntimeServices.Invoke(CameraRaySC, "Airlock", new object[] {true}, typeof(UnityEngine.MonoBehaviour));
 		UnityScript.Lang.UnityRuntimeServices.Invoke(CameraRaySC, "Artlock", new object[] {true}, typeof(UnityEngine.MonoBehaviour));
-		yield return new UnityEngine.WaitForSeconds((float)1);
+		yield return new UnityEngine.WaitForSeconds(1f);
 		oterObj[1].SetActive(false);
 		oterObj[0].SetActive(false);
-		yield return new UnityEngine.WaitForSeconds((float)5);
+		yield return new UnityEngine.WaitForSeconds(5f);
 		MSG("Bwarsにようこそ", 5, 2);
-		yield return new UnityEngine.WaitForSeconds((float)5);
+		yield return new UnityEngine.WaitForSeconds(5f);
 		MSG("Bwarsはマップの上で駒を動かして戦うシュミレーションゲームです。", 7, 2);
-		yield return new UnityEngine.WaitForSeconds((float)7);
+		yield return new UnityEngine.WaitForSeconds(7f);
 		MSG("これは制作途中のプレビュー版です。無数の敵とバグがあなたを待ち構えています！", 6, 1);
-		yield return new UnityEngine.WaitForSeconds((float)6);
+		yield return new UnityEngine.WaitForSeconds(6f);
 		MSG("まずは視点を操作しましょう", 4, 1);
-		yield return new UnityEngine.WaitForSeconds((float)4);
+		yield return new UnityEngine.WaitForSeconds(4f);
 		MSG("WASDキーで移動します", 10, 1);
-		yield return new UnityEngine.WaitForSeconds((float)10);
+		yield return new UnityEngine.WaitForSeconds(10f);
 		MSG("マウススクロールでズームイン／アウトします", 7, 1);
-		yield return new UnityEngine.WaitForSeconds((float)7);
+		yield return new UnityEngine.WaitForSeconds(7f);
 		MSG("ハマって動けなくなったらズームアウトしてみてください", 4, 1);
-		yield return new UnityEngine.WaitForSeconds((float)10);
+		yield return new UnityEngine.WaitForSeconds(10f);
 		MSG("ではユニット（駒）に指示を出しましょう", 5, 1);
-		yield return new UnityEngine.WaitForSeconds((float)5);
+		yield return new UnityEngine.WaitForSeconds(5f);
 		CT = (int)UnityEngine.Time.time;
 		UnityEngine.Debug.Log("camera moved");
 		MSG("手前の軽戦車をクリックするか、その上のアイコンをクリックして選択します", 5, 1);
-		yield return new UnityEngine.WaitForSeconds((float)5);
+		yield return new UnityEngine.WaitForSeconds(5f);
 		MSG("選択したら移動地点をクリックして他の軽戦車２両に合流しましょう", 5, 1);
-		yield return new UnityEngine.WaitForSeconds((float)5);
-		ArrowOn(new UnityEngine.Vector3((float)559, (float)0, (float)94));
+		yield return new UnityEngine.WaitForSeconds(5f);
+		ArrowOn(new UnityEngine.Vector3(559f, 0f, 94f));
 	}
 	
 	public virtual void  Update()
@@ -82,7 +82,7 @@ public class customEventManager : UnityEngine.MonoBehaviour
 		{
 			if (!(UnityEngine.Time.time >= CT + 1))
 			{
-				UnityEngine.Vector3 position = new UnityEngine.Vector3((float)521.9258, (float)38.04266, (float)15.6681);
+				UnityEngine.Vector3 position = new UnityEngine.Vector3(521.9258f, 38.04266f, 15.6681f);
 				object plTransform = UnityScript.Lang.UnityRuntimeServices.GetProperty(PL, "transform");
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(plTransform, "position", position);
 				UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[]{new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(PL, "transform", plTransform)});
@@ -100,22 +100,22 @@ public class customEventManager : UnityEngine.MonoBehaviour
 		{
 			ArrowOff();
 			MSG("味方に合流出来ました", 3, 1);
-			yield return new UnityEngine.WaitForSeconds((float)3);
+			yield return new UnityEngine.WaitForSeconds(3f);
 			MSG("複数のユニットはドラッグで選択できます", 4, 1);
-			yield return new UnityEngine.WaitForSeconds((float)4);
+			yield return new UnityEngine.WaitForSeconds(4f);
 			MSG("軽戦車３両を選択し次の地点に向かいましょう", 4, 1);
-			ArrowOn(new UnityEngine.Vector3((float)532, (float)0, (float)176));
-			yield return new UnityEngine.WaitForSeconds((float)4);
+			ArrowOn(new UnityEngine.Vector3(532f, 0f, 176f));
+			yield return new UnityEngine.WaitForSeconds(4f);
 		}
 		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(code, 2))
 		{
 			ArrowOff();
-			yield return new UnityEngine.WaitForSeconds((float)3);
+			yield return new UnityEngine.WaitForSeconds(3f);
 			MSG("敵の軽戦車がいます", 3, 1);
-			yield return new UnityEngine.WaitForSeconds((float)3);
+			yield return new UnityEngine.WaitForSeconds(3f);
 			MSG("この場所に移動し３両で攻撃しましょう", 4, 1);
-			ArrowOn(new UnityEngine.Vector3((float)518, (float)0, (float)247));
-			yield return new UnityEngine.WaitForSeconds((float)4);
+			ArrowOn(new UnityEngine.Vector3(518f, 0f, 247f));
+			yield return new UnityEngine.WaitForSeconds(4f);
 			MSG("表示される円は射程を示しています", 4, 1);
 		}
 		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(code, 3))
@@ -124,15 +124,15 @@ public class customEventManager : UnityEngine.MonoBehaviour
 			{
 				codeDOne[16] = 1;
 				MSG("街を制圧しました！", 4, 1);
-				yield return new UnityEngine.WaitForSeconds((float)4);
+				yield return new UnityEngine.WaitForSeconds(4f);
 				MSG("これでプレビュー版のミッションは完了です", 5, 1);
-				yield return new UnityEngine.WaitForSeconds((float)5);
+				yield return new UnityEngine.WaitForSeconds(5f);
 				MSG("いかがでしたか？感想をぜひコメント欄に残してください", 5, 1);
-				yield return new UnityEngine.WaitForSeconds((float)5);
+				yield return new UnityEngine.WaitForSeconds(5f);
 				MSG("ベータ版はいくつかのミッションを追加する予定です", 5, 1);
-				yield return new UnityEngine.WaitForSeconds((float)5);
+				yield return new UnityEngine.WaitForSeconds(5f);
 				MSG("ベータ版は11月1日公開予定です。ブログをチェックして下さい！", 5, 1);
-				yield return new UnityEngine.WaitForSeconds((float)5);
+				yield return new UnityEngine.WaitForSeconds(5f);
 			}
 		}
 		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(code, 100))
@@ -142,9 +142,9 @@ public class customEventManager : UnityEngine.MonoBehaviour
 			{
 				codeDOne[15] = 1;
 				ArrowOff();
-				yield return new UnityEngine.WaitForSeconds((float)5);
+				yield return new UnityEngine.WaitForSeconds(5f);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[0].GetComponent("unitSpamBox"), "Spam", new object[]{0, 0, 1, 2, 2, "RED", 101, 1, 0}, typeof(UnityEngine.MonoBehaviour));
-				yield return new UnityEngine.WaitForSeconds((float)3);
+				yield return new UnityEngine.WaitForSeconds(3f);
 				FCamera("左の森から敵の歩兵が反撃してきました。迎撃してください！", UL[0], 3, UL[0], 3, null, 0, null, 0, 1);
 			}
 		}
@@ -154,28 +154,28 @@ public class customEventManager : UnityEngine.MonoBehaviour
 			if (Dc[1] > 1)
 			{
 				UnityEngine.Debug.Log("inf all dead");
-				yield return new UnityEngine.WaitForSeconds((float)5);
+				yield return new UnityEngine.WaitForSeconds(5f);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[1].GetComponent("unitSpamBox"), "Spam", new object[]{2, 2, 1, 1, 1, "RED", 102, 0, 1}, typeof(UnityEngine.MonoBehaviour));
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[2].GetComponent("unitSpamBox"), "Spam", new object[]{0, 0, 1, 4, 1, "BLUE", - 1, - 1, 2}, typeof(UnityEngine.MonoBehaviour));
-				yield return new UnityEngine.WaitForSeconds((float)3);
+				yield return new UnityEngine.WaitForSeconds(3f);
 				FCamera("中戦車が街を守備しています。こちらの軽戦車では歯が立ちません", UL[1], 4, UL[1], 4, null, 0, null, 0, 1);
-				yield return new UnityEngine.WaitForSeconds((float)12);
+				yield return new UnityEngine.WaitForSeconds(12f);
 				FCamera("左の森に歩兵の増援が到着しました！歩兵は森と建物に進入できます", UL[2], 4, UL[2], 4, null, 0, null, 0, 1);
-				yield return new UnityEngine.WaitForSeconds((float)12);
+				yield return new UnityEngine.WaitForSeconds(12f);
 				MSG("森と建物の中にいる歩兵は戦車では攻撃できません", 5, 1);
-				yield return new UnityEngine.WaitForSeconds((float)5);
+				yield return new UnityEngine.WaitForSeconds(5f);
 				MSG("森伝いに歩兵を移動させて中戦車を強襲しましょう", 6, 1);
-				ArrowOn(new UnityEngine.Vector3((float)451, (float)0, (float)420));
-				yield return new UnityEngine.WaitForSeconds((float)6);
+				ArrowOn(new UnityEngine.Vector3(451f, 0f, 420f));
+				yield return new UnityEngine.WaitForSeconds(6f);
 				MSG("歩兵で攻撃するときは絶えず接近戦を挑みましょう!", 6, 1);
-				yield return new UnityEngine.WaitForSeconds((float)6);
+				yield return new UnityEngine.WaitForSeconds(6f);
 				ArrowOff();
 			}
 		}
 		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(code, 102))
 		{
 			UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[3].GetComponent("unitSpamBox"), "Spam", new object[]{0, 0, 1, 2, 2, "RED", 103, 0.1f, - 1}, typeof(UnityEngine.MonoBehaviour));
-			yield return new UnityEngine.WaitForSeconds((float)5);
+			yield return new UnityEngine.WaitForSeconds(5f);
 			MSG("中戦車を撃破しました！このまま前進して街を制圧しましょう", 6, 1);
 		}
 		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(code, 103))
@@ -184,25 +184,25 @@ public class customEventManager : UnityEngine.MonoBehaviour
 			if (Dc[3] > 1)
 			{
 				UnityEngine.Debug.Log("inf all dead");
-				yield return new UnityEngine.WaitForSeconds((float)5);
+				yield return new UnityEngine.WaitForSeconds(5f);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[4].GetComponent("unitSpamBox"), "Spam", new object[]{4, 4, 1, 1, 3, "BLUE", - 1, - 1, 3}, typeof(UnityEngine.MonoBehaviour));
-				yield return new UnityEngine.WaitForSeconds((float)5);
+				yield return new UnityEngine.WaitForSeconds(5f);
 				FCamera("敵の対戦車砲を鹵獲しました。戦車を攻撃するのに役立ちます", UL[3], 4, UL[3], 4, null, 0, null, 0, 1);
-				yield return new UnityEngine.WaitForSeconds((float)15);
+				yield return new UnityEngine.WaitForSeconds(15f);
 				MSG("偵察によると敵は街の奪還のため北部からの攻撃を企図しています", 8, 1);
-				ArrowOn(new UnityEngine.Vector3((float)489, (float)0, (float)837));
-				yield return new UnityEngine.WaitForSeconds((float)8);
+				ArrowOn(new UnityEngine.Vector3(489f, 0f, 837f));
+				yield return new UnityEngine.WaitForSeconds(8f);
 				MSG("対戦車砲と歩兵を配置して迎撃の準備をしましょう。", 7, 1);
 				ArrowOff();
-				ArrowOn(new UnityEngine.Vector3((float)501, (float)0, (float)530));
-				yield return new UnityEngine.WaitForSeconds((float)7);
+				ArrowOn(new UnityEngine.Vector3(501f, 0f, 530f));
+				yield return new UnityEngine.WaitForSeconds(7f);
 				MSG("軽戦車隊も呼び寄せて防備を固めてください", 5, 1);
-				yield return new UnityEngine.WaitForSeconds((float)40);
+				yield return new UnityEngine.WaitForSeconds(40f);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[5].GetComponent("unitSpamBox"), "Spam", new object[]{0, 1, 0.3f, 6, 3, "RED", 104, 1, 4}, typeof(UnityEngine.MonoBehaviour));
 				ArrowOff();
-				yield return new UnityEngine.WaitForSeconds((float)10);
+				yield return new UnityEngine.WaitForSeconds(10f);
 				FCamera("敵が来襲しました！攻撃陣形を整えつつあります！", UL[4], 3, UL[4], 3, null, 0, null, 0, 1);
-				yield return new UnityEngine.WaitForSeconds((float)50);
+				yield return new UnityEngine.WaitForSeconds(50f);
 				ForceSpread(0);
 			}
 		}
@@ -212,23 +212,23 @@ public class customEventManager : UnityEngine.MonoBehaviour
 			if (Dc[4] > 5)
 			{
 				UnityEngine.Debug.Log("1st wave all dead");
-				yield return new UnityEngine.WaitForSeconds((float)10);
+				yield return new UnityEngine.WaitForSeconds(10f);
 				ForceSpread(0);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[5].GetComponent("unitSpamBox"), "Spam", new object[]{0, 1, 0.5f, 5, 3, "RED", 105, 1, 5}, typeof(UnityEngine.MonoBehaviour));
-				yield return new UnityEngine.WaitForSeconds((float)10);
+				yield return new UnityEngine.WaitForSeconds(10f);
 				FCamera("一次攻撃はしのぎましたが敵は次の攻撃を準備中です", UL[5], 4, UL[5], 4, null, 0, null, 0, 1);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[10].GetComponent("unitSpamBox_Artillery"), "SpamA", new object[]{}, typeof(UnityEngine.MonoBehaviour));
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[11].GetComponent("unitSpamBox_Artillery"), "SpamA", new object[]{}, typeof(UnityEngine.MonoBehaviour));
-				yield return new UnityEngine.WaitForSeconds((float)15);
+				yield return new UnityEngine.WaitForSeconds(15f);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(CameraRaySC, "Artlock", new object[] {false}, typeof(UnityEngine.MonoBehaviour));
 				MSG("味方の砲兵隊がこの戦域に布陣を完了したと通信が入りました", 5, 1);
-				yield return new UnityEngine.WaitForSeconds((float)5);
+				yield return new UnityEngine.WaitForSeconds(5f);
 				MSG("砲撃支援を要請して展開中の敵を叩きましょう", 5, 1);
-				yield return new UnityEngine.WaitForSeconds((float)5);
+				yield return new UnityEngine.WaitForSeconds(5f);
 				MSG("Qキーを押して砲撃モードにします", 5, 1);
-				yield return new UnityEngine.WaitForSeconds((float)5);
+				yield return new UnityEngine.WaitForSeconds(5f);
 				MSG("敵部隊の近くをクリックして砲撃地点を指定してください", 5, 1);
-				ArrowOn(new UnityEngine.Vector3((float)487, (float)0, (float)832));
+				ArrowOn(new UnityEngine.Vector3(487f, 0f, 832f));
 			}
 		}
 		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(code, 105))
@@ -238,53 +238,53 @@ public class customEventManager : UnityEngine.MonoBehaviour
 			{
 				UnityEngine.Debug.Log("prepare to advance");
 				codeDOne[5] = 1;
-				yield return new UnityEngine.WaitForSeconds((float)15);
+				yield return new UnityEngine.WaitForSeconds(15f);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(CameraRaySC, "Airlock", new object[] {false}, typeof(UnityEngine.MonoBehaviour));
 				MSG("航空支援が可能になりました", 5, 1);
 				ArrowOff();
-				yield return new UnityEngine.WaitForSeconds((float)5);
+				yield return new UnityEngine.WaitForSeconds(5f);
 				MSG("Rキーを押して敵のユニットをクリックすると攻撃できます", 5, 1);
-				yield return new UnityEngine.WaitForSeconds((float)10);
+				yield return new UnityEngine.WaitForSeconds(10f);
 				ForceSpread(0);
 			}
 			if (Dc[5] > 4)
 			{
 				UnityEngine.Debug.Log("2nd wave all dead");
-				yield return new UnityEngine.WaitForSeconds((float)10);
+				yield return new UnityEngine.WaitForSeconds(10f);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[12].GetComponent("unitSpamBox"), "Spam", new object[]{2, 2, 1, 2, 3, "BLUE", - 1, - 1, 6}, typeof(UnityEngine.MonoBehaviour));
-				yield return new UnityEngine.WaitForSeconds((float)1);
+				yield return new UnityEngine.WaitForSeconds(1f);
 				FCamera("味方の中戦車が到着しました！", UL[6], 4, UL[6], 4, null, 0, null, 0, 1);
-				yield return new UnityEngine.WaitForSeconds((float)20);
+				yield return new UnityEngine.WaitForSeconds(20f);
 				MSG("敵は３方向から総攻撃を準備しているようです！防備を固めてください！", 8, 1);
-				yield return new UnityEngine.WaitForSeconds((float)30);
+				yield return new UnityEngine.WaitForSeconds(30f);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[6].GetComponent("unitSpamBox"), "Spam", new object[]{0, 0, 1, 5, 4, "RED", - 1, 0.1f, 7}, typeof(UnityEngine.MonoBehaviour));
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[7].GetComponent("unitSpamBox"), "Spam", new object[]{2, 1, 0.6f, 4, 3, "RED", - 1, 1, 8}, typeof(UnityEngine.MonoBehaviour));
-				yield return new UnityEngine.WaitForSeconds((float)8);
+				yield return new UnityEngine.WaitForSeconds(8f);
 				FCamera("左翼・右翼から来襲！", UL[7], 4, null, 0, null, 0, null, 0, 1);
-				yield return new UnityEngine.WaitForSeconds((float)4);
+				yield return new UnityEngine.WaitForSeconds(4f);
 				FCamera("左翼・右翼から来襲！", UL[8], 4, null, 0, null, 0, null, 0, 1);
-				yield return new UnityEngine.WaitForSeconds((float)60);
+				yield return new UnityEngine.WaitForSeconds(60f);
 				ForceSpread(0);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[5].GetComponent("unitSpamBox"), "Spam", new object[]{2, 1, 0.6f, 6, 3, "RED", - 1, 1, - 1}, typeof(UnityEngine.MonoBehaviour));
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[7].GetComponent("unitSpamBox"), "Spam", new object[]{2, 1, 0.5f, 3, 3, "RED", - 1, 1, - 1}, typeof(UnityEngine.MonoBehaviour));
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[6].GetComponent("unitSpamBox"), "Spam", new object[]{0, 0, 1, 4, 3, "RED", - 1, 1, - 1}, typeof(UnityEngine.MonoBehaviour));
-				yield return new UnityEngine.WaitForSeconds((float)5);
+				yield return new UnityEngine.WaitForSeconds(5f);
 				MSG("さらに３方向から来襲です！", 8, 1);
-				yield return new UnityEngine.WaitForSeconds((float)8);
+				yield return new UnityEngine.WaitForSeconds(8f);
 				MSG("一旦街の南側に退却し街を突破した敵を迎撃しましょう", 10, 1);
-				ArrowOn(new UnityEngine.Vector3((float)495, (float)0, (float)370));
-				yield return new UnityEngine.WaitForSeconds((float)15);
+				ArrowOn(new UnityEngine.Vector3(495f, 0f, 370f));
+				yield return new UnityEngine.WaitForSeconds(15f);
 				ArrowOff();
-				yield return new UnityEngine.WaitForSeconds((float)30);
+				yield return new UnityEngine.WaitForSeconds(30f);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[8].GetComponent("unitSpamBox"), "Spam", new object[]{3, 3, 1, 2, 4, "BLUE", - 1, - 1, 9}, typeof(UnityEngine.MonoBehaviour));
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spamBox[9].GetComponent("unitSpamBox"), "Spam", new object[]{0, 0, 1, 4, 2, "BLUE", - 1, - 1, - 1}, typeof(UnityEngine.MonoBehaviour));
-				yield return new UnityEngine.WaitForSeconds((float)10);
+				yield return new UnityEngine.WaitForSeconds(10f);
 				FCamera("南から味方の重戦車が来援しました！", UL[9], 4, null, 0, null, 0, null, 0, 1);
-				yield return new UnityEngine.WaitForSeconds((float)4);
+				yield return new UnityEngine.WaitForSeconds(4f);
 				FCamera("大火力・長射程・重装甲の陸戦の王者です！", UL[9], 4, UL[9], 4, null, 0, null, 0, 1);
-				yield return new UnityEngine.WaitForSeconds((float)20);
+				yield return new UnityEngine.WaitForSeconds(20f);
 				MSG("街を奪還しましょう！", 5, 1);
-				yield return new UnityEngine.WaitForSeconds((float)10);
+				yield return new UnityEngine.WaitForSeconds(10f);
 				oterObj[0].SetActive(true);
 				UnityScript.Lang.UnityRuntimeServices.Invoke(oterObj[0].GetComponent("trigerEnemy"), "LASTTIME", new object[]{}, typeof(UnityEngine.MonoBehaviour));
 			}
