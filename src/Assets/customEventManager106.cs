@@ -32,7 +32,7 @@ public class customEventManager106 : MonoBehaviour
     private int nanido = 2;
     public int[] intervalTime = new int[4];
     private bool missionEnd;
-    public new IEnumerator Start()
+    public IEnumerator Start()
     {
         this.lastSpamTime = Time.time - 8;
         this.EM = this.transform.GetComponent("EventManager");
@@ -50,7 +50,7 @@ public class customEventManager106 : MonoBehaviour
         UnityRuntimeServices.Invoke(this.oterObj[0].GetComponent(this.UnitScript), "SetPoint", new object[] { new Vector3(197, 300, 80), new Vector3(197, 300, 80), false, false }, typeof(MonoBehaviour));
     }
 
-    public new void Update()
+    public void Update()
     {
         if (!this.missionEnd && this.CT != 0)
         {
@@ -68,7 +68,7 @@ public class customEventManager106 : MonoBehaviour
         }
     }
 
-    public new IEnumerator SR(object code, GameObject OBJ)
+    public IEnumerator SR(object code, GameObject OBJ)
     {
         if (!this.missionEnd)
         {
@@ -285,39 +285,39 @@ public class customEventManager106 : MonoBehaviour
         }
     }
 
-    public new void MSG(string msg, object sec, object tati)
+    public void MSG(string msg, object sec, object tati)
     {
         UnityRuntimeServices.Invoke(this.EM, "OnlyMsg", new object[] { msg, sec, tati }, typeof(MonoBehaviour));
     }
 
-    public new void FCamera(string msg, object tgt1, object sec1, object tgt2, object sec2, object tgt3, object sec3, object tgt4, object sec4, object tatie)
+    public void FCamera(string msg, object tgt1, object sec1, object tgt2, object sec2, object tgt3, object sec3, object tgt4, object sec4, object tatie)
     {
         UnityRuntimeServices.Invoke(this.EM, "Request2", new object[] { msg, tgt1, sec1, tgt2, sec2, tgt3, sec3, tgt4, sec4, tatie }, typeof(MonoBehaviour));
     }
 
-    public new void Register(object code, object unit)
+    public void Register(object code, object unit)
     {
         this.UL[RuntimeServices.UnboxInt32(code)] = (GameObject)RuntimeServices.Coerce(unit, typeof(GameObject));
     }
 
-    public new void ForceSpread(object i)
+    public void ForceSpread(object i)
     {
         UnityRuntimeServices.Invoke(this.nordS[RuntimeServices.UnboxInt32(i)].GetComponent("nordSpread"), "ForceGO", new object[0], typeof(MonoBehaviour));
     }
 
-    public new void ArrowOn(Vector3 pos)
+    public void ArrowOn(Vector3 pos)
     {
         this.oterObj[1].SetActive(true);
         pos.y = 300;
         this.oterObj[1].transform.position = pos;
     }
 
-    public new void ArrowOff()
+    public void ArrowOff()
     {
         this.oterObj[1].SetActive(false);
     }
 
-    public new void GoPhase()
+    public void GoPhase()
     {
         if (this.phase == 2)
         {
@@ -326,14 +326,14 @@ public class customEventManager106 : MonoBehaviour
         }
     }
 
-    public new void timeOut()
+    public void timeOut()
     {
         this.missionEnd = true;
         this.oterObj[10].SetActive(true);
         UnityRuntimeServices.Invoke(this.oterObj[10].GetComponent("Bf_end"), "END", new object[] { false }, typeof(MonoBehaviour));
     }
 
-    public new void Spam()
+    public void Spam()
     {
         float roll = Mathf.Round(UnityEngine.Random.Range(0.5f, 5.4f));
         if (nanido == 1)
@@ -425,13 +425,13 @@ public class customEventManager106 : MonoBehaviour
         }
     }
 
-    public new void Nanido(object n)
+    public void Nanido(object n)
     {
         this.nanido = RuntimeServices.UnboxInt32(n);
         Debug.Log(RuntimeServices.op_Addition("nanido:", this.nanido));
     }
 
-    public new void Main()
+    public void Main()
     {
     }
 }
